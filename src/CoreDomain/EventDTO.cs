@@ -1,0 +1,19 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace CoreDomain
+{
+    public class EventDTO
+    {
+        public int EventId { get; set; }
+        [Required]
+        public DateTime InsertedDate { get; set; }
+        [Required]
+        public DateTime LastUpdatedDate { get; set; }
+        [Required]
+        public string JsonData { get; set; }
+        [Required]
+        public string EventType { get; set; }
+        [Required]
+        public string ModuleName { get; set; }
+    }
+}

@@ -1,0 +1,36 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace CoreDomain
+{
+    public class RulesMasterDTO
+    {
+        public int Id { get; set; }
+        [Required]
+        public string WorkFlowName { get; set; }
+        [Required]
+        public string RuleName { get; set; }
+        [Required]
+        public string Expression { get; set; }
+        [Required]
+        public string LocalParamName { get; set; }
+        [Required]
+        public string LocalParamExpression { get; set; }
+        [Required]
+        public int SuccessEvent { get; set; }
+        [Required]
+        public string ErrorMessage { get; set; }
+        [Required]
+        public string ErrorType { get; set; }
+        [Required]
+        public string RuleExpressionType { get; set; }
+        [Required]
+        public string Action { get; set; }
+        public bool IsActive { get; set; }
+        public int CreatedBy { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public int ModifiedBy { get; set; }
+        public DateTime ModifiedAt { get; set; }
+        [Required]
+        public bool IsDelete { get; set; }
+    }
+}
