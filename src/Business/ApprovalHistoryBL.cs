@@ -8,7 +8,6 @@ using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using PlatformBase;
 using PlatformBaseLibrary;
-using PlatformBusiness.Common;
 using PlatformCoreServices;
 using PlatformDataAccess.DataAccessMgr;
 using PlatformDataAccess;

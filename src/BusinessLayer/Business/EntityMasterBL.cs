@@ -1,20 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CoreDomain.DTO;
 using PlatformDataAccess.DataAccessMgr;
 using System.Transactions;
 using Audit.Core;
-using Audit.SqlServer;
 using CoreDomain;
 using CoreRules;
 using PlatformBaseLibrary;
 using PlatformBase;
-using MOPModel;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using Microsoft.AspNetCore.Hosting;
-using MOPServices;
 
 namespace PlatformBusiness.Business
 {

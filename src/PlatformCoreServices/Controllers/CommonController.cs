@@ -6,13 +6,14 @@ using PlatformBusiness.Business;
 using StackExchange.Redis;
 using System;
 using System.Collections.Generic;
+using Utilities = PlatformCoreServices.Utility;
 
 namespace PlatformCoreServices.Controllers
 {
     [Route("PlatformCoreServices/Inventory/[controller]/[action]")]
     public class CommonController : Controller
     {
-        static ConnectionMultiplexer _connectionMultiplexer;
+        static ConnectionMultiplexer _connectionMultiplexer = ConnectionMultiplexer.Connect(DataFactory.GetCacheConnectionstring() + ",allowAdmin=true");
 
         [HttpPost()]
         [ActionName("Session")]
@@ -85,7 +86,7 @@ namespace PlatformCoreServices.Controllers
                 AUTH_KEY = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 SESSION_ID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, ref Ex))
+                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, out Ex))
                 {
                     if (Ex is null)
                     {
@@ -219,7 +220,7 @@ namespace PlatformCoreServices.Controllers
                 AUTH_KEY = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 SESSION_ID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, ref Ex))
+                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, out Ex))
                 {
                     if (Ex is null)
                     {
@@ -268,7 +269,7 @@ namespace PlatformCoreServices.Controllers
                 AUTH_KEY = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 SESSION_ID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, ref Ex))
+                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, out Ex))
                 {
                     if (Ex is null)
                     {
@@ -319,7 +320,7 @@ namespace PlatformCoreServices.Controllers
                 AUTH_KEY = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 SESSION_ID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, ref Ex))
+                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, out Ex))
                 {
                     if (Ex is null)
                     {
@@ -366,7 +367,7 @@ namespace PlatformCoreServices.Controllers
                 AUTH_KEY = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 SESSION_ID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, ref Ex))
+                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, out Ex))
                 {
                     if (Ex is null)
                     {
@@ -413,7 +414,7 @@ namespace PlatformCoreServices.Controllers
                 AUTH_KEY = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 SESSION_ID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, ref Ex))
+                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, out Ex))
                 {
                     if (Ex is null)
                     {
@@ -460,7 +461,7 @@ namespace PlatformCoreServices.Controllers
                 AUTH_KEY = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 SESSION_ID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, ref Ex))
+                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, out Ex))
                 {
                     if (Ex is null)
                     {
@@ -506,7 +507,7 @@ namespace PlatformCoreServices.Controllers
                 AUTH_KEY = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 SESSION_ID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, ref Ex))
+                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, out Ex))
                 {
                     if (Ex is null)
                     {
@@ -552,7 +553,7 @@ namespace PlatformCoreServices.Controllers
                 AUTH_KEY = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 SESSION_ID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, ref Ex))
+                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, out Ex))
                 {
                     if (Ex is null)
                     {
@@ -599,7 +600,7 @@ namespace PlatformCoreServices.Controllers
                 AUTH_KEY = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 SESSION_ID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, ref Ex))
+                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, out Ex))
                 {
                     if (Ex is null)
                     {
@@ -646,7 +647,7 @@ namespace PlatformCoreServices.Controllers
                 AUTH_KEY = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 SESSION_ID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, ref Ex))
+                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, out Ex))
                 {
                     if (Ex is null)
                     {
@@ -691,7 +692,7 @@ namespace PlatformCoreServices.Controllers
                 AUTH_KEY = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 SESSION_ID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, ref Ex))
+                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, out Ex))
                 {
                     if (Ex is null)
                     {
@@ -734,7 +735,7 @@ namespace PlatformCoreServices.Controllers
                 AUTH_KEY = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 SESSION_ID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, ref Ex))
+                if (Utilities.IsAuthenticated(AUTH_KEY, SESSION_ID, out Ex))
                 {
                     if (Ex is null)
                     {

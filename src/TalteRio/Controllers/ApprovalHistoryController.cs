@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Mvc;
 using CoreDomain;
 using PlatformBaseLibrary;
 using Newtonsoft.Json;
+using Utilities = PlatformCoreServices.Utility;
 
 namespace PlatformCoreServices.Controllers
 {
@@ -158,7 +159,7 @@ namespace PlatformCoreServices.Controllers
                 errorInfo = Utilities.GetErrorFromException(ex);
             }
 
-            return PlatformBaseLibrary.Utilities.GetResult(resultedData, errorInfo);
+            return Utilities.GetResult(resultedData, errorInfo);
         }
 
         [HttpGet]

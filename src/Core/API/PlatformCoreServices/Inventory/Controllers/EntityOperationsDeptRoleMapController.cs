@@ -8,7 +8,7 @@ using PlatformBaseLibrary;
 using PlatformBusiness.Business;
 using System;
 using System.Dynamic;
-using static PlatformBaseLibrary.Utilities;
+using Utilities = PlatformCoreServices.Utility;
 
 namespace PlatformCoreServices.Controllers
 {

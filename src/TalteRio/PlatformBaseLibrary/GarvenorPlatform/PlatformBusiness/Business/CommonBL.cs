@@ -9,8 +9,6 @@ using Newtonsoft.Json.Linq;
 using PlatformBase;
 using PlatformBaseLibrary;
 using PlatformDataAccess.DataAccessMgr;
-using PlatformModel;
-using PlatformModel.Dashboard;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -476,7 +474,7 @@ namespace PlatformBusiness.Business
             }
 
         }
-        public object OrganizationList()
+        public List<OrganizationMasterDTO> OrganizationList()
         {
 
 
@@ -510,7 +508,7 @@ namespace PlatformBusiness.Business
             }
 
         }
-        public object BranchList()
+        public List<BranchMasterDTO> BranchList()
         {
 
 
