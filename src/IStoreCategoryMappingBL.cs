@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using CoreDomain;
+
+namespace PlatformBusiness.Business
+{
+    interface IStoreCategoryMappingBL
+    {
+        StoreCategoryMappingDTO GetById(int Id);
+        List<StoreCategoryMappingDTO> List();
+    }
+}
