@@ -1,0 +1,19 @@
+namespace CoreDomain
+{
+    public class GroupMASDTO
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string Code { get; set; }
+        public int ParentId { get; set; }
+        public int ModifiedBy { get; set; }
+        public DateTime ModifiedAt { get; set; }
+        public int CreatedBy { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public int HospitalId { get; set; }
+        public int BranchId { get; set; }
+        public bool IsActive { get; set; }
+        public bool IsDeleted { get; set; }
+        public int EntityId { get; set; }
+    }
+}

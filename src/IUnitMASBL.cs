@@ -1,0 +1,9 @@
+using CoreDomain;
+
+namespace PlatformBusiness.Business
+{
+    interface IUnitMASBL
+    {
+        UnitMASDTO GetById(int id);
+    }
+}
