@@ -1,0 +1,15 @@
+using System;
+
+namespace CoreDomain
+{
+    public class SupplierCategoryMASDTO
+    {
+        public int Id { get; set; }
+        public string SupplierCatName { get; set; }
+        public bool IsActive { get; set; }
+        public int CreatedBy { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public int ModifiedBy { get; set; }
+        public DateTime ModifiedAt { get; set; }
+    }
+}

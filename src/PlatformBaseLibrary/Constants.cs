@@ -1,0 +1,6 @@
+namespace PlatformBaseLibrary
+{
+    public static class Constants
+    {
+    }
+}
