@@ -12,7 +12,6 @@ using CoreDomain ;
 using Newtonsoft.Json;
 using Audit;
 using Audit.Core;
-using Audit.SqlServer.Providers;
 
 namespace PlatformCoreServices.Controllers
 {

@@ -1,6 +1,5 @@
 using Audit;
 using Audit.Core;
-using Audit.SqlServer.Providers;
 using CoreDomain;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;

@@ -1,0 +1,26 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace CoreDomain
+{
+    public class DeliveryTermsMASDTO
+    {
+        public int Id { get; set; }
+        [Required]
+        public string DeliTermsCode { get; set; }
+        [Required]
+        public string DeliTermsDesc { get; set; }
+        [Required]
+        public int HospitalId { get; set; }
+        [Required]
+        public int BranchId { get; set; }
+        public int ModifiedBy { get; set; }
+        public DateTime ModifiedAt { get; set; }
+        public int CreatedBy { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public bool IsActive { get; set; }
+        public bool IsDeleted { get; set; }
+        public int EntityId { get; set; }
+        public int RowNumber { get; set; }
+    }
+}

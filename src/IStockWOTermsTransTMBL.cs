@@ -1,0 +1,6 @@
+namespace PlatformBusiness.Business
+{
+    interface IStockWOTermsTransTMBL
+    {
+    }
+}
