@@ -1,0 +1,9 @@
+using System;
+
+namespace CoreDomain
+{
+    public class ApprovalInfo
+    {
+        public DateTime ApprovalDate { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace CoreDomain
+{
+    public class EntityApprovalMapDTO
+    {
+    }
+}

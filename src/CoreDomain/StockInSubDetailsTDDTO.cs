@@ -1,0 +1,20 @@
+using System;
+
+namespace CoreDomain
+{
+    public class StockInSubDetailsTDDTO
+    {
+        public int Id { get; set; }
+        public int MasterId { get; set; }
+        public int DetailId { get; set; }
+        public int SubMasterId { get; set; }
+        public decimal Percentage { get; set; }
+        public decimal Amount { get; set; }
+        public string Type { get; set; }
+        public int CreatedBy { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public int ModifiedBy { get; set; }
+        public DateTime ModifiedAt { get; set; }
+        public bool IsActive { get; set; }
+    }
+}
