@@ -17,18 +17,18 @@ namespace Audit.Core
         private readonly object _extraFields;
         private readonly DateTime _startDate = DateTime.Now;
 
-        private AuditScope(string eventType, Func<object> target, object extraFields)
+        private AuditScope(string eventType, Func<object> target, object extra)
         {
             EventType = eventType;
             _target = target;
-            _extraFields = extraFields;
+            _extraFields = extra;
         }
 
         public string EventType { get; }
 
-        public static AuditScope Create(string eventType, Func<object> target, object extraFields = null)
+        public static AuditScope Create(string eventType, Func<object> target, object extra = null)
         {
-            return new AuditScope(eventType, target, extraFields);
+            return new AuditScope(eventType, target, extra);
         }
 
         public void Dispose()

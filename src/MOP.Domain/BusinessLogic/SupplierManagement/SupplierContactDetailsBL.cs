@@ -9,7 +9,6 @@ using static System.Formats.Asn1.AsnWriter;
 using static System.Net.WebRequestMethods;
 using Common.LogManager;
 using GarvenorOnePlatform;
-using static PlatformBaseLibrary.Constants;
 
 
 

@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using PlatformBaseLibrary;
 using PlatformBusiness.Business;
 using CoreDomain;
-using static CoreDomain.CoreEnums;
 
 namespace PlatformCoreServices.Controllers
 {

@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
 using PlatformBaseLibrary;
 using PlatformBusiness.Business;
-using static CoreDomain.CoreEnums;
 
 namespace PlatformCoreServices.Controllers
 {

@@ -1,6 +1,0 @@
-namespace CoreDomain
-{
-    public static class CoreEnums
-    {
-    }
-}

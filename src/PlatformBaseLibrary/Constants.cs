@@ -1,6 +1,0 @@
-namespace PlatformBaseLibrary
-{
-    public static class Constants
-    {
-    }
-}
