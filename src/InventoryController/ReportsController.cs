@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
 using PlatformBaseLibrary;
 using CoreDomain;
+using Utilities = PlatformCoreServices.Utility;
 namespace PlatformCoreServices.Controllers
 {
     [Route("PlatformCoreServices/Inventory/[controller]/[action]")]

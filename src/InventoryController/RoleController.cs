@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
 using PlatformBaseLibrary;
 using CoreDomain;
+using Utilities = PlatformCoreServices.Utility;
 
 namespace PlatformCoreServices.Controllers
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using CoreDomain.DTO;
 using PlatformDataAccess.DataAccessMgr;
 using System.Transactions;
 using Audit.Core;
-using Audit.SqlServer;
 using CoreDomain;
 using CoreRules;
 

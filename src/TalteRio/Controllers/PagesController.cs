@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 using PlatformBaseLibrary;
 using PlatformBusiness.Business;
 using System;
+using Utilities = PlatformCoreServices.Utility;
 
 namespace PlatformCoreServices.Controllers
 {
@@ -27,7 +28,7 @@ namespace PlatformCoreServices.Controllers
                 authToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(authToken, sessionID, ref _exception))
+                if (Utilities.IsAuthenticated(authToken, sessionID, out _exception))
                 {
                     if (_exception == null)
                     {
@@ -63,7 +64,7 @@ namespace PlatformCoreServices.Controllers
                 authToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(authToken, sessionID, ref _exception))
+                if (Utilities.IsAuthenticated(authToken, sessionID, out _exception))
                 {
                     if (_exception == null)
                     {
@@ -100,7 +101,7 @@ namespace PlatformCoreServices.Controllers
                 authToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(authToken, sessionID, ref _exception))
+                if (Utilities.IsAuthenticated(authToken, sessionID, out _exception))
                 {
                     if (_exception == null)
                     {
@@ -138,7 +139,7 @@ namespace PlatformCoreServices.Controllers
                 authToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(authToken, sessionID, ref _exception))
+                if (Utilities.IsAuthenticated(authToken, sessionID, out _exception))
                 {
                     if (_exception == null)
                     {
@@ -176,7 +177,7 @@ namespace PlatformCoreServices.Controllers
                 authToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(authToken, sessionID, ref _exception))
+                if (Utilities.IsAuthenticated(authToken, sessionID, out _exception))
                 {
                     if (_exception == null)
                     {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CoreDomain;
-using DataRepository;
 using System.Data;
 using System.Data.SqlClient;
 using PlatformBaseLibrary;

@@ -23,7 +23,7 @@ namespace PlatformCoreServices.Controllers {
                 headerToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if(Utilities.IsAuthenticated(headerToken, sessionID, ref objException) == true) {
+                if(Utilities.IsAuthenticated(headerToken, sessionID, out objException) == true) {
                     if(objException == null) {
                         if(objMenu != null) {
                             objMenuBL = new MenuBL();
@@ -62,7 +62,7 @@ namespace PlatformCoreServices.Controllers {
                 headerToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if(Utilities.IsAuthenticated(headerToken, sessionID, ref objException) == true) {
+                if(Utilities.IsAuthenticated(headerToken, sessionID, out objException) == true) {
                     if(objException == null) {
                         if(objMenu != null) {
                             objMenuBL = new MenuBL();
@@ -103,7 +103,7 @@ namespace PlatformCoreServices.Controllers {
                 headerToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if(Utilities.IsAuthenticated(headerToken, sessionID, ref objException) == true) {
+                if(Utilities.IsAuthenticated(headerToken, sessionID, out objException) == true) {
                     if(objException == null) {
                         if(objMenu == null) {
                             objMenuBL = new MenuBL();
@@ -145,7 +145,7 @@ namespace PlatformCoreServices.Controllers {
                 headerToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if(Utilities.IsAuthenticated(headerToken, sessionID, ref objException) == true) {
+                if(Utilities.IsAuthenticated(headerToken, sessionID, out objException) == true) {
                     if(objException == null) {
                         if(id > 0) {
                             objMenuBL = new MenuBL();
@@ -189,7 +189,7 @@ namespace PlatformCoreServices.Controllers {
                 headerToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if(Utilities.IsAuthenticated(headerToken, sessionID, ref objException) == true) {
+                if(Utilities.IsAuthenticated(headerToken, sessionID, out objException) == true) {
                     if(objException == null) {
                         if(ID > 0) {
                             objMenuBL = new MenuBL();
@@ -226,7 +226,7 @@ namespace PlatformCoreServices.Controllers {
                 headerToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if(Utilities.IsAuthenticated(headerToken, sessionID, ref objException) == true) {
+                if(Utilities.IsAuthenticated(headerToken, sessionID, out objException) == true) {
                     if(objException == null) {
                         if(Id > 0) {
                             objMenuBL = new MenuBL();
@@ -264,7 +264,7 @@ namespace PlatformCoreServices.Controllers {
                 headerToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if(Utilities.IsAuthenticated(headerToken, sessionID, ref objException) == true) {
+                if(Utilities.IsAuthenticated(headerToken, sessionID, out objException) == true) {
                     if(objException == null) {
                         if(objMenu == null) {
                             objMenuBL = new MenuBL();

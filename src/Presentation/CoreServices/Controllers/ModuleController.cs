@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 using PlatformBaseLibrary;
 using PlatformBusiness.Business;
 using System;
+using Utilities = PlatformCoreServices.Utility;
 namespace PlatformCoreServices.Controllers {
     [Route("PlatformCoreServices/Inventory/[controller]/[action]")]
     public class ModuleController : Controller {
@@ -23,7 +24,7 @@ namespace PlatformCoreServices.Controllers {
                 headerToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if(Utilities.IsAuthenticated(headerToken, sessionID, ref objException) == true) {
+                if(Utilities.IsAuthenticated(headerToken, sessionID, out objException) == true) {
                     if(objException == null) {
                         if(objModule != null) {
                             objModuleBL = new ModuleBL();
@@ -62,7 +63,7 @@ namespace PlatformCoreServices.Controllers {
                 headerToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if(Utilities.IsAuthenticated(headerToken, sessionID, ref objException) == true) {
+                if(Utilities.IsAuthenticated(headerToken, sessionID, out objException) == true) {
                     if(objException == null) {
                         if(objModule != null) {
                             objModuleBL = new ModuleBL();
@@ -103,7 +104,7 @@ namespace PlatformCoreServices.Controllers {
                 headerToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if(Utilities.IsAuthenticated(headerToken, sessionID, ref objException) == true) {
+                if(Utilities.IsAuthenticated(headerToken, sessionID, out objException) == true) {
                     if(objException == null) {
                         if(objModule == null) {
                             objModuleBL = new ModuleBL();
@@ -145,7 +146,7 @@ namespace PlatformCoreServices.Controllers {
                 headerToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if(Utilities.IsAuthenticated(headerToken, sessionID, ref objException) == true) {
+                if(Utilities.IsAuthenticated(headerToken, sessionID, out objException) == true) {
                     if(objException == null) {
                         if(id > 0) {
                             objModuleBL = new ModuleBL();
@@ -189,7 +190,7 @@ namespace PlatformCoreServices.Controllers {
                 headerToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if(Utilities.IsAuthenticated(headerToken, sessionID, ref objException) == true) {
+                if(Utilities.IsAuthenticated(headerToken, sessionID, out objException) == true) {
                     if(objException == null) {
                         if(Id > 0) {
                             objModuleBL = new ModuleBL();

@@ -5,6 +5,7 @@ using PlatformBaseLibrary;
 using CoreDomain;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
+using Utilities = PlatformCoreServices.Utility;
 
 namespace PlatformCoreServices.Controllers
 {
@@ -21,14 +22,14 @@ namespace PlatformCoreServices.Controllers
                 // Authentication >>
                 sAuthToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sSessionID = Convert.ToString(Request.Headers["SessionID"]);
-                if (CMN.Utilities.IsAuthenticated(sAuthToken, sSessionID, ref objException))
+                if (Utilities.IsAuthenticated(sAuthToken, sSessionID, out objException))
                 {
                     if (objException == null)
                     {
                         if (objFormsDescription != null)
                         {
                             objBL = new BL.FormsDescriptionBL();
-                            objResult = JsonConvert.SerializeObject(objBL.Create(objFormsDescription), CMN.Utilities.JsonSettings());
+                            objResult = JsonConvert.SerializeObject(objBL.Create(objFormsDescription), Utilities.JsonSettings());
                         }
                         else
                         {
@@ -46,9 +47,9 @@ namespace PlatformCoreServices.Controllers
             }
             catch (Exception exp)
             {
-                objResult = null; ei = CMN.Utilities.GetErrorFromException(exp);
+                objResult = null; ei = Utilities.GetErrorFromException(exp);
             }
-            return CMN.Utilities.GetResult(objResult, ei);
+            return Utilities.GetResult(objResult, ei);
         }
 
         [HttpPost, ActionName("Update")]
@@ -61,14 +62,14 @@ namespace PlatformCoreServices.Controllers
                 // Authentication >>
                 sAuthToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sSessionID = Convert.ToString(Request.Headers["SessionID"]);
-                if (CMN.Utilities.IsAuthenticated(sAuthToken, sSessionID, ref objException))
+                if (Utilities.IsAuthenticated(sAuthToken, sSessionID, out objException))
                 {
                     if (objException == null)
                     {
                         if (objFormsDescription != null)
                         {
                             objBL = new BL.FormsDescriptionBL();
-                            objResult = JsonConvert.SerializeObject(objBL.Update(objFormsDescription), CMN.Utilities.JsonSettings());
+                            objResult = JsonConvert.SerializeObject(objBL.Update(objFormsDescription), Utilities.JsonSettings());
                         }
                         else
                         {
@@ -86,9 +87,9 @@ namespace PlatformCoreServices.Controllers
             }
             catch (Exception exp)
             {
-                objResult = null; ei = CMN.Utilities.GetErrorFromException(exp);
+                objResult = null; ei = Utilities.GetErrorFromException(exp);
             }
-            return CMN.Utilities.GetResult(objResult, ei);
+            return Utilities.GetResult(objResult, ei);
         }
 
         [HttpGet, ActionName("List")]
@@ -101,7 +102,7 @@ namespace PlatformCoreServices.Controllers
                 // Authentication >>
                 sAuthToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sSessionID = Convert.ToString(Request.Headers["SessionID"]);
-                if (CMN.Utilities.IsAuthenticated(sAuthToken, sSessionID, ref objException))
+                if (Utilities.IsAuthenticated(sAuthToken, sSessionID, out objException))
                 {
                     if (objException == null)
                     {
@@ -126,9 +127,9 @@ namespace PlatformCoreServices.Controllers
             }
             catch (Exception exp)
             {
-                objResult = null; ei = CMN.Utilities.GetErrorFromException(exp);
+                objResult = null; ei = Utilities.GetErrorFromException(exp);
             }
-            return CMN.Utilities.GetResult(objResult, ei);
+            return Utilities.GetResult(objResult, ei);
         }
 
         [HttpGet, ActionName("Get")]
@@ -141,14 +142,14 @@ namespace PlatformCoreServices.Controllers
                 // Authentication >>
                 sAuthToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sSessionID = Convert.ToString(Request.Headers["SessionID"]);
-                if (CMN.Utilities.IsAuthenticated(sAuthToken, sSessionID, ref objException))
+                if (Utilities.IsAuthenticated(sAuthToken, sSessionID, out objException))
                 {
                     if (objException == null)
                     {
                         if (id > 0)
                         {
                             objBL = new BL.FormsDescriptionBL();
-                            objResult = JsonConvert.SerializeObject(objBL.GetById(id), CMN.Utilities.JsonSettings());
+                            objResult = JsonConvert.SerializeObject(objBL.GetById(id), Utilities.JsonSettings());
                         }
                         else
                         {
@@ -166,9 +167,9 @@ namespace PlatformCoreServices.Controllers
             }
             catch (Exception exp)
             {
-                objResult = null; ei = CMN.Utilities.GetErrorFromException(exp);
+                objResult = null; ei = Utilities.GetErrorFromException(exp);
             }
-            return CMN.Utilities.GetResult(objResult, ei);
+            return Utilities.GetResult(objResult, ei);
         }
 
         [HttpDelete, ActionName("Delete")]
@@ -181,14 +182,14 @@ namespace PlatformCoreServices.Controllers
                 // Authentication >>
                 sAuthToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sSessionID = Convert.ToString(Request.Headers["SessionID"]);
-                if (CMN.Utilities.IsAuthenticated(sAuthToken, sSessionID, ref objException))
+                if (Utilities.IsAuthenticated(sAuthToken, sSessionID, out objException))
                 {
                     if (objException == null)
                     {
                         if (Id > 0)
                         {
                             objBL = new BL.FormsDescriptionBL();
-                            objResult = JsonConvert.SerializeObject(objBL.Delete(Id), CMN.Utilities.JsonSettings());
+                            objResult = JsonConvert.SerializeObject(objBL.Delete(Id), Utilities.JsonSettings());
                         }
 
                     }
@@ -202,9 +203,9 @@ namespace PlatformCoreServices.Controllers
             }
             catch (Exception exp)
             {
-                objResult = null; ei = CMN.Utilities.GetErrorFromException(exp);
+                objResult = null; ei = Utilities.GetErrorFromException(exp);
             }
-            return CMN.Utilities.GetResult(objResult, ei);
+            return Utilities.GetResult(objResult, ei);
         }
     }
 }

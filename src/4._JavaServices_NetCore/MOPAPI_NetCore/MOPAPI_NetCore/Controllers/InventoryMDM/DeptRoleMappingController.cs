@@ -6,6 +6,7 @@ using PlatformBusiness.Business;
 using CoreDomain;
 using Newtonsoft.Json;
 using PlatformBaseLibrary;
+using Utilities = PlatformCoreServices.Utility;
 
 namespace PlatformCoreServices.Controllers 
 {
@@ -261,7 +262,7 @@ namespace PlatformCoreServices.Controllers
             catch (Exception ex)
             {
                 strResult = null;
-                err = PlatformBaseLibrary.Utilities.GetErrorFromException(ex);
+                err = Utilities.GetErrorFromException(ex);
             }
 
             return Utilities.GetResult(strResult, err);

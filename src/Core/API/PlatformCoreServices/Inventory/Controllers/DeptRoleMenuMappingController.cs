@@ -9,7 +9,7 @@ using PlatformBusiness.Business;
 using System;
 using System.Dynamic;
 using System.IO;
-using static PlatformBaseLibrary.Utilities;
+using Utilities = PlatformCoreServices.Utility;
 
 namespace PlatformCoreServices.Controllers
 {
