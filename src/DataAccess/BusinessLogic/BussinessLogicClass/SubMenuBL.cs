@@ -1,12 +1,10 @@
 using GarvenorOnePlatform;
-using AuditLoggerProvider;
 using CoreDomain;
 using CoreRules;
 using System;
 using System.Collections.Generic;
 using Audit.Core;
 using Newtonsoft.Json;
-using PlatformBusiness.Interfaces;
 using PlatformDataAccess.DataAccessMgr;
 
 namespace PlatformBusiness.Business

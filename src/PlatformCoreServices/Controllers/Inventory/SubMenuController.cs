@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
 using PlatformBaseLibrary;
 using PlatformBusiness.Business;
+using Utilities = PlatformCoreServices.Utility;
 
 namespace PlatformCoreServices.Controllers
 {
@@ -16,7 +17,7 @@ namespace PlatformCoreServices.Controllers
         public string CreateSubMenu([FromBody] SubMenuDTO objSubMenu)
         {
             string strResult = UserInfoConstants.Failure;
-            SubMenuDTO resultSubMenu = null;
+            int resultSubMenu = 0;
             ErrorInfo objErr = null;
             Exception ex = null;
 
@@ -61,7 +62,7 @@ namespace PlatformCoreServices.Controllers
         public string UpdateSubMenu([FromBody] SubMenuDTO objSubMenu)
         {
             string strResult = UserInfoConstants.Failure;
-            SubMenuDTO resultSubMenu = null;
+            bool resultSubMenu = false;
             ErrorInfo objErr = null;
             Exception ex = null;
 

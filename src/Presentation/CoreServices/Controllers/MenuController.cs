@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 using PlatformBaseLibrary;
 using PlatformBusiness.Business;
 using System;
+using Utilities = PlatformCoreServices.Utility;
 namespace PlatformCoreServices.Controllers {
     [Route("PlatformCoreServices/Inventory/[controller]/[action]")]
     public class MenuController : Controller {
