@@ -252,7 +252,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
 
         }
-        internal List<RowMASDTO> ListRowMASByRoomMASID(int ID, DateTime startDate, DateTime endDate, int pageSize = 0, int pageNum = 0)
+        internal List<RowMASDTO> ListRowMASByRoomMASID(int ID, DateTime startDate, DateTime endDate, int pageNum = 0, int pageSize = 0)
         {
             List<RowMASDTO> objRowMASList = null;
             IDbConnection cn = null;

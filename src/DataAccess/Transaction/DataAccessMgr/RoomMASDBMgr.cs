@@ -207,7 +207,7 @@ namespace PlatformDataAccess.DataAccessMgr
             return lstRoomMAS;
         }
 
-        internal List<RoomMASDTO> ListRoomMASByStoreMASID(int ID, DateTime startDate, DateTime endDate, int pageSize = 0, int pageNum = 0)
+        internal List<RoomMASDTO> ListRoomMASByStoreMASID(int ID, DateTime startDate, DateTime endDate, int pageNum = 0, int pageSize = 0)
         {
 
             List<RoomMASDTO> lstRoomMAS = null;
