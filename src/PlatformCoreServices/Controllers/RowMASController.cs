@@ -47,7 +47,7 @@ namespace PlatformCoreServices.Controllers
                                 if (objRowMAS != null)
                                 {
                                     obj_RowMASBL = new RowMASBL();
-                                    RowMASDTO result = new RowMASBL().CreateCustom(objRowMAS);
+                                    string result = new RowMASBL().CreateCustom(objRowMAS);
                                     SuccessOServicesString = JsonConvert.SerializeObject(result, Utility.JsonSettings());
 
                                 }
@@ -114,7 +114,7 @@ namespace PlatformCoreServices.Controllers
                                 if (objRowMAS != null)
                                 {
                                     obj_RowMASBL = new RowMASBL();
-                                    RowMASDTO result = new RowMASBL().UpdateCustom(objRowMAS);
+                                    string result = new RowMASBL().UpdateCustom(objRowMAS);
                                     SuccessOServicesString = JsonConvert.SerializeObject(result, Utility.JsonSettings());
 
                                

@@ -1,13 +1,11 @@
 using CoreDomain;
 using PlatformBaseLibrary;
-using PlatformBusiness.Interface;
 using PlatformDataAccess.DataAccessMgr;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using static System.Runtime.InteropServices.JavaScript.JSType;
 using System.Linq;
-using static Audit.Core.Configuration;
 using System.Security.Cryptography;
 using CoreRules;
 using Audit.Core;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PlatformBusiness.IBusiness;
 using CoreDomain;
 using PlatformDataAccess.DataAccessMgr;
 using Audit.Core;

@@ -1,11 +1,8 @@
-using AutoMapper;
 using CoreDomain;
 using CoreRules;
 using GarvenorOnePlatform;
 using PlatformBaseLibrary;
-using PlatformBusinessInterface;
 using PlatformDataAccess.DataAccessMgr;
-using PlatformDataAccessInterface.DataAccessInterface;
 using StackExchange.Redis;
 using System;
 using System.Collections;

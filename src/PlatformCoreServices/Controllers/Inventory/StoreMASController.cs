@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using PlatformBusiness.Business;
 using Microsoft.Extensions.Configuration;
-using Microsoft.EntityFrameworkCore;
 
 namespace PlatformCoreServices.Controllers
 {

@@ -9,14 +9,11 @@ using PlatformDataAccess.DataAccessMgr;
 using System.Data;
 using System.Data.SqlClient;
 using Audit.Core;
-using Audit.SqlServer.Providers;
 using GarvenorOnePlatform;
 using StackExchange.Redis;
-using PlatformDataAccess.DataAccessMgr.ConnectionMgr;
 using Newtonsoft.Json;
 using PlatformBase;
 using System.Web;
-using MOPModel.Authorization;
 using Newtonsoft.Json.Linq;
 using PlatformBaseLibrary;
 
