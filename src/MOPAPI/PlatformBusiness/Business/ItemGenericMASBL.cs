@@ -1,6 +1,3 @@
-using AppContracts;
-using AppCore;
-using CoreDefinition;
 using CoreDomain;
 using CoreRules;
 using GarvenorOnePlatform;

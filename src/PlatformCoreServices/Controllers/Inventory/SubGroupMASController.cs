@@ -16,7 +16,7 @@ namespace PlatformCoreServices.Controllers
         public string CreateSubGroupMAS([FromBody] SubGroupMASDTO objSubGroupMAS)
         {
             string strResult = null;
-            SubGroupMASDTO resultSubGroupMAS = null;
+            string resultSubGroupMAS = null;
             ErrorInfo objErr = null;
             Exception ex = null;
 
@@ -62,7 +62,7 @@ namespace PlatformCoreServices.Controllers
         public string UpdateSubGroupMAS([FromBody] SubGroupMASDTO objSubGroupMAS)
         {
             string strResult = null;
-            SubGroupMASDTO resultSubGroupMAS = null;
+            string resultSubGroupMAS = null;
             ErrorInfo objErr = null;
             Exception ex = null;
 
@@ -111,7 +111,7 @@ namespace PlatformCoreServices.Controllers
         {
             string strResult = null;
             List<SubGroupMASDTO> listSubGroupMAS = null;
-            IEnumerable<SubGroupMASDTO> resultSubGroupMASs;
+            IEnumerable<object> resultSubGroupMASs;
             ErrorInfo objErr = null;
             Exception ex = null;
 

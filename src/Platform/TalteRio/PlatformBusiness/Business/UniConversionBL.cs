@@ -8,7 +8,6 @@ using Audit.Core;
 using GarvenorOnePlatform;
 using static System.Net.Mime.MediaTypeNames;
 using PlatformBaseLibrary;
-using Microsoft.Data.SqlClient;
 using System.Linq;
 using System.Data;
 using Microsoft.AspNetCore.Components.Routing;

@@ -8,10 +8,8 @@ using Audit.Core;
 using GarvenorOnePlatform;
 using static System.Net.Mime.MediaTypeNames;
 using PlatformBaseLibrary;
-using Microsoft.Data.SqlClient;
 using System.Linq;
 using System.Data;
-using CoreDomain.IspOutwardDispatchBody;
 using System.Xml.Schema;
 
 namespace PlatformBusiness.Business
