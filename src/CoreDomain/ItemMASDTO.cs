@@ -91,5 +91,6 @@ namespace CoreDomain
         public int Brand { get; set; }
         public int ModelNumber { get; set; }
         public int Size { get; set; }
+        public int BarCodeNo { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using CoreDomain;
 using Newtonsoft.Json;
 using PlatformBaseLibrary;
 using System;

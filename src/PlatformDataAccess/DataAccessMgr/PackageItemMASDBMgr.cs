@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using PlatformBaseLibrary;
-using PlatformModel;
-using PlatformModel.MasterDTO;
+using CoreDomain;
 
 namespace PlatformDataAccess.DataAccessMgr
 {

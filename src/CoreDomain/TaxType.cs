@@ -1,0 +1,8 @@
+namespace CoreDomain
+{
+    public enum TaxType
+    {
+        CGST = 1,
+        IGST = 2
+    }
+}
