@@ -5,7 +5,6 @@ using CoreRules;
 using CoreDomain;
 using System.Linq;
 using Audit.Core;
-using PlatformBusiness.Business.IBusinessServices;
 using GarvenorOnePlatform;
 
 namespace PlatformBusiness.Business

@@ -4,9 +4,7 @@ using PlatformDataAccess.DataAccessMgr;
 using System;
 using System.Collections.Generic;
 using Audit.Core;
-using Platform.Helpers.Cache;
 
-using Platform.Helpers.CacheManagement;
 using PlatformBaseLibrary;
 
 using GarvenorOnePlatform;

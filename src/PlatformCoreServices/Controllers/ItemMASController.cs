@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
 using PlatformBaseLibrary;
 using PlatformBusiness.Business;
-using Serilog;
 
 namespace PlatformCoreServices.Controllers
 {

@@ -2,11 +2,9 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Collections.Generic;
-using Audit.SqlServer.Providers;
 using PlatformBaseLibrary;
 using CoreDomain;
 using CoreRules;
-using Audit.SqlServer;
 using Audit.Core;
 using GarvenorOnePlatform;
 
