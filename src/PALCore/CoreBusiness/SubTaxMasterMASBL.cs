@@ -6,7 +6,6 @@ using GarvenorOnePlatform;
 using PlatformBaseLibrary;
 using CoreRules;
 using PlatformDataAccess.DataAccessMgr;
-using CoreDomain.SearchDTO;
 using Audit.Core;
 namespace PlatformBusiness.Business
 {

@@ -1,7 +1,6 @@
 using Audit.Core;
 using CoreDomain;
 using CoreRules;
-using Microsoft.EntityFrameworkCore;
 using GarvenorOnePlatform;
 using PlatformDataAccess.DataAccessMgr;
 using System;

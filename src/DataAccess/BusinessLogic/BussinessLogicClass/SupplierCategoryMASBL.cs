@@ -1,11 +1,9 @@
-using AuditLoggerProvider;
 using CoreDomain;
 using CoreRules;
 using System;
 using System.Collections.Generic;
 using Audit.Core;
 using Newtonsoft.Json;
-using PlatformBusiness.Interfaces;
 using PlatformDataAccess.DataAccessMgr;
 
 namespace PlatformBusiness.Business

@@ -9,7 +9,6 @@ using System.Data;
 using Audit.Core;
 using static System.Formats.Asn1.AsnWriter;
 using static System.Net.WebRequestMethods;
-using Common.LogManager;
 using GarvenorOnePlatform;
 
 

@@ -7,7 +7,6 @@ using PlatformDataAccess;
 using Audit.Core;
 using static System.Formats.Asn1.AsnWriter;
 using static System.Net.WebRequestMethods;
-using Common.LogManager;
 using GarvenorOnePlatform;
 
 

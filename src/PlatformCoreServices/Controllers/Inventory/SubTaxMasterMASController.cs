@@ -16,7 +16,7 @@ namespace PlatformCoreServices.Controllers
         public string CreateSubTaxMasterMAS([FromBody] SubTaxMasterMASDTO objSubTaxMasterMAS)
         {
             string strResult = null;
-            SubTaxMasterMASDTO resultSubTaxMasterMAS = null;
+            string resultSubTaxMasterMAS = null;
             ErrorInfo objErr = null;
             Exception ex = null;
 
@@ -62,7 +62,7 @@ namespace PlatformCoreServices.Controllers
         public string UpdateSubTaxMasterMAS([FromBody] SubTaxMasterMASDTO objSubTaxMasterMAS)
         {
             string strResult = null;
-            SubTaxMasterMASDTO resultSubTaxMasterMAS = null;
+            string resultSubTaxMasterMAS = null;
             ErrorInfo objErr = null;
             Exception ex = null;
 

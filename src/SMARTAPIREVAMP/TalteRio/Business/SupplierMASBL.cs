@@ -3,11 +3,8 @@ namespace PlatformBusiness.Business
     using CoreDomain;
     using GarvenorOnePlatform;
     using Newtonsoft.Json;
-    using PlatformBusiness.Interfaces;
     using PlatformBaseLibrary;
-    using PlatformCacheProvider_2;
     using PlatformDataAccess.DataAccessMgr;
-    using PlatformUtilities;
     using System.Collections.Generic;
 
     using System;
