@@ -11,6 +11,12 @@ namespace PlatformBusiness.Business
         PaymentTermsMASDTO GetById(int Id);
         List<PaymentTermsMASDTO> List();
         bool Delete(int id);
+        int CreateCustom(PaymentTermsMASDTO objPaymentTermsMAS);
+        bool UpdateCustom(PaymentTermsMASDTO objPaymentTermsMAS);
+        List<PaymentTermsMASDTO> ListCustom();
+        PaymentTermsMASDTO GetByIdCustom(int id);
+        string DeleteCustom(int id);
+        string Active(int id, bool Status);
 
     }
 }

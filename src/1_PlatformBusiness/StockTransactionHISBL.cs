@@ -139,7 +139,7 @@ namespace PlatformBusiness.Business
                     //Getting  all StockTransactionHISList By ItemMAS id
                     objMASDBMgr = new PlatformDataAccess.DataAccessMgr.StockTransactionHISDBMgr();
                     StockTransactionHISList = new List<StockTransactionHISDTO>();
-                    StockTransactionHISList = objMASDBMgr.ListStockTransactionHISByItemMASID(Id, startDate, endDate, pageNum, pageSize);
+                    StockTransactionHISList = objMASDBMgr.ListStockTransactionHISByItemMASID(Id, startDate, endDate, pageSize, pageNum);
                 }
             }
             catch (Exception ex)
@@ -162,7 +162,7 @@ namespace PlatformBusiness.Business
                     //Getting  all StockTransactionHISList By StoreMAS id
                     objMASDBMgr = new PlatformDataAccess.DataAccessMgr.StockTransactionHISDBMgr();
                     StockTransactionHISList = new List<StockTransactionHISDTO>();
-                    StockTransactionHISList = objMASDBMgr.ListStockTransactionHISByStoreMASID(Id, startDate, endDate, pageNum, pageSize);
+                    StockTransactionHISList = objMASDBMgr.ListStockTransactionHISByStoreMASID(Id, startDate, endDate, pageSize, pageNum);
                 }
             }
             catch (Exception ex)

@@ -116,7 +116,7 @@ namespace PlatformBusiness.Business
                     logNote = scope.EventType;
                     objStockWOSubDetailsTDDBMgr = new StockWOSubDetailsTDDBMgr();
                     StockWOSubDetailsTDList = new List<StockWOSubDetailsTDDTO>();
-                    StockWOSubDetailsTDList = objStockWOSubDetailsTDDBMgr.ListStockWOSubDetailsTDByStockWOTransTMID(Id, startDate, endDate, pageNum, pageSize);
+                    StockWOSubDetailsTDList = objStockWOSubDetailsTDDBMgr.ListStockWOSubDetailsTDByStockWOTransTMID(Id, startDate, endDate, pageSize, pageNum);
                 }
             }
             catch (Exception ex)
@@ -139,7 +139,7 @@ namespace PlatformBusiness.Business
                     logNote = scope.EventType;
                     objStockWOSubDetailsTDDBMgr = new StockWOSubDetailsTDDBMgr();
                     StockWOSubDetailsTDList = new List<StockWOSubDetailsTDDTO>();
-                    StockWOSubDetailsTDList = objStockWOSubDetailsTDDBMgr.ListStockWOSubDetailsTDByStockWODetailsTDID(Id, startDate, endDate, pageNum, pageSize);
+                    StockWOSubDetailsTDList = objStockWOSubDetailsTDDBMgr.ListStockWOSubDetailsTDByStockWODetailsTDID(Id, startDate, endDate, pageSize, pageNum);
                 }
             }
             catch (Exception ex)
@@ -162,7 +162,7 @@ namespace PlatformBusiness.Business
                     logNote = scope.EventType;
                     objStockWOSubDetailsTDDBMgr = new StockWOSubDetailsTDDBMgr();
                     StockWOSubDetailsTDList = new List<StockWOSubDetailsTDDTO>();
-                    StockWOSubDetailsTDList = objStockWOSubDetailsTDDBMgr.ListStockWOSubDetailsTDBySubTaxMasterMASID(Id, startDate, endDate, pageNum, pageSize);
+                    StockWOSubDetailsTDList = objStockWOSubDetailsTDDBMgr.ListStockWOSubDetailsTDBySubTaxMasterMASID(Id, startDate, endDate, pageSize, pageNum);
                 }
             }
             catch (Exception ex)

@@ -116,7 +116,7 @@ namespace PlatformBusiness.Business
                     logNote = scope.EventType;
                     objStockWOTermsTransTMDBMgr = new StockWOTermsTransTMDBMgr();
                     StockWOTermsTransTMList = new List<StockWOTermsTransTMDTO>();
-                    StockWOTermsTransTMList = objStockWOTermsTransTMDBMgr.ListStockWOTermsTransTMByStockWOTransTMID(Id, startDate, endDate, pageNum, pageSize);
+                    StockWOTermsTransTMList = objStockWOTermsTransTMDBMgr.ListStockWOTermsTransTMByStockWOTransTMID(Id, startDate, endDate, pageSize, pageNum);
                 }
             }
             catch (Exception ex)
@@ -139,7 +139,7 @@ namespace PlatformBusiness.Business
                     logNote = scope.EventType;
                     objStockWOTermsTransTMDBMgr = new StockWOTermsTransTMDBMgr();
                     StockWOTermsTransTMList = new List<StockWOTermsTransTMDTO>();
-                    StockWOTermsTransTMList = objStockWOTermsTransTMDBMgr.ListStockWOTermsTransTMByDeliveryTermsMASID(Id, startDate, endDate, pageNum, pageSize);
+                    StockWOTermsTransTMList = objStockWOTermsTransTMDBMgr.ListStockWOTermsTransTMByDeliveryTermsMASID(Id, startDate, endDate, pageSize, pageNum);
                 }
             }
             catch (Exception ex)

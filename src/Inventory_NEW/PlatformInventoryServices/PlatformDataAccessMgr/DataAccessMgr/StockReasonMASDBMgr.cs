@@ -169,7 +169,7 @@ namespace PlatformDataAccess.DataAccessMgr
                         DbCommand.CommandType = CommandType.StoredProcedure;
 
                         IDataReader DataReader = DbCommand.ExecuteReader();
-                        List = List(DataReader);
+                        List = this.List(DataReader);
                     }
                 }
 

@@ -261,7 +261,7 @@ namespace PlatformBusiness.Business
                     auditStatus = auditScope.EventType;
                     StockWODetailsTDDBMgr = new StockWODetailsTDDBMgr();
                     StockWODetailsTDList = new List<CoreDomain.StockWODetailsTDDTO>();
-                    StockWODetailsTDList = StockWODetailsTDDBMgr.ListStockWODetailsTDByPackSizeMASID(Id, startDate,endDate, pageNum,pageSize);
+                    StockWODetailsTDList = StockWODetailsTDDBMgr.ListStockWODetailsTDByPackSizeMASID(Id, startDate,endDate, pageSize, pageNum);
                 }
             }
             catch (Exception ex)
@@ -291,7 +291,7 @@ namespace PlatformBusiness.Business
                     auditStatus = auditScope.EventType;
                     StockWODetailsTDDBMgr = new StockWODetailsTDDBMgr();
                     StockWODetailsTDList = new List<CoreDomain.StockWODetailsTDDTO>();
-                    StockWODetailsTDList = StockWODetailsTDDBMgr.ListStockWODetailsTDByHSNMASID(Id, startDate, endDate, pageNum, pageSize);
+                    StockWODetailsTDList = StockWODetailsTDDBMgr.ListStockWODetailsTDByHSNMASID(Id, startDate, endDate, pageSize, pageNum);
                 }
             }
             catch (Exception ex)
@@ -321,7 +321,7 @@ namespace PlatformBusiness.Business
                     auditStatus = auditScope.EventType;
                     StockWODetailsTDDBMgr = new StockWODetailsTDDBMgr();
                     StockWODetailsTDList = new List<CoreDomain.StockWODetailsTDDTO>();
-                    StockWODetailsTDList = StockWODetailsTDDBMgr.ListStockWODetailsTDByTaxMASID(Id, startDate, endDate, pageNum, pageSize);
+                    StockWODetailsTDList = StockWODetailsTDDBMgr.ListStockWODetailsTDByTaxMASID(Id, startDate, endDate, pageSize, pageNum);
                 }
             }
             catch (Exception ex)
