@@ -5,7 +5,6 @@ using PlatformDataAccess.DataAccessMgr;
 using Audit.Core;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using Serilog;
 using CoreRules;
 
 namespace PlatformBusiness.Business

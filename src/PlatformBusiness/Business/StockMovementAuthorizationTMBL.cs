@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Audit.Core;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using Serilog;
 using CoreRules;
 using PlatformBaseLibrary;
 

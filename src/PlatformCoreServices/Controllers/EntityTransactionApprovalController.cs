@@ -3,7 +3,8 @@ using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
 using PlatformBaseLibrary;
 using PlatformBusiness.Business;
-using static PlatformBaseLibrary.Utilities;
+using Utilities = PlatformCoreServices.Utility;
+using static PlatformCoreServices.Utility;
 
 namespace PlatformCoreServices.Controllers
 {
@@ -29,7 +30,7 @@ namespace PlatformCoreServices.Controllers
                 authToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(authToken, sessionID, ref exInvalidAccess))
+                if (Utilities.IsAuthenticated(authToken, sessionID, out exInvalidAccess))
                 {
                     if (exInvalidAccess == null)
                     {
@@ -80,7 +81,7 @@ namespace PlatformCoreServices.Controllers
                 authToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(authToken, sessionID, ref exInvalidAccess))
+                if (Utilities.IsAuthenticated(authToken, sessionID, out exInvalidAccess))
                 {
                     if (exInvalidAccess == null)
                     {
@@ -132,7 +133,7 @@ namespace PlatformCoreServices.Controllers
                 authToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(authToken, sessionID, ref exInvalidAccess))
+                if (Utilities.IsAuthenticated(authToken, sessionID, out exInvalidAccess))
                 {
                     if (exInvalidAccess == null)
                     {
@@ -184,7 +185,7 @@ namespace PlatformCoreServices.Controllers
                 authToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
 
-                if (Utilities.IsAuthenticated(authToken, sessionID, ref exInvalidAccess))
+                if (Utilities.IsAuthenticated(authToken, sessionID, out exInvalidAccess))
                 {
                     if (exInvalidAccess == null)
                     {
@@ -234,7 +235,7 @@ namespace PlatformCoreServices.Controllers
             {
                 authToken = Convert.ToString(Request.Headers["X-Auth-Token"]);
                 sessionID = Convert.ToString(Request.Headers["SessionID"]);
-                if (Utilities.IsAuthenticated(authToken, sessionID, ref exInvalidAccess))
+                if (Utilities.IsAuthenticated(authToken, sessionID, out exInvalidAccess))
                 {
                     if (exInvalidAccess == null)
                     {
