@@ -420,7 +420,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 {
                     conn.Open();
  
-                    using (cmd = DataFactory.CreateCommand("[ListStockInTransTMCustom]", conn))
+                    using (cmd = DataFactory.CreateCommand("ListStockInTransTMCustom", conn))
                     {
                         cmd.CommandType = CommandType.StoredProcedure;
                         IDataReader reader = cmd.ExecuteReader();

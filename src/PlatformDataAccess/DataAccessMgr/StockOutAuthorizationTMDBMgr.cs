@@ -183,7 +183,7 @@ namespace PlatformDataAccess.DataAccessMgr
             return objStockOutAuthorizationTM;
         }
 
-        internal List<CoreDomain.StockOutAuthorizationTMDTO> List(DateTime startDate, DateTime endDate, int pageSize = 0, int pageNum = 0)
+        internal List<CoreDomain.StockOutAuthorizationTMDTO> List(DateTime startDate, DateTime endDate, int pageNum = 0, int pageSize = 0)
         {
 
             List<CoreDomain.StockOutAuthorizationTMDTO> objList = null;
@@ -197,6 +197,10 @@ namespace PlatformDataAccess.DataAccessMgr
                     using (IDbCommand command = dbCmd = DataFactory.CreateCommand("ListStockOutAuthorizationTM", conn))
                     {
                         dbCmd.CommandType = CommandType.StoredProcedure;
+                        dbCmd.Parameters.Add(DataFactory.CreateParameter("StartDate", startDate));
+                        dbCmd.Parameters.Add(DataFactory.CreateParameter("EndDate", endDate));
+                        dbCmd.Parameters.Add(DataFactory.CreateParameter("PageNum", pageNum));
+                        dbCmd.Parameters.Add(DataFactory.CreateParameter("PageSize", pageSize));
                         IDataReader reader = dbCmd.ExecuteReader();
                         objList = List(reader);
                     }

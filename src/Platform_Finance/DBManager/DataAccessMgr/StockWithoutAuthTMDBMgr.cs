@@ -171,7 +171,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             return data;
         }
-        internal List<StockWithoutAuthTMDTO> List(DateTime startDate, DateTime endDate, int pageSize = 0, int pageNum = 0)
+        internal List<StockWithoutAuthTMDTO> List(DateTime startDate, DateTime endDate, int pageNum = 0, int pageSize = 0)
         {
             List<StockWithoutAuthTMDTO> objList = null;
             IDbConnection connection = null;
@@ -184,6 +184,10 @@ namespace PlatformDataAccess.DataAccessMgr
                     using (command = DataFactory.CreateCommand("ListStockWithoutAuthTM", connection))
                     {
                         command.CommandType = CommandType.StoredProcedure;
+                        command.Parameters.Add(DataFactory.CreateParameter("StartDate", startDate));
+                        command.Parameters.Add(DataFactory.CreateParameter("EndDate", endDate));
+                        command.Parameters.Add(DataFactory.CreateParameter("PageNum", pageNum));
+                        command.Parameters.Add(DataFactory.CreateParameter("PageSize", pageSize));
                         IDataReader reader = command.ExecuteReader();
                         objList = this.List(reader);
                     }

@@ -203,7 +203,7 @@ namespace PlatformDataAccess.DataAccessMgr
 
         }
 
-        internal List<StockMovementAuthorizationTMDTO> List(DateTime startDate, DateTime endDate, int pageSize = 0, int pageNum = 0)
+        internal List<StockMovementAuthorizationTMDTO> List(DateTime startDate, DateTime endDate, int pageNum = 0, int pageSize = 0)
         {
 
             List<StockMovementAuthorizationTMDTO> records = null;
@@ -217,6 +217,10 @@ namespace PlatformDataAccess.DataAccessMgr
                     using (var cmd = DataFactory.CreateCommand("ListStockMovementAuthorizationTM", con))
                     {
                         cmd.CommandType = CommandType.StoredProcedure;
+                        cmd.Parameters.Add(DataFactory.CreateParameter("StartDate", startDate));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("EndDate", endDate));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("PageNum", pageNum));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("PageSize", pageSize));
 
                         IDataReader reader = cmd.ExecuteReader();
 
