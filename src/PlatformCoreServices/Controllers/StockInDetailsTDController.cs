@@ -1,7 +1,6 @@
 using CoreDomain;
 using Newtonsoft.Json;
 using PlatformBaseLibrary;
-using PlatformBaseLibrary.RedisCaching;
 using PlatformBusiness.Business;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Authorization;

@@ -1,7 +1,6 @@
 using Audit.Core;
 using CoreDomain;
 using CoreRules;
-using CrossCutting;
 using PlatformDataAccess.DataAccessMgr;
 using System.Text.Json;
 

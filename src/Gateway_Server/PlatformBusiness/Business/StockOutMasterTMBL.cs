@@ -223,7 +223,7 @@ namespace PlatformBusiness.Business
                                                 && sin.IsActive && sid.IsActive
                                                select sin.FreeQty).Sum() -
                                               (from sin in objStockOutDetailsTDList
-                                               join sid in objStockOutMasterTMDTOList on sin.RefId equals sid.Id
+                                               join sid in StockOutMasterTMDTOList on sin.RefId equals sid.Id
                                                where sid.StoreId == swtt.StoreId && sin.ItemId == swdt.ItemId
                                                 && sin.IsActive && sid.IsActive
                                                select sin.Qty).Sum(),

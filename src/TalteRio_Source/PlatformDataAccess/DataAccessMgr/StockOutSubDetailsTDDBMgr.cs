@@ -221,7 +221,7 @@ namespace PlatformDataAccess.DataAccessMgr
             return objStockOutSubDetailsTDList;
         }
 
-        internal List<StockOutSubDetailsTDDTO> ListStockOutSubDetailsTDByStockOutMasterTMID(int ID, DateTime startDate, DateTime endDate, int pageSize = 0, int pageNum = 0)
+        internal List<StockOutSubDetailsTDDTO> ListStockOutSubDetailsTDByStockOutMasterTMID(int ID, DateTime startDate, DateTime endDate, int pageNum = 0, int pageSize = 0)
         {
             List<StockOutSubDetailsTDDTO> objStockOutSubDetailsTDList = null;
             IDbConnection objConnection = null;
@@ -266,7 +266,7 @@ namespace PlatformDataAccess.DataAccessMgr
             return objStockOutSubDetailsTDList;
         }
 
-        internal List<StockOutSubDetailsTDDTO> ListStockOutSubDetailsTDByStockOutDetailsTDID(int ID, DateTime startDate, DateTime endDate, int pageSize = 0, int pageNum = 0)
+        internal List<StockOutSubDetailsTDDTO> ListStockOutSubDetailsTDByStockOutDetailsTDID(int ID, DateTime startDate, DateTime endDate, int pageNum = 0, int pageSize = 0)
         {
             List<StockOutSubDetailsTDDTO> objStockOutSubDetailsTDList = null;
             IDbConnection objConnection = null;
@@ -311,7 +311,7 @@ namespace PlatformDataAccess.DataAccessMgr
             return objStockOutSubDetailsTDList;
         }
 
-        internal List<StockOutSubDetailsTDDTO> ListStockOutSubDetailsTDBySubTaxMasterMASID(int ID, DateTime startDate, DateTime endDate, int pageSize = 0, int pageNum = 0)
+        internal List<StockOutSubDetailsTDDTO> ListStockOutSubDetailsTDBySubTaxMasterMASID(int ID, DateTime startDate, DateTime endDate, int pageNum = 0, int pageSize = 0)
         {
             List<StockOutSubDetailsTDDTO> objStockOutSubDetailsTDList = null;
             IDbConnection objConnection = null;
