@@ -118,7 +118,8 @@ namespace PlatformCoreServices.Tests
         [Fact]
         public async Task ItemStoreMappingCreateUpdateGetListDelete()
         {
-            int store = NewStoreId();
+            string storeName = Api.Unique("Store");
+            int store = int.Parse((string)await api.Post("StoreMAS/Create", new { Name = storeName, StoreTypeId = 1, Code = storeName, IsActive = true, HospitalId = 1, BranchId = 1 }));
             string category = Api.Unique("Category");
             int categoryId = (int)await api.Post("ProductTypeMAS/Create", new { Code = category, Name = category, Prefix = "P", StartValue = 1, IsActive = true, HospitalId = 1, BranchId = 1 });
             int item = await NewItem(Api.Unique("Item"), categoryId);
@@ -135,6 +136,8 @@ namespace PlatformCoreServices.Tests
             var categories = await api.Get("ItemStoreMappingMAP/GetByStoreId?StoreId=" + store);
             Assert.Equal(category, (string)Assert.Single(categories)["Name"]);
             Assert.Equal(item, (int)Assert.Single(await api.Get($"ItemStoreMappingMAP/GetItem?StoreId={store}&CategoryId={categoryId}"))["ItemId"]);
+            var located = Assert.Single(await api.Get("ItemStoreMappingMAP/StoreCategoryMappingListByStoreId?id=" + store));
+            Assert.Equal((storeName, category, 7), ((string)located["Name"], (string)located["CategoryName"], (int)located["ReOrderLevel"]));
 
             Assert.True((bool)await api.Delete("ItemStoreMappingMAP/Delete?id=" + id));
             Assert.DoesNotContain(await api.Get("ItemStoreMappingMAP/List"), r => (int)r["Id"] == id);
