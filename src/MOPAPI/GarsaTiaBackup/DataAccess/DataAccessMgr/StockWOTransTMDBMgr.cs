@@ -378,7 +378,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 using (DataCore.IDbConnection conn1 = conn = DataFactory.CreateConnection())
                 {
                     conn.Open();
-                    using (DataCore.IDbCommand cmd1 = cmd = DataFactory.CreateCommand("[ListStockWOTransTMCustom]", conn))
+                    using (DataCore.IDbCommand cmd1 = cmd = DataFactory.CreateCommand("ListStockWOTransTMCustom", conn))
                     {
                         cmd.CommandType = DataCore.CommandType.StoredProcedure;
                         DataCore.IDataReader reader = cmd.ExecuteReader();
