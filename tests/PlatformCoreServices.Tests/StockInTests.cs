@@ -42,6 +42,7 @@ namespace PlatformCoreServices.Tests
             var byPi = Assert.Single(await api.Get("StockInMasterTM/GetListByPIId?Id=" + pi));
             Assert.Equal(2, (int)byPi["ItemCout"]);
             Assert.Contains(await api.Get($"StockInMasterTM/ListByStockInCode?Code={docNo}&DocType=GRN&StoreId={store}"), r => (int)r["Id"] == id);
+            Assert.Equal(2, (int)Assert.Single(await api.Get($"StockInMasterTM/GetListByDocType?Doctype=GRN&StoreId={store}"))["SetsCount"]);
 
             Assert.True((bool)await api.Put($"StockInMasterTM/StockInStatusChanged?Id={id}&Status=Closed"));
             Assert.Equal("Closed", (string)(await api.Get("StockInMasterTM/Get?id=" + id))["Status"]);
@@ -108,7 +109,7 @@ namespace PlatformCoreServices.Tests
             Assert.Equal("True", (string)await api.Post($"StockInMasterTM/UpdateStockInDetailApprovalStatus?EntityTransactionId={id}&IsApproved=2", new { }));
             Assert.All(await api.Get("StockInMasterTM/GetByStockInId?id=" + id), l => Assert.Equal(2, (int)l["IsApproved"]));
 
-            Assert.Equal("False", (string)await api.Post("StockInMasterTM/UpdateApprovalStatus?EntityTransactionId=0&IsApproved=1", new { }));
+            Assert.Equal("False", (string)await api.Post($"StockInMasterTM/UpdateApprovalStatus?EntityTransactionId={int.MaxValue}&IsApproved=1", new { }));
         }
 
         [Fact]

@@ -62,6 +62,7 @@ namespace PlatformCoreServices.Tests
 
             Assert.Equal(1, (int)await api.Post("StockOutDetailsTD/Create", new[] { new { RefId = issue, ItemId = item, Qty = 5, IsActive = true } }));
             Assert.Equal(7, bl.GetById(issue).StockInHand);
+            Assert.Single(bl.GetListByDocType("Issue", store, 0));
 
             var (result, error) = await api.Send(HttpMethod.Post, "StockOutDetailsTD/Create", new[] { new { RefId = issue, ItemId = item, Qty = 8, IsActive = true } });
             Assert.NotNull(error);
