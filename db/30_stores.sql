@@ -221,6 +221,14 @@ END //
 -- A store with the stores mapped to it (main, dependent and sub stores, as ids and names) and its stock figures.
 CREATE PROCEDURE GetStoreDetailsById(IN StoreId INT)
 BEGIN
+  -- the items the store holds now, with the date each last moved in or out of it: NonMovingN counts those idle for N days
+  DROP TEMPORARY TABLE IF EXISTS StoreItems;
+  CREATE TEMPORARY TABLE StoreItems AS
+    SELECT d.ItemId, GREATEST(MAX(m.DocDate), IFNULL((SELECT MAX(om.DocDate) FROM StockOutDetailsTD od JOIN StockOutMasterTM om ON om.Id = od.RefId
+                                  WHERE om.StoreId = StoreId AND od.ItemId = d.ItemId AND od.IsActive = 1 AND om.IsActive = 1), '0001-01-01')) AS LastOut
+      FROM StockInDetailsTD d JOIN StockInMasterTM m ON m.Id = d.RefId
+     WHERE m.StoreId = StoreId AND d.IsActive = 1 AND m.IsActive = 1
+     GROUP BY d.ItemId HAVING StockInHandOf(StoreId, d.ItemId) > 0;
   SELECT s.Name, s.Code, s.ManagedBy, s.Remarks,
     (SELECT GROUP_CONCAT(c.Name ORDER BY c.Id) FROM StoreMappingMAP m JOIN StoreMAS c ON c.Id = m.StoreMappingId
       WHERE m.StoreId = s.Id AND c.StoreTypeId = 3 AND m.IsDeleted = 1 AND c.IsDeleted = 1) AS SubStore,
@@ -234,9 +242,22 @@ BEGIN
       WHERE m.StoreId = s.Id AND c.StoreTypeId = 2 AND m.IsDeleted = 1 AND c.IsDeleted = 1) AS DepStoreId,
     (SELECT GROUP_CONCAT(p.Id ORDER BY p.Id) FROM StoreMappingMAP m JOIN StoreMAS p ON p.Id = m.StoreId
       WHERE m.StoreMappingId = s.Id AND m.IsDeleted = 1 AND p.IsDeleted = 1) AS MainStoreId,
-    NULL AS TotalQuantity, NULL AS TotalValue, NULL AS Expiry60, NULL AS Expiry45, NULL AS Expiry30, NULL AS Expiry14, NULL AS Expiry7,
-    NULL AS NonMoving200, NULL AS NonMoving100, NULL AS NonMoving50, NULL AS LowStock
-  FROM StoreMAS s WHERE s.Id = StoreId AND s.IsDeleted = 1;
+    IFNULL(i.Qty, 0) - IFNULL(o.Qty, 0) AS TotalQuantity, IFNULL(i.Amount, 0) - IFNULL(o.Amount, 0) AS TotalValue,
+    IFNULL(i.Expiry60, 0) AS Expiry60, IFNULL(i.Expiry45, 0) AS Expiry45, IFNULL(i.Expiry30, 0) AS Expiry30, IFNULL(i.Expiry14, 0) AS Expiry14, IFNULL(i.Expiry7, 0) AS Expiry7,
+    (SELECT COUNT(*) FROM StoreItems h WHERE h.LastOut < NOW() - INTERVAL 200 DAY) AS NonMoving200,
+    (SELECT COUNT(*) FROM StoreItems h WHERE h.LastOut < NOW() - INTERVAL 100 DAY) AS NonMoving100,
+    (SELECT COUNT(*) FROM StoreItems h WHERE h.LastOut < NOW() - INTERVAL 50 DAY) AS NonMoving50,
+    (SELECT COUNT(*) FROM ItemStoreMappingMAP ism WHERE ism.StoreId = s.Id AND ism.IsActive = 1 AND ism.IsDeleted = 1
+        AND StockInHandOf(s.Id, ism.ItemId) < ism.ReOrderLevel) AS LowStock
+  FROM StoreMAS s
+  LEFT JOIN (SELECT SUM(d.Qty + d.FreeQty) AS Qty, SUM((d.Qty + d.FreeQty) * d.UnitRate) AS Amount,
+                    SUM(d.ExpiryDate BETWEEN NOW() AND NOW() + INTERVAL 60 DAY) AS Expiry60, SUM(d.ExpiryDate BETWEEN NOW() AND NOW() + INTERVAL 45 DAY) AS Expiry45,
+                    SUM(d.ExpiryDate BETWEEN NOW() AND NOW() + INTERVAL 30 DAY) AS Expiry30, SUM(d.ExpiryDate BETWEEN NOW() AND NOW() + INTERVAL 14 DAY) AS Expiry14,
+                    SUM(d.ExpiryDate BETWEEN NOW() AND NOW() + INTERVAL 7 DAY) AS Expiry7
+               FROM StockInDetailsTD d JOIN StockInMasterTM m ON m.Id = d.RefId WHERE m.StoreId = StoreId AND d.IsActive = 1 AND m.IsActive = 1) i ON 1 = 1
+  LEFT JOIN (SELECT SUM(d.Qty) AS Qty, SUM(d.Qty * d.UnitRate) AS Amount
+               FROM StockOutDetailsTD d JOIN StockOutMasterTM m ON m.Id = d.RefId WHERE m.StoreId = StoreId AND d.IsActive = 1 AND m.IsActive = 1) o ON 1 = 1
+  WHERE s.Id = StoreId AND s.IsDeleted = 1;
 END //
 
 -- Rooms

@@ -251,6 +251,13 @@ namespace PlatformCoreServices.Tests
             await api.Post("StoreMappingMAP/Create", new { StoreId = main, StoreMappingId = at.Store, IsActive = true });
             Assert.Equal("Another Store", (string)await api.Delete("StoreMAS/Delete?Id=" + main));
             Assert.NotNull(await api.Get("RoomMAS/Get?id=" + at.Room));
+            // an item kept in a room, or in a store, holds it too
+            int itemStore = await NewStore(Api.Unique("Store"), 3), roomStore = await NewStore(Api.Unique("Store"), 3);
+            int itemRoom = await NewId("RoomMAS/Create", Place(Api.Unique("Room"), roomStore));
+            foreach (var (store, room) in new[] { (roomStore, itemRoom), (itemStore, 0) })
+                await api.Post("ItemStoreMappingMAP/Create", new { StoreId = store, ItemId = Random.Shared.Next(100000, int.MaxValue), RoomId = room, IsActive = true, HospitalId = 1, BranchId = 1 });
+            Assert.Equal("Item", (string)await api.Delete("RoomMAS/Delete?Id=" + itemRoom));
+            Assert.Equal("Item", (string)await api.Delete("StoreMAS/Delete?Id=" + itemStore));
 
             // emptied from the bottom up, each one goes
             Assert.Equal("True", (string)await api.Delete("BoxMAS/Delete?Id=" + at.Box));
