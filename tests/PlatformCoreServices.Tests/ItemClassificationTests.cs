@@ -98,6 +98,8 @@ namespace PlatformCoreServices.Tests
         [InlineData("PackSizeMAS")]
         public async Task UnitAndPackSizeJobs(string ctrl)
         {
+            // the items of ItemTests use unit 1, which can't be deleted then: a sibling row first, so that this job's row is a later one
+            await api.Post(ctrl + "/Create", new { Name = Api.Unique(ctrl), HospitalId = 1, BranchId = 1 });
             string name = Api.Unique(ctrl);
             int id = (int)await api.Post(ctrl + "/Create", new { Code = "C", Name = name, Qty = 10, IsActive = true, HospitalId = 1, BranchId = 1 });
             Assert.True((bool)await api.Post(ctrl + "/Update", new { Id = id, Code = "C2", Name = name + "b", Qty = 12.5, IsActive = true, HospitalId = 1, BranchId = 1 }));
@@ -139,6 +141,8 @@ namespace PlatformCoreServices.Tests
             Assert.Contains(types, t => (string)t["Type"] == "Strength");
             int type = (int)types.First()["Id"], other = (int)types.Last()["Id"];
 
+            // its Delete checks the items' UnitId/OrderUnitId, which ItemTests set to 1: a sibling row first, as for units
+            await api.Post("ItemConfiguration/Create", new { ICTypeId = type, Name = Api.Unique("Config"), HospitalId = 1 });
             string name = Api.Unique("Config");
             int id = (int)await api.Post("ItemConfiguration/Create", new { ICTypeId = type, Name = name, Description = "d", HospitalId = 1 });
             Assert.True((bool)await api.Post("ItemConfiguration/Update", new { Id = id, ICTypeId = other, Name = name + "b", Description = "d2", HospitalId = 1 }));
@@ -162,6 +166,8 @@ namespace PlatformCoreServices.Tests
             int from = (int)await api.Post("UnitMAS/Create", new { Name = Api.Unique("Strip"), HospitalId = 1, BranchId = 1 });
             int to = (int)await api.Post("UnitMAS/Create", new { Name = Api.Unique("Tab"), HospitalId = 1, BranchId = 1 });
             var bl = new UnitConversionBL();
+            // its Active and Delete check the items' UnitId/OrderUnitId, which ItemTests set to 1: a sibling row first, as for units
+            bl.Create(new CoreDomain.UnitConversionDTO { Fromunit = from, Tounit = from, ConversionFactor = 1, HospitalId = 1 });
             int id = int.Parse(bl.CreateCustom(new CoreDomain.UnitConversionDTO { Fromunit = from, Tounit = to, ConversionFactor = 10, description = "strip of 10", HospitalId = 1, IsActive = true }));
             Assert.Equal("Already", bl.CreateCustom(new CoreDomain.UnitConversionDTO { Fromunit = from, Tounit = to, ConversionFactor = 5, HospitalId = 1 }));
             Assert.Equal("True", bl.UpdateCustom(new CoreDomain.UnitConversionDTO { Id = id, Fromunit = from, Tounit = to, ConversionFactor = 15, description = "strip of 15", HospitalId = 1, IsActive = true }));
@@ -257,7 +263,23 @@ namespace PlatformCoreServices.Tests
             Assert.Equal("Sub Group Master", (string)await api.Put($"GroupMAS/Active?Id={group}&Status=false"));
             Assert.Equal(group, (int)(await api.Get("GroupMAS/Get?id=" + group))["Id"]);
 
-            // once the child is gone, the parent goes
+            // an item using the unit, pack size, generic, product type, group and sub group: none of them can go or be switched off
+            int unit = (int)await api.Post("UnitMAS/Create", new { Name = Api.Unique("Unit"), HospitalId = 1, BranchId = 1 });
+            int pack = (int)await api.Post("PackSizeMAS/Create", new { Name = Api.Unique("Pack"), Qty = 10, HospitalId = 1, BranchId = 1 });
+            int generic = (int)await api.Post("ItemGenericMAS/Create", new { GenericName = Api.Unique("Generic"), GenericCode = "G", Remarks = "r", HospitalId = 1, BranchId = 1 });
+            string itemName = Api.Unique("Item");
+            int item = (int)await api.Post("ItemMAS/Create", new { Code = itemName, Name = itemName, ItemTypeId = type, ItemGroupId = group, SubGroupId = sub, UnitId = unit,
+                OrderUnitId = unit, PackSizeId = pack, GenericId = generic, MRP = 10, HospitalId = 1, BranchId = 1, IsActive = true });
+            foreach (string path in new[] { "UnitMAS?Id=" + unit, "PackSizeMAS?Id=" + pack, "ItemGenericMAS?Id=" + generic, "SubGroupMAS?Id=" + sub, "GroupMAS?Id=" + group, "ProductTypeMAS?Id=" + type })
+            {
+                string ctrl = path.Split('?')[0], query = path.Split('?')[1];
+                Assert.Equal("Item Master", (string)await api.Delete($"{ctrl}/Delete?{query}"));
+                Assert.Equal("Item Master", (string)await api.Put($"{ctrl}/Active?{query}&Status=false"));
+            }
+            Assert.Equal(1, (int)(await api.Get("ItemGenericMAS/List")).Single(r => (int)r["Id"] == generic)["TotalnoofItemMAS"]);
+            Assert.True((bool)await api.Delete("ItemMAS/Delete?Id=" + item));
+
+            // once the children are gone, the parents go
             Assert.True((bool)await api.Delete("SubGroupMAS/Delete?Id=" + sub));
             Assert.True((bool)await api.Delete("GroupMAS/Delete?Id=" + group));
             Assert.True((bool)await api.Delete("ProductTypeMAS/Delete?Id=" + type));
