@@ -219,7 +219,7 @@ namespace PlatformCoreServices.Tests
             await api.Post("SupplierCategoryMapping/Create", new { SupplierId = c, ItemCategoryId = c3, IsActive = true });
 
             JToken found = await api.Get("SupplierCategoryMapping/GetSupplierByMultipleCategory?CategoryIds=" + c1 + "," + c2);
-            Assert.Equal(new[] { (a, c1), (a, c2), (b, c2) }, found.Select(r => ((int)r["SupplierId"], (int)r["ItemCategoryId"])).OrderBy(r => r));
+            Assert.Equal(new[] { (a, c1), (a, c2), (b, c2) }.OrderBy(r => r), found.Select(r => ((int)r["SupplierId"], (int)r["ItemCategoryId"])).OrderBy(r => r));
         }
     }
 }
