@@ -27,13 +27,13 @@ namespace PlatformCoreServices.Tests
             Assert.Equal("true", await Raw(HttpMethod.Post, "Common/Session", new { }));
             Assert.Equal("true", await Raw(HttpMethod.Post, "Common/LogoutSession", "key"));
             Assert.Equal("bye", await Raw(HttpMethod.Post, "Common/Logout", "bye"));
-            await api.Get("Common/OrganizationConfigList"); // Logout emptied Redis: fill the organisation configuration again
+            using var fresh = new Api(); // Logout emptied Redis: a fresh start fills the cached lists again
+            fresh.NewClient().Dispose();
         }
 
         [Fact]
         public async Task CodeTemplatesAndCodes()
         {
-            await api.Get("Common/OrganizationConfigList");
             int branch = Random.Shared.Next(1000, int.MaxValue);
             int id = (int)await api.Post("Common/CreateCodeTemplate", new object[] {
                 new { EntityId = 1, TypeName = "PO", Prefix = "PO-", NoOfDigits = 4, StartValue = 1, IsActive = 1, HospitalId = 1, BranchId = branch },
@@ -53,7 +53,6 @@ namespace PlatformCoreServices.Tests
         [Fact]
         public async Task BranchWithoutTemplatesGetsTheDefaults()
         {
-            await api.Get("Common/OrganizationConfigList");
             await api.Post("Common/CreateCodeTemplate", new[] {
                 new { EntityId = 2, TypeName = "GRN", Prefix = "GRN-", NoOfDigits = 3, StartValue = 1, IsActive = 1, HospitalId = 0, BranchId = 0 } });
             int branch = Random.Shared.Next(1000, int.MaxValue);
@@ -79,7 +78,6 @@ namespace PlatformCoreServices.Tests
         [Fact]
         public async Task HmsLookups()
         {
-            await api.Get("Common/OrganizationConfigList");
             var patients = await api.Get("Common/LoadPatient?HospitalCode=HOSP1&BranchId=1&PatientName=rav&VisitType=IP&HospitalId=1");
             Assert.Equal("Ravi Kumar", (string)Assert.Single(patients)["PatientName"]);
             Assert.Equal("Pharmacy", (string)Assert.Single(await api.Get("Common/DepartmentListHMS?hospitalCode=HOSP1&HospitalId=1"))["Name"]);

@@ -43,7 +43,6 @@ namespace PlatformCoreServices.Tests
         [Fact]
         public async Task EntitiesOfAModuleAndRoleRights()
         {
-            await api.Get("Common/OrganizationConfigList");
             var entities = await api.Get("EntityMaster/GetEntityByModuleId?ModuleId=1&OrganizationId=1");
             Assert.Equal(new[] { 1, 2, 3 }, entities.Select(e => (int)e["ID"]));
 
@@ -56,7 +55,6 @@ namespace PlatformCoreServices.Tests
         [Fact]
         public async Task ApprovalHistoryUpdateRejectListAndStatus()
         {
-            await api.Get("Common/OrganizationConfigList");
             int transaction = Random.Shared.Next(1000, int.MaxValue);
             using var authorize = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:5101/") };
             var created = await authorize.PostAsJsonAsync("ApprovalHistory/Create", new { EntityTransactionId = transaction, ApprovedAmount = 10.5, EntityOperationId = 1, CreatedBy = 1 });
