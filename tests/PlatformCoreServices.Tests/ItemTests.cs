@@ -33,13 +33,13 @@ namespace PlatformCoreServices.Tests
 
         private static int StockIn(int store, int item, int qty, int free = 0)
         {
-            int master = Sql($"INSERT INTO StockInMasterTM (StoreId, HospitalId, BranchId, DocDate, IsActive) VALUES ({store}, 1, 1, NOW(), 1)");
+            int master = Sql($"INSERT INTO StockInMasterTM (DocType, StoreId, HospitalId, BranchId, DocDate, IsActive) VALUES ('GRN', {store}, 1, 1, NOW(), 1)");
             return Sql($"INSERT INTO StockInDetailsTD (RefId, ItemId, Qty, FreeQty, IsActive) VALUES ({master}, {item}, {qty}, {free}, 1)");
         }
 
         private static void StockOut(int store, int item, int qty, int barCodeNo)
         {
-            int master = Sql($"INSERT INTO StockOutMasterTM (StoreId, DocDate, IsActive) VALUES ({store}, NOW(), 1)");
+            int master = Sql($"INSERT INTO StockOutMasterTM (DocType, StoreId, DocDate, IsActive) VALUES ('Issue', {store}, NOW(), 1)");
             Sql($"INSERT INTO StockOutDetailsTD (RefId, ItemId, Qty, BarCodeNo, IsActive) VALUES ({master}, {item}, {qty}, {barCodeNo}, 1)");
         }
 
