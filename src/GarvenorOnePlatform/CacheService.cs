@@ -32,8 +32,9 @@ namespace GarvenorOnePlatform
 
         public bool SetData<T>(string key, T value, DateTimeOffset expirationTime)
         {
-            TimeSpan expiry = expirationTime - DateTimeOffset.Now;
-            return _db.StringSet(key, JsonConvert.SerializeObject(value), expiry);
+            // An expiry that lies ahead is applied; one that lies behind (AppCache passes a date in year 1) keeps the value without one.
+            string json = JsonConvert.SerializeObject(value);
+            return expirationTime > DateTimeOffset.Now ? _db.StringSet(key, json, expirationTime - DateTimeOffset.Now) : _db.StringSet(key, json);
         }
 
         public string Clear(string key)

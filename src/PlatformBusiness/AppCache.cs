@@ -33,7 +33,7 @@ namespace PlatformBusiness
                 if(_products == null)
                 {
                     _products = new ItemMASBL().List(); 
-                    cache.SetData<List<CoreDomain.ItemMASDTO>>(Products, _products, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<CoreDomain.ItemMASDTO>>(Products, _products, new DateTimeOffset().AddDays(1));
                 }
                 return _products;
             }
@@ -51,7 +51,7 @@ namespace PlatformBusiness
                 if (_room == null)
                 {
                     _room = new RoomMASBL().List();
-                    cache.SetData<List<RoomMASDTO>>(Room, _room, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<RoomMASDTO>>(Room, _room, new DateTimeOffset().AddDays(1));
                 }
                 return _room;
             }
@@ -71,7 +71,7 @@ namespace PlatformBusiness
             }
             set { 
                 _session = value;
-                cache.SetData<List<SessionDTO>>(Session, _session, DateTimeOffset.Now.AddDays(1));
+                cache.SetData<List<SessionDTO>>(Session, _session, new DateTimeOffset().AddDays(1));
             }
         }
         public const String Row = "Row";
@@ -85,7 +85,7 @@ namespace PlatformBusiness
                 if (_row == null)
                 {
                     _row = new RowMASBL().List();
-                    cache.SetData<List<RowMASDTO>>(Row, _row, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<RowMASDTO>>(Row, _row, new DateTimeOffset().AddDays(1));
                 }
                 return _row;
             }
@@ -102,7 +102,7 @@ namespace PlatformBusiness
                 if (_rack == null)
                 {
                     _rack = new RackMASBL().List();
-                    cache.SetData<List<RackMASDTO>>(Rack, _rack, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<RackMASDTO>>(Rack, _rack, new DateTimeOffset().AddDays(1));
                 }
                 return _rack;
             }
@@ -120,7 +120,7 @@ namespace PlatformBusiness
                 {
                     var dbmgr = new PackageItemMappingMAPDBMgr();
                     _packageItemMappingMAP = dbmgr.List();
-                    cache.SetData<List<PackageItemMappingMAPDTO>>(PackageItemMappingMAP, _packageItemMappingMAP, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<PackageItemMappingMAPDTO>>(PackageItemMappingMAP, _packageItemMappingMAP, new DateTimeOffset().AddDays(1));
                 }
                 return _packageItemMappingMAP;
             }
@@ -137,7 +137,7 @@ namespace PlatformBusiness
             {
                 var dbMgr = new PackageItemMASDBMgr();
                 _packageMAS = dbMgr.List();
-                cache.SetData<List<PackageItemMASDTO>>(Package, _packageMAS, DateTimeOffset.Now.AddDays(1));
+                cache.SetData<List<PackageItemMASDTO>>(Package, _packageMAS, new DateTimeOffset().AddDays(1));
                 
                 return _packageMAS;
             }
@@ -155,7 +155,7 @@ namespace PlatformBusiness
                 {
                     var dbmgr = new BoxMASDBMgr();
                     _box = dbmgr.List();
-                    cache.SetData<List<BoxMASDTO>>(Box, _box, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<BoxMASDTO>>(Box, _box, new DateTimeOffset().AddDays(1));
                 }
                 return _box;
             }
@@ -172,7 +172,7 @@ namespace PlatformBusiness
                 if (_store == null)
                 {
                     _store = new StoreMASBL().List();
-                    cache.SetData<List<StoreMASDTO>>(Store, _store, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<StoreMASDTO>>(Store, _store, new DateTimeOffset().AddDays(1));
                 }
                 return _store;
             }
@@ -189,7 +189,7 @@ namespace PlatformBusiness
                 if (_storeMapping == null)
                 {
                     _storeMapping = new StoreMappingMAPBL().List();
-                    cache.SetData<List<StoreMappingMAPDTO>>(StoreMapping, _storeMapping, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<StoreMappingMAPDTO>>(StoreMapping, _storeMapping, new DateTimeOffset().AddDays(1));
                 }
                 return _storeMapping;
             }
@@ -206,7 +206,7 @@ namespace PlatformBusiness
                 if (_itemstoreMapping == null)
                 {
                     _itemstoreMapping = new ItemStoreMappingMAPBL().List();
-                    cache.SetData<List<ItemStoreMappingMAPDTO>>(ItemStoreMapping, _itemstoreMapping, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<ItemStoreMappingMAPDTO>>(ItemStoreMapping, _itemstoreMapping, new DateTimeOffset().AddDays(1));
                 }
                 return _itemstoreMapping;
             }
@@ -223,7 +223,7 @@ namespace PlatformBusiness
                 if (_itemGeneric == null)
                 {
                     _itemGeneric = new ItemGenericMASBL().List();
-                    cache.SetData<List<ItemGenericMASDTO>>(ItemGenericMAS, _itemGeneric, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<ItemGenericMASDTO>>(ItemGenericMAS, _itemGeneric, new DateTimeOffset().AddDays(1));
                 }
                 return _itemGeneric;
             }
@@ -240,7 +240,7 @@ namespace PlatformBusiness
                 if (_manufactures == null)
                 {
                     _manufactures = new ManufactureMASBL().List();
-                    cache.SetData<List<ManufactureMASDTO>>(Manufactures, _manufactures, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<ManufactureMASDTO>>(Manufactures, _manufactures, new DateTimeOffset().AddDays(1));
                 }
                 return _manufactures;
             }
@@ -257,7 +257,7 @@ namespace PlatformBusiness
                 if (_unitmaster == null)
                 {
                     _unitmaster = new UnitMASBL().List();
-                    cache.SetData<List<UnitMASDTO>>(UnitMaster, _unitmaster, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<UnitMASDTO>>(UnitMaster, _unitmaster, new DateTimeOffset().AddDays(1));
                 }
                 return _unitmaster;
             }
@@ -274,7 +274,7 @@ namespace PlatformBusiness
                 if (_UnitConversion == null)
                 {
                     _UnitConversion = new UnitConversionBL().List();
-                    cache.SetData<List<UnitConversionDTO>>(UnitConversion, _UnitConversion, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<UnitConversionDTO>>(UnitConversion, _UnitConversion, new DateTimeOffset().AddDays(1));
                 }
                 return _UnitConversion;
             }
@@ -291,7 +291,7 @@ namespace PlatformBusiness
                 if (_ItemConfiguration == null)
                 {
                     _ItemConfiguration = new ItemConfigurationBL().List();
-                    cache.SetData<List<ItemConfigurationDTO>>(ItemConfiguration, _ItemConfiguration, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<ItemConfigurationDTO>>(ItemConfiguration, _ItemConfiguration, new DateTimeOffset().AddDays(1));
                 }
                 return _ItemConfiguration;
             }
@@ -308,7 +308,7 @@ namespace PlatformBusiness
                 if (_deliverymodemas == null)
                 {
                     _deliverymodemas = new DeliveryModeMASBL().List();
-                    cache.SetData<List<DeliveryModeMASDTO>>(DeliveryModeMAS, _deliverymodemas, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<DeliveryModeMASDTO>>(DeliveryModeMAS, _deliverymodemas, new DateTimeOffset().AddDays(1));
                 }
                 return _deliverymodemas;
             }
@@ -325,7 +325,7 @@ namespace PlatformBusiness
                 if (_othertermsmas == null)
                 {
                     _othertermsmas = new OtherTermsMASBL().List();
-                    cache.SetData<List<OtherTermsMASDTO>>(OtherTermsMAS, _othertermsmas, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<OtherTermsMASDTO>>(OtherTermsMAS, _othertermsmas, new DateTimeOffset().AddDays(1));
                 }
                 return _othertermsmas;
             }
@@ -342,7 +342,7 @@ namespace PlatformBusiness
                 if (_packsize == null)
                 {
                     _packsize = new PackSizeMASBL().List();
-                    cache.SetData<List<PackSizeMASDTO>>(PackSizeMAS, _packsize, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<PackSizeMASDTO>>(PackSizeMAS, _packsize, new DateTimeOffset().AddDays(1));
                 }
                 return _packsize;
             }
@@ -359,7 +359,7 @@ namespace PlatformBusiness
                 if (_stockreason == null)
                 {
                     _stockreason = new StockReasonMASBL().List();
-                    cache.SetData<List<StockReasonMASDTO>>(StockReasonMAS, _stockreason, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<StockReasonMASDTO>>(StockReasonMAS, _stockreason, new DateTimeOffset().AddDays(1));
                 }
                 return _stockreason;
             }
@@ -375,7 +375,7 @@ namespace PlatformBusiness
                 if (_subtaxmaster == null)
                 {
                     _subtaxmaster = new SubTaxMasterMASBL().List();
-                    cache.SetData<List<SubTaxMasterMASDTO>>(SubTaxMasterMAS, _subtaxmaster, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<SubTaxMasterMASDTO>>(SubTaxMasterMAS, _subtaxmaster, new DateTimeOffset().AddDays(1));
                 }
                 return _subtaxmaster;
             }
@@ -392,7 +392,7 @@ namespace PlatformBusiness
                 if (itemmas == null)
                 {
                     itemmas = new ItemMASBL().List();
-                    cache.SetData<List<ItemMASDTO>>(ItemMAS, itemmas, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<ItemMASDTO>>(ItemMAS, itemmas, new DateTimeOffset().AddDays(1));
                 }
                 return itemmas;
             }
@@ -410,7 +410,7 @@ namespace PlatformBusiness
                 if (suppliermas == null)
                 {
                     suppliermas = new SupplierMASBL().List();
-                    cache.SetData<List<SupplierMASDTO>>(SupplierMAS, suppliermas, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<SupplierMASDTO>>(SupplierMAS, suppliermas, new DateTimeOffset().AddDays(1));
                 }
                 return suppliermas;
             }
@@ -427,7 +427,7 @@ namespace PlatformBusiness
                 if (groupmas == null)
                 {
                     groupmas = new GroupMASBL().List();
-                    cache.SetData<List<GroupMASDTO>>(GroupMAS, groupmas, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<GroupMASDTO>>(GroupMAS, groupmas, new DateTimeOffset().AddDays(1));
                 }
                 return groupmas;
             }
@@ -444,7 +444,7 @@ namespace PlatformBusiness
                 if (hsnmas == null)
                 {
                     hsnmas = new HSNMASBL().List();
-                    cache.SetData<List<HSNMASDTO>>(HSNMAS, hsnmas, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<HSNMASDTO>>(HSNMAS, hsnmas, new DateTimeOffset().AddDays(1));
                 }
                 return hsnmas;
             }
@@ -461,7 +461,7 @@ namespace PlatformBusiness
                 if (hsntaxlinkmas == null)
                 {
                     hsntaxlinkmas = new HSNTaxLinkMASBL().List();
-                    cache.SetData<List<HSNTaxLinkMASDTO>>(HSNTaxLinkMAS, hsntaxlinkmas, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<HSNTaxLinkMASDTO>>(HSNTaxLinkMAS, hsntaxlinkmas, new DateTimeOffset().AddDays(1));
                 }
                 return hsntaxlinkmas;
             }
@@ -478,7 +478,7 @@ namespace PlatformBusiness
                 if (paymenttermsmas == null)
                 {
                     paymenttermsmas = new PaymentTermsMASBL().List();
-                    cache.SetData<List<PaymentTermsMASDTO>>(PaymentTermsMAS, paymenttermsmas, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<PaymentTermsMASDTO>>(PaymentTermsMAS, paymenttermsmas, new DateTimeOffset().AddDays(1));
                 }
                 return paymenttermsmas;
             }
@@ -495,7 +495,7 @@ namespace PlatformBusiness
                 if (deliverytermsmas == null)
                 {
                     deliverytermsmas = new DeliveryTermsMASBL().List();
-                    cache.SetData<List<DeliveryTermsMASDTO>>(DeliveryTermsMAS, deliverytermsmas, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<DeliveryTermsMASDTO>>(DeliveryTermsMAS, deliverytermsmas, new DateTimeOffset().AddDays(1));
                 }
                 return deliverytermsmas;
             }
@@ -512,7 +512,7 @@ namespace PlatformBusiness
                 if (producttypemas == null)
                 {
                     producttypemas = new ProductTypeMASBL().List();
-                    cache.SetData<List<ProductTypeMASDTO>>(ProductTypeMAS, producttypemas, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<ProductTypeMASDTO>>(ProductTypeMAS, producttypemas, new DateTimeOffset().AddDays(1));
                 }
                 return producttypemas;
             }
@@ -529,7 +529,7 @@ namespace PlatformBusiness
                 if (subgroupmas == null)
                 {
                     subgroupmas = new SubGroupMASBL().List();
-                    cache.SetData<List<SubGroupMASDTO>>(SubGroupMAS, subgroupmas, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<SubGroupMASDTO>>(SubGroupMAS, subgroupmas, new DateTimeOffset().AddDays(1));
                 }
                 return subgroupmas;
             }
@@ -546,7 +546,7 @@ namespace PlatformBusiness
                 if (taxmas == null)
                 {
                     taxmas = new TaxMASBL().List();
-                    cache.SetData<List<TaxMASDTO>>(TaxMAS, taxmas, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<TaxMASDTO>>(TaxMAS, taxmas, new DateTimeOffset().AddDays(1));
                 }
                 return taxmas;
             }
@@ -564,7 +564,7 @@ namespace PlatformBusiness
                 if (_storeType == null)
                 {
                     _storeType = new StoreTypeMASBL().List();
-                    cache.SetData<List<StoreTypeMASDTO>>(StoreType, _storeType, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<StoreTypeMASDTO>>(StoreType, _storeType, new DateTimeOffset().AddDays(1));
                 }
                 return _storeType;
             }
@@ -582,7 +582,7 @@ namespace PlatformBusiness
                 if (_supplierCategory == null)
                 {
                     _supplierCategory = new SupplierCategoryMASBL().List();
-                    cache.SetData<List<SupplierCategoryMASDTO>>(SupplierCategory, _supplierCategory, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<SupplierCategoryMASDTO>>(SupplierCategory, _supplierCategory, new DateTimeOffset().AddDays(1));
                 }
                 return _supplierCategory;
             }
@@ -600,7 +600,7 @@ namespace PlatformBusiness
                 if (_StoreCategoryMapping == null)
                 {
                     _StoreCategoryMapping = new StoreCategoryMappingBL().List();
-                    cache.SetData<List<StoreCategoryMappingDTO>>(StoreCategoryMapping, _StoreCategoryMapping, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<StoreCategoryMappingDTO>>(StoreCategoryMapping, _StoreCategoryMapping, new DateTimeOffset().AddDays(1));
                 }
                 return _StoreCategoryMapping;
             }
@@ -618,7 +618,7 @@ namespace PlatformBusiness
                 if (_Menu == null)
                 {
                     _Menu = new MenuDBMgr().List();
-                    cache.SetData<List<MenuDTO>>(Menu, _Menu, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<MenuDTO>>(Menu, _Menu, new DateTimeOffset().AddDays(1));
                 }
                 return _Menu;
             }
@@ -636,7 +636,7 @@ namespace PlatformBusiness
                 if (_SubMenu == null)
                 {
                     _SubMenu = new SubMenuDBMgr().List();
-                    cache.SetData<List<SubMenuDTO>>(SubMenu, _SubMenu, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<SubMenuDTO>>(SubMenu, _SubMenu, new DateTimeOffset().AddDays(1));
                 }
                 return _SubMenu;
             }
@@ -654,7 +654,7 @@ namespace PlatformBusiness
                 if (_CodeTemplate == null)
                 {
                     _CodeTemplate = new CodeDBMgr().List();
-                    cache.SetData<List<CodeTemplateListDTO>>(CodeTemplate, _CodeTemplate, DateTimeOffset.Now.AddDays(1));
+                    cache.SetData<List<CodeTemplateListDTO>>(CodeTemplate, _CodeTemplate, new DateTimeOffset().AddDays(1));
                 }
                 return _CodeTemplate;
             }

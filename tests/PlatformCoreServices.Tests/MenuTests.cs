@@ -56,6 +56,28 @@ namespace PlatformCoreServices.Tests
             Assert.Empty(await api.Get($"Menu/GetMenuSubMenuList?Type={type}&RoleId=3&OrganizationId=1"));
         }
 
+        [Fact]
+        public async Task MenuTreeFollowsRenamesAndDeletes()
+        {
+            await api.Get("Common/OrganizationConfigList");
+            int type = Random.Shared.Next(1000, int.MaxValue);
+            string name = Api.Unique("Menu");
+            int menu = (int)await api.Post("Menu/Create", new { Name = name, EntityId = 2, PageId = 1, IsActive = true, OrganizationId = 1, Type = type });
+            int sub = (int)await api.Post("SubMenu/Create", new { Name = "Stock in", MenuId = menu, EntityId = 2, FixedHref = "/stockin", IsActive = true, OrganizationId = 1 });
+            AdminTests.Sql($"UPDATE SubMenu SET EntityId = 2 WHERE ID = {sub};");
+            Assert.True((bool)await api.Post("Menu/Update", new { ID = menu, Name = name + "-b", EntityId = 2, PageId = 1, IsActive = true, OrganizationId = 1, Type = type }));
+            Assert.True((bool)await api.Post("SubMenu/Update", new { ID = sub, Name = "Stock out", MenuId = menu, EntityId = 2, FixedHref = "/stockout", IsActive = true, OrganizationId = 1 }));
+
+            JToken item = Assert.Single(await api.Get($"Menu/GetMenuSubMenuList?Type={type}&RoleId=2&OrganizationId=1"));
+            Assert.Equal(name + "-b", (string)item["mlName"]);
+            Assert.Equal("Stock out", (string)item["smlName"]);
+            Assert.True((bool)await api.Delete("SubMenu/Delete?Id=" + sub));
+            Assert.Empty(await api.Get($"Menu/GetMenuSubMenuList?Type={type}&RoleId=2&OrganizationId=1"));
+            Assert.True((bool)await api.Put($"SubMenu/Active?Id={sub}&Status=true"));
+            Assert.True((bool)await api.Delete("Menu/Delete?Id=" + menu));
+            Assert.Empty(await api.Get($"Menu/GetMenuSubMenuList?Type={type}&RoleId=2&OrganizationId=1"));
+        }
+
         [Theory]
         [InlineData("Menu")]
         [InlineData("SubMenu")]

@@ -2,6 +2,7 @@ using CoreDomain;
 using GarvenorOnePlatform;
 using Newtonsoft.Json.Linq;
 using PlatformBaseLibrary;
+using StackExchange.Redis;
 using Xunit;
 
 namespace PlatformCoreServices.Tests
@@ -37,6 +38,9 @@ namespace PlatformCoreServices.Tests
         {
             string name = Api.Unique("StoreType");
             int id = (int)await api.Post("StoreTypeMAS/Create", new { StoreTypeName = name, IsActive = true });
+            // the cached store types follow the write: a store of the new type is listed with it
+            int store = await NewStore(Api.Unique("Store"), id);
+            Assert.Equal(name, (string)(await api.Get("StoreMAS/List")).Single(r => (int)r["Id"] == store)["StoreTypeName"]);
             Assert.True((bool)await api.Post("StoreTypeMAS/Update", new { Id = id, StoreTypeName = name + "-b", IsActive = false }));
             var row = await api.Get("StoreTypeMAS/Get?id=" + id);
             Assert.Equal(name + "-b", (string)row["StoreTypeName"]);
@@ -174,6 +178,9 @@ namespace PlatformCoreServices.Tests
             Assert.Contains(await api.Get("StoreMappingMAP/List"), m => (int)m["Id"] == id && (int)m["StoreId"] == main);
             Assert.True((bool)await api.Delete("StoreMappingMAP/Delete?Id=" + id));
             Assert.DoesNotContain(await api.Get("StoreMappingMAP/List"), m => (int)m["Id"] == id);
+            // the cached mappings follow the delete: the main store has no store under it and may go
+            Assert.Empty(await api.Get("Custom/GetStoreByStoreId?id=" + main));
+            Assert.Equal("True", (string)await api.Delete("StoreMAS/Delete?Id=" + main));
         }
 
         [Fact]
@@ -283,6 +290,15 @@ namespace PlatformCoreServices.Tests
             Assert.Equal("True", (string)await api.Put($"RowMAS/Active?Id={at.Row}&Status=true"));
             Assert.True((bool)(await api.Get("RowMAS/Get?id=" + at.Row))["IsActive"]);
             Assert.Single(await api.Get("Custom/RowMASListByRoomId?Id=" + at.Room));
+        }
+
+        [Fact]
+        public void TheCachedListsLiveAsLongAsTheProgramWhileTheOrganisationListsExpire()
+        {
+            IDatabase redis = ConnectionMultiplexer.Connect(DataFactory.GetCacheConnectionstring()).GetDatabase();
+            Assert.True(redis.KeyExists("Room"));
+            Assert.Null(redis.KeyTimeToLive("Room"));
+            Assert.NotNull(redis.KeyTimeToLive("InventoryOrganizationConfigList"));
         }
 
         [Fact]

@@ -13,13 +13,11 @@ namespace PlatformCoreServices.Tests
         private readonly Api api;
         public SupplierTests(Api api) { this.api = api; }
 
-        /// <summary>Fills the cached lists that the supplier and manufacturer calls read, as the start does
-        /// (SupplierCategoryMAS/Create does not refresh the cached categories that SupplierMAS/Get joins).</summary>
+        /// <summary>Fills the cached lists that the supplier and manufacturer calls read, as the start does.</summary>
         private static void FillCache()
         {
             new AppCache(PlatformBaseLibrary.DataFactory.GetCacheConnectionstring());
             AppCache.SupplierMASList = null; _ = AppCache.SupplierMASList;
-            AppCache.SupplierCategoryMASList = null; _ = AppCache.SupplierCategoryMASList;
             AppCache.ManufactureList = null; _ = AppCache.ManufactureList;
             AppCache.ProductTypeMASList = null; _ = AppCache.ProductTypeMASList;
             AppCache.ItemMASList = null; _ = AppCache.ItemMASList;
@@ -27,12 +25,8 @@ namespace PlatformCoreServices.Tests
 
         private static int NewNumber() => Random.Shared.Next(1_000_000, int.MaxValue);
 
-        private async Task<int> NewCategory(string name)
-        {
-            int id = (int)await api.Post("SupplierCategoryMAS/Create", new { SupplierCatName = name, IsActive = true });
-            FillCache();
-            return id;
-        }
+        private async Task<int> NewCategory(string name) =>
+            (int)await api.Post("SupplierCategoryMAS/Create", new { SupplierCatName = name, IsActive = true });
 
         private async Task<int> NewSupplier(string name, int category) =>
             int.Parse((string)await api.Post("SupplierMAS/Create", new { Name = name, Code = "S1", SupplierCategory = category, HospitalId = 1, BranchId = 1, IsActive = true }));

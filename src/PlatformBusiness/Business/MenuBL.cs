@@ -33,6 +33,8 @@ namespace PlatformBusiness.Business
                         //Database
                         objMenuDBGateway = new MenuDBMgr();
                         objMenu.ID = objMenuDBGateway.Create(objMenu);
+                        AppCache.MenuList = null;
+                        var menuList = AppCache.MenuList;
 
                     }
                     else
@@ -64,6 +66,8 @@ namespace PlatformBusiness.Business
                         //Database
                         objMenuDBGateway = new MenuDBMgr();
                         result = objMenuDBGateway.Update(objMenu);
+                        AppCache.MenuList = null;
+                        var menuList = AppCache.MenuList;
 
                     }
                     else
@@ -168,6 +172,8 @@ namespace PlatformBusiness.Business
                 {
                     objMenuDBGateway = new MenuDBMgr();
                     result = objMenuDBGateway.Delete(id);
+                    AppCache.MenuList = null;
+                    var menuList = AppCache.MenuList;
                 }
             }
             catch (Exception bl)

@@ -23,6 +23,8 @@ namespace PlatformBusiness.Business
                     {
                         objStoreTypeMASDBMgr = new StoreTypeMASDBMgr();
                         objStoreTypeMAS.Id = objStoreTypeMASDBMgr.Create(objStoreTypeMAS);
+                        AppCache.StoreTypeList = null;
+                        var _AppCache = AppCache.StoreTypeList;
                     }
                     else
                     {
@@ -51,6 +53,8 @@ namespace PlatformBusiness.Business
                     {
                         objStoreTypeMASDBMgr = new StoreTypeMASDBMgr();
                         status = objStoreTypeMASDBMgr.Update(objStoreTypeMAS);
+                        AppCache.StoreTypeList = null;
+                        var _AppCache = AppCache.StoreTypeList;
                     }
                     else
                     {
@@ -114,6 +118,8 @@ namespace PlatformBusiness.Business
                 {                                  
                     objStoreTypeMASDBMgr = new StoreTypeMASDBMgr();
                     Isdelete = objStoreTypeMASDBMgr.Delete(id);
+                    AppCache.StoreTypeList = null;
+                    var _AppCache = AppCache.StoreTypeList;
                 }
             }
             catch (Exception ex)

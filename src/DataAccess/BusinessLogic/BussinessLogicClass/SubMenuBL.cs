@@ -33,6 +33,8 @@ namespace PlatformBusiness.Business
                     {
                         objSubMenuDBMgr = new SubMenuDBMgr();
                         objSubMenu.ID = objSubMenuDBMgr.Create(objSubMenu);
+                        AppCache.SubMenuList = null;
+                        List<SubMenuDTO> SubMenuList = AppCache.SubMenuList;
                     }
                     else
                     {
@@ -61,6 +63,8 @@ namespace PlatformBusiness.Business
                     {
                         objSubMenuDBMgr = new SubMenuDBMgr();
                         status = objSubMenuDBMgr.Update(objSubMenu);
+                        AppCache.SubMenuList = null;
+                        List<SubMenuDTO> SubMenuList = AppCache.SubMenuList;
                     }
                     else
                     {
@@ -124,6 +128,8 @@ namespace PlatformBusiness.Business
                 {                                  
                     objSubMenuDBMgr = new SubMenuDBMgr();
                     Isdelete = objSubMenuDBMgr.Delete(id);
+                    AppCache.SubMenuList = null;
+                    List<SubMenuDTO> SubMenuList = AppCache.SubMenuList;
                 }
             }
             catch (Exception ex)

@@ -23,6 +23,8 @@ namespace PlatformBusiness.Business
                     {
                         objSupplierCategoryMASDBMgr = new SupplierCategoryMASDBMgr();
                         objSupplierCategoryMAS.Id = objSupplierCategoryMASDBMgr.Create(objSupplierCategoryMAS);
+                        AppCache.SupplierCategoryMASList = null;
+                        var _AppCache = AppCache.SupplierCategoryMASList;
                     }
                     else
                     {
@@ -51,6 +53,8 @@ namespace PlatformBusiness.Business
                     {
                         objSupplierCategoryMASDBMgr = new SupplierCategoryMASDBMgr();
                         status = objSupplierCategoryMASDBMgr.Update(objSupplierCategoryMAS);
+                        AppCache.SupplierCategoryMASList = null;
+                        var _AppCache = AppCache.SupplierCategoryMASList;
                     }
                     else
                     {
@@ -114,6 +118,8 @@ namespace PlatformBusiness.Business
                 {
                     objSupplierCategoryMASDBMgr = new SupplierCategoryMASDBMgr();
                     Isdelete = objSupplierCategoryMASDBMgr.Delete(id, Status);
+                    AppCache.SupplierCategoryMASList = null;
+                    var _AppCache = AppCache.SupplierCategoryMASList;
                 }
             }
             catch (Exception ex)

@@ -213,6 +213,10 @@ namespace PlatformBusiness.Business
                 {
                     objStoreMappingMAPBL = new StoreMappingMAPDBMgr();
                     result = objStoreMappingMAPBL.Delete(id);
+
+                    obj = new AppCache(redisCacheURL);
+                    AppCache.StoreMappingList = null;
+                    List<StoreMappingMAPDTO> li = AppCache.StoreMappingList;
                 }
             }
             catch (Exception ex)
