@@ -2,5 +2,6 @@ namespace CoreDomain
 {
     public class LoginCredentialDTO
     {
+        public string EmailId { get; set; }
     }
 }

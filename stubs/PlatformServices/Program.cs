@@ -1,10 +1,12 @@
 // Stand-in for the platform's two other programs, which are not served here:
 // - the Authorize service (sign-in, roles, branches, users, passwords, mail, organisation lists, entities, rights, approvals) on http://127.0.0.1:5101/
 // - the HMS service (patients, hospital categories and departments, packages) on http://127.0.0.1:5102/
-// It answers only the routes that the inventory back end calls, from data.json (approvals are kept in memory),
+// It answers only the routes that the inventory back end calls, from data.json (approvals and changed passwords are kept in memory;
+// the mail that SendMail would send to a known address is not sent),
 // in the shapes that its callers parse: the Authorize service's GET answers are a JSON string that holds {"result": ...},
 // its POST/PUT answers are {"result": ...}; the HMS answers are {"data": ...} and need the HmsAuthToken of the organisation configuration.
-// A known user signs in; an unknown user, a wrong password or an unknown id is refused (401/404 with a text body).
+// A known user signs in; an unknown user, a wrong password, an unknown id, a password change with a wrong old password
+// or a mail to an unknown address is refused (401/404 with a text body).
 using System.Text.Json;
 using System.Text.Json.Nodes;
 
@@ -42,8 +44,16 @@ app.MapGet("/RoleMaster/GetRolesByUserId", (HttpRequest r) =>
     Get(List(Rows("UserRoles").Where(x => Is(x, "UserId", QI(r, "UserId")) && Is(x, "BranchId", QI(r, "BranchId")))))).RequireHost("*:5101");
 app.MapGet("/BranchMaster/GetBranchesByUserId", (HttpRequest r) =>
     Get(List(Rows("Branches").Where(b => Rows("UserRoles").Any(x => Is(x, "UserId", QI(r, "UserId")) && Is(x, "BranchId", (int)b["ID"])))))).RequireHost("*:5101");
-app.MapPost("/Password/ChangePassword", () => Post(true)).RequireHost("*:5101");
-app.MapPost("/LoginCredentialMail/SendMail", () => Post(true)).RequireHost("*:5101");
+app.MapPost("/Password/ChangePassword", (JsonObject b) =>
+{
+    JsonNode user = Rows("Users").FirstOrDefault(u => Is(u, "UserId", (int?)b["UserId"] ?? 0) && (string)u["Password"] == (string)b["OldPassword"]);
+    if (user == null || string.IsNullOrEmpty((string)b["NewPassword"]))
+        return Refuse(401, "Invalid UserId or OldPassword");
+    user["Password"] = (string)b["NewPassword"];
+    return Post(true);
+}).RequireHost("*:5101");
+app.MapPost("/LoginCredentialMail/SendMail", (JsonObject b) =>
+    Rows("Users").Any(u => (string)u["EmailId"] == (string)b["EmailId"]) ? Post(true) : Refuse(404, "Unknown EmailId")).RequireHost("*:5101");
 
 // Authorize service: organisation lists, entities, rights
 GetList("/OrganizationMaster/List", "Organizations");

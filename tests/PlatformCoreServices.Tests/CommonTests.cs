@@ -1,4 +1,7 @@
 using System.Net.Http.Json;
+using CoreDomain;
+using GarvenorOnePlatform;
+using PlatformBaseLibrary;
 using Xunit;
 
 namespace PlatformCoreServices.Tests
@@ -24,7 +27,9 @@ namespace PlatformCoreServices.Tests
         [Fact]
         public async Task SessionLogoutSessionAndLogout()
         {
-            Assert.Equal("true", await Raw(HttpMethod.Post, "Common/Session", new { }));
+            Assert.Equal("true", await Raw(HttpMethod.Post, "Common/Session", new { SessionID = "s-1", AuthToken = "t-1", UserId = 2 }));
+            SessionDTO session = Assert.Single(new CacheService(DataFactory.GetCacheConnectionstring()).GetData<List<SessionDTO>>("Session"));
+            Assert.Equal(("s-1", "t-1", 2), (session.SessionID, session.AuthToken, session.UserId));
             Assert.Equal("true", await Raw(HttpMethod.Post, "Common/LogoutSession", "key"));
             Assert.Equal("bye", await Raw(HttpMethod.Post, "Common/Logout", "bye"));
             using var fresh = new Api(); // Logout emptied Redis: a fresh start fills the cached lists again
@@ -66,11 +71,13 @@ namespace PlatformCoreServices.Tests
         {
             var config = Assert.Single(await api.Get("Common/OrganizationConfigList"));
             Assert.Equal("http://127.0.0.1:5102/", (string)config["HmsApiUrl"]);
-            Assert.Equal("HOSP1", (string)Assert.Single(await api.Get("Common/OrganizationList"))["HospitalCode"]);
-            Assert.Equal(new[] { 1, 2 }, (await api.Get("Common/BranchList")).Select(b => (int)b["HospitalBranchId"]));
-            Assert.Equal(2, (await api.Get("Common/DepartmentList")).Count());
-            Assert.Single(await api.Get("Common/SubDepartmentList"));
-            Assert.Contains(await api.Get("Common/ListUser"), u => (string)u["UserName"] == "Admin");
+            var organization = Assert.Single(await api.Get("Common/OrganizationList"));
+            Assert.Equal(("HOSP1", "City Hospital"), ((string)organization["HospitalCode"], (string)organization["OrganizationName"]));
+            Assert.Equal(new[] { (1, "Main"), (2, "North") }, (await api.Get("Common/BranchList")).Select(b => ((int)b["HospitalBranchId"], (string)b["BranchName"])));
+            Assert.Equal(new[] { (1, "Pharmacy"), (2, "Stores") }, (await api.Get("Common/DepartmentList")).Select(d => ((int)d["ID"], (string)d["DepartmentName"])));
+            var sub = Assert.Single(await api.Get("Common/SubDepartmentList"));
+            Assert.Equal((1, 1, "Inpatient Pharmacy"), ((int)sub["ID"], (int)sub["DepartmentId"], (string)sub["SubDepartmentName"]));
+            Assert.Contains(await api.Get("Common/ListUser"), u => (int)u["UserId"] == 1 && (string)u["UserName"] == "Admin" && (string)u["EmailId"] == "admin@hospital.local");
             var users = await api.Get("Common/LoadUser?HospitalId=1&BranchId=1&UserName=STORE");
             Assert.Equal(2, (int)Assert.Single(users)["UserId"]);
         }

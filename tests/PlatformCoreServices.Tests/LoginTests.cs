@@ -46,7 +46,19 @@ namespace PlatformCoreServices.Tests
         [Fact]
         public async Task PasswordJobs()
         {
-            Assert.True((bool)await api.Post("Password/ChangePassword", new { }));
+            var (result, error) = await api.Send(HttpMethod.Post, "Password/ChangePassword", new { UserId = 2, OldPassword = "wrong", NewPassword = "new123" });
+            Assert.NotNull(error);
+            Assert.True((bool)await api.Post("Password/ChangePassword", new { UserId = 2, OldPassword = "store123", NewPassword = "new123" }));
+            try
+            {
+                Assert.Single(await api.Get("Login/GetRoles?EmailId=store@hospital.local&Password=new123"));
+                (result, error) = await api.Send(HttpMethod.Get, "Login/GetRoles?EmailId=store@hospital.local&Password=store123");
+                Assert.NotNull(error);
+            }
+            finally
+            {
+                await api.Post("Password/ChangePassword", new { UserId = 2, OldPassword = "new123", NewPassword = "store123" });
+            }
 
             var user = await api.Get("Password/GetUserMailId?EmailId=store@hospital.local");
             Assert.Equal(2, (int)user["UserId"]);
@@ -54,7 +66,9 @@ namespace PlatformCoreServices.Tests
             user = await api.Get("Password/GetUserById?id=2");
             Assert.Equal("store@hospital.local", (string)user["EmailId"]);
 
-            Assert.True((bool)await api.Post("Password/ForgotPasswordSendMail", new { }));
+            Assert.True((bool)await api.Post("Password/ForgotPasswordSendMail", new { EmailId = "store@hospital.local" }));
+            (result, error) = await api.Send(HttpMethod.Post, "Password/ForgotPasswordSendMail", new { EmailId = "nobody@hospital.local" });
+            Assert.NotNull(error);
         }
     }
 }
