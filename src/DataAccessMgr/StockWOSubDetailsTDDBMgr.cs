@@ -123,6 +123,8 @@ namespace PlatformDataAccess.DataAccessMgr
                             objStockWOSubDetailsTD.MasterId = Convert.ToInt32(reader["MasterId"]);
                             objStockWOSubDetailsTD.DetailId = Convert.ToInt32(reader["DetailId"]);
                             objStockWOSubDetailsTD.SubMasterId = Convert.ToInt32(reader["SubMasterId"]);
+                            objStockWOSubDetailsTD.Percentage = Convert.ToDecimal(reader["Percentage"]);
+                            objStockWOSubDetailsTD.Amount = Convert.ToDecimal(reader["Amount"]);
                             objStockWOSubDetailsTD.Type = Convert.ToString(reader["Type"]);
                             objStockWOSubDetailsTD.CreatedBy = Convert.ToInt32(reader["CreatedBy"]);
                             objStockWOSubDetailsTD.CreatedAt = Convert.ToDateTime(reader["CreatedAt"]);
@@ -348,7 +350,11 @@ namespace PlatformDataAccess.DataAccessMgr
                         objStockWOSubDetailsTD.DetailId = Convert.ToInt32(reader["DetailId"]);
                     if (reader["SubMasterId"] != DBNull.Value)
                         objStockWOSubDetailsTD.SubMasterId = Convert.ToInt32(reader["SubMasterId"]);
-                    if (reader["Percentage"] != DBNull.Value && reader["Amount"] != DBNull.Value && reader["Type"] != DBNull.Value)
+                    if (reader["Percentage"] != DBNull.Value)
+                        objStockWOSubDetailsTD.Percentage = Convert.ToDecimal(reader["Percentage"]);
+                    if (reader["Amount"] != DBNull.Value)
+                        objStockWOSubDetailsTD.Amount = Convert.ToDecimal(reader["Amount"]);
+                    if (reader["Type"] != DBNull.Value)
                         objStockWOSubDetailsTD.Type = Convert.ToString(reader["Type"]);
                     if (reader["CreatedBy"] != DBNull.Value)
                         objStockWOSubDetailsTD.CreatedBy = Convert.ToInt32(reader["CreatedBy"]);

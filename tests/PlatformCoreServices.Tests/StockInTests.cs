@@ -153,6 +153,40 @@ namespace PlatformCoreServices.Tests
         }
 
         [Fact]
+        public async Task StoredAmountsComeBackFromGetAndList()
+        {
+            int master = Random.Shared.Next(1000, int.MaxValue), item = Random.Shared.Next(1000, int.MaxValue);
+            async Task Check(string ctrl, int id, params (string Column, decimal Value)[] stored)
+            {
+                foreach (JToken row in new[] { await api.Get($"{ctrl}/Get?id={id}"), Assert.Single(await api.Get(ctrl + "/List"), r => (int)r["Id"] == id) })
+                    foreach (var (column, value) in stored)
+                        Assert.True(value == (decimal)row[column], $"{ctrl} {column}: {row[column]}");
+            }
+
+            int auth = (int)await api.Post("AuthorizeMAS/Create", new { DocType = Api.Unique("GRN"), RoleId = 3, Level = 1, MinAmount = 10.25m, MaxAmount = 5000.5m, IsActive = true });
+            await Check("AuthorizeMAS", auth, ("MinAmount", 10.25m), ("MaxAmount", 5000.5m), ("RoleId", 3));
+            int tax = (int)await api.Post("StockInSubDetailsTD/Create", new { MasterId = master, DetailId = 3, Percentage = 9m, Amount = 12.5m, Type = "CGST", IsActive = true });
+            await Check("StockInSubDetailsTD", tax, ("Percentage", 9m), ("Amount", 12.5m));
+
+            Assert.Equal(1, (int)await api.Post("StockInDetailsTD/Create", new[] { new { RefId = master, ItemId = item, Qty = 1, AuthorizedAmount = 7.25m, PackSizeId = 2, IsActive = true } }));
+            await Check("StockInDetailsTD", (int)Assert.Single(await api.Get("StockInDetailsTD/List"), r => (int)r["RefId"] == master)["Id"], ("AuthorizedAmount", 7.25m), ("PackSizeId", 2));
+            var outLine = new { RefId = master, ItemId = item, Qty = 1, AuthorizedAmount = 3.5m, PackSizeId = 2, Rate = 1.5m, DiscountPer = 2m, DiscountAmount = 0.03m, PurchaseTax = 5m,
+                PurchaseTaxAmount = 0.08m, SaleTax = 6m, SaleTaxAmount = 0.09m, LendingRate = 1.6m, UnitRate = 1.4m, UnitMRP = 2.25m, CreatedBy = 4, IsActive = true };
+            Assert.Equal(1, (int)await api.Post("StockOutDetailsTD/Create", new[] { outLine }));
+            await Check("StockOutDetailsTD", (int)Assert.Single(await api.Get("StockOutDetailsTD/List"), r => (int)r["RefId"] == master)["Id"],
+                JObject.FromObject(outLine).Properties().Where(p => p.Name is not ("RefId" or "ItemId" or "IsActive")).Select(p => (p.Name, (decimal)p.Value)).ToArray());
+
+            var outTaxes = new StockOutSubDetailsTDBL();
+            int outTax = outTaxes.Create(new StockOutSubDetailsTDDTO { MasterId = master, DetailId = 5, Percentage = 6m, Amount = 3.25m, IsActive = true });
+            foreach (var row in new[] { outTaxes.GetById(outTax), outTaxes.List().Single(r => r.Id == outTax) })
+                Assert.Equal((6m, 3.25m), (row.Percentage, row.Amount));
+            var woTaxes = new StockWOSubDetailsTDBL();
+            int woTax = woTaxes.Create(new StockWOSubDetailsTDDTO { MasterId = master, DetailId = 5, Percentage = 12m, Amount = 4.75m, IsActive = true });
+            foreach (var row in new[] { woTaxes.GetById(woTax), woTaxes.List().Single(r => r.Id == woTax) })
+                Assert.Equal((12m, 4.75m), (row.Percentage, row.Amount));
+        }
+
+        [Fact]
         public async Task EntityTransactionApprovalCreateUpdateGetListDelete()
         {
             long transaction = Random.Shared.NextInt64(1000, long.MaxValue);

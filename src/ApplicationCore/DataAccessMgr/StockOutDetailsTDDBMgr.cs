@@ -519,10 +519,21 @@ namespace PlatformDataAccess.DataAccessMgr
                             objStockOutDetailsTD.POQty = Convert.ToInt32(reader["POQty"]);
                             objStockOutDetailsTD.PendingQty = Convert.ToInt32(reader["PendingQty"]);
                             objStockOutDetailsTD.AuthorizedQty = Convert.ToInt32(reader["AuthorizedQty"]);
+                            objStockOutDetailsTD.AuthorizedAmount = Convert.ToDecimal(reader["AuthorizedAmount"]);
                             objStockOutDetailsTD.PackSizeId = Convert.ToInt32(reader["PackSizeId"]);
                             objStockOutDetailsTD.LotNo = Convert.ToInt32(reader["LotNo"]);
                             objStockOutDetailsTD.BatchNo = Convert.ToString(reader["BatchNo"]);
                             objStockOutDetailsTD.ExpiryDate = Convert.ToDateTime(reader["ExpiryDate"]);
+                            objStockOutDetailsTD.Rate = Convert.ToDecimal(reader["Rate"]);
+                            objStockOutDetailsTD.DiscountPer = Convert.ToDecimal(reader["DiscountPer"]);
+                            objStockOutDetailsTD.DiscountAmount = Convert.ToDecimal(reader["DiscountAmount"]);
+                            objStockOutDetailsTD.PurchaseTax = Convert.ToDecimal(reader["PurchaseTax"]);
+                            objStockOutDetailsTD.PurchaseTaxAmount = Convert.ToDecimal(reader["PurchaseTaxAmount"]);
+                            objStockOutDetailsTD.SaleTax = Convert.ToDecimal(reader["SaleTax"]);
+                            objStockOutDetailsTD.SaleTaxAmount = Convert.ToDecimal(reader["SaleTaxAmount"]);
+                            objStockOutDetailsTD.LendingRate = Convert.ToDecimal(reader["LendingRate"]);
+                            objStockOutDetailsTD.UnitRate = Convert.ToDecimal(reader["UnitRate"]);
+                            objStockOutDetailsTD.UnitMRP = Convert.ToDecimal(reader["UnitMRP"]);
                             objStockOutDetailsTD.CreatedBy = Convert.ToInt32(reader["CreatedBy"]);
                             objStockOutDetailsTD.CreatedAt = Convert.ToDateTime(reader["CreatedAt"]);
                             objStockOutDetailsTD.ModifiedBy = Convert.ToInt32(reader["ModifiedBy"]);
@@ -997,8 +1008,11 @@ namespace PlatformDataAccess.DataAccessMgr
                     {
                         objStockOutDetailsTD.AuthorizedQty = Convert.ToInt32(reader["AuthorizedQty"]);
                     }
-                    if (reader["AuthorizedAmount"] != DBNull.Value
-                        && reader["PackSizeId"] != DBNull.Value)
+                    if (reader["AuthorizedAmount"] != DBNull.Value)
+                    {
+                        objStockOutDetailsTD.AuthorizedAmount = Convert.ToDecimal(reader["AuthorizedAmount"]);
+                    }
+                    if (reader["PackSizeId"] != DBNull.Value)
                     {
                         objStockOutDetailsTD.PackSizeId = Convert.ToInt32(reader["PackSizeId"]);
                     }
@@ -1014,17 +1028,47 @@ namespace PlatformDataAccess.DataAccessMgr
                     {
                         objStockOutDetailsTD.ExpiryDate = Convert.ToDateTime(reader["ExpiryDate"]);
                     }
-                    if (reader["Rate"] != DBNull.Value
-                        && reader["DiscountPer"] != DBNull.Value
-                        && reader["DiscountAmount"] != DBNull.Value
-                        && reader["PurchaseTax"] != DBNull.Value
-                        && reader["PurchaseTaxAmount"] != DBNull.Value
-                        && reader["SaleTax"] != DBNull.Value
-                        && reader["SaleTaxAmount"] != DBNull.Value
-                        && reader["LendingRate"] != DBNull.Value
-                        && reader["UnitRate"] != DBNull.Value
-                        && reader["UnitMRP"] != DBNull.Value
-                        && reader["CreatedBy"] != DBNull.Value)
+                    if (reader["Rate"] != DBNull.Value)
+                    {
+                        objStockOutDetailsTD.Rate = Convert.ToDecimal(reader["Rate"]);
+                    }
+                    if (reader["DiscountPer"] != DBNull.Value)
+                    {
+                        objStockOutDetailsTD.DiscountPer = Convert.ToDecimal(reader["DiscountPer"]);
+                    }
+                    if (reader["DiscountAmount"] != DBNull.Value)
+                    {
+                        objStockOutDetailsTD.DiscountAmount = Convert.ToDecimal(reader["DiscountAmount"]);
+                    }
+                    if (reader["PurchaseTax"] != DBNull.Value)
+                    {
+                        objStockOutDetailsTD.PurchaseTax = Convert.ToDecimal(reader["PurchaseTax"]);
+                    }
+                    if (reader["PurchaseTaxAmount"] != DBNull.Value)
+                    {
+                        objStockOutDetailsTD.PurchaseTaxAmount = Convert.ToDecimal(reader["PurchaseTaxAmount"]);
+                    }
+                    if (reader["SaleTax"] != DBNull.Value)
+                    {
+                        objStockOutDetailsTD.SaleTax = Convert.ToDecimal(reader["SaleTax"]);
+                    }
+                    if (reader["SaleTaxAmount"] != DBNull.Value)
+                    {
+                        objStockOutDetailsTD.SaleTaxAmount = Convert.ToDecimal(reader["SaleTaxAmount"]);
+                    }
+                    if (reader["LendingRate"] != DBNull.Value)
+                    {
+                        objStockOutDetailsTD.LendingRate = Convert.ToDecimal(reader["LendingRate"]);
+                    }
+                    if (reader["UnitRate"] != DBNull.Value)
+                    {
+                        objStockOutDetailsTD.UnitRate = Convert.ToDecimal(reader["UnitRate"]);
+                    }
+                    if (reader["UnitMRP"] != DBNull.Value)
+                    {
+                        objStockOutDetailsTD.UnitMRP = Convert.ToDecimal(reader["UnitMRP"]);
+                    }
+                    if (reader["CreatedBy"] != DBNull.Value)
                     {
                         objStockOutDetailsTD.CreatedBy = Convert.ToInt32(reader["CreatedBy"]);
                     }

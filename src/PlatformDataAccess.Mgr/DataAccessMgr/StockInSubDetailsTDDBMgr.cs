@@ -134,6 +134,8 @@ namespace PlatformDataAccess.DataAccessMgr
                             objStockInSubDetailsTD.MasterId = Convert.ToInt32(reader["MasterId"]);
                             objStockInSubDetailsTD.DetailId = Convert.ToInt32(reader["DetailId"]);
                             objStockInSubDetailsTD.SubMasterId = Convert.ToInt32(reader["SubMasterId"]);
+                            objStockInSubDetailsTD.Percentage = Convert.ToDecimal(reader["Percentage"]);
+                            objStockInSubDetailsTD.Amount = Convert.ToDecimal(reader["Amount"]);
                             objStockInSubDetailsTD.Type = Convert.ToString(reader["Type"]);
                             objStockInSubDetailsTD.CreatedBy = Convert.ToInt32(reader["CreatedBy"]);
                             objStockInSubDetailsTD.CreatedAt = Convert.ToDateTime(reader["CreatedAt"]);
@@ -363,7 +365,11 @@ namespace PlatformDataAccess.DataAccessMgr
                         objStockInSubDetailsTD.DetailId = Convert.ToInt32(reader["DetailId"]);
                     if (reader["SubMasterId"] != DBNull.Value)
                         objStockInSubDetailsTD.SubMasterId = Convert.ToInt32(reader["SubMasterId"]);
-                    if (reader["Percentage"] != DBNull.Value && reader["Amount"] != DBNull.Value && reader["Type"] != DBNull.Value)
+                    if (reader["Percentage"] != DBNull.Value)
+                        objStockInSubDetailsTD.Percentage = Convert.ToDecimal(reader["Percentage"]);
+                    if (reader["Amount"] != DBNull.Value)
+                        objStockInSubDetailsTD.Amount = Convert.ToDecimal(reader["Amount"]);
+                    if (reader["Type"] != DBNull.Value)
                         objStockInSubDetailsTD.Type = Convert.ToString(reader["Type"]);
                     if (reader["CreatedBy"] != DBNull.Value)
                         objStockInSubDetailsTD.CreatedBy = Convert.ToInt32(reader["CreatedBy"]);

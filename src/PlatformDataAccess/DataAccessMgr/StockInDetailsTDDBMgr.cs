@@ -204,6 +204,7 @@ namespace PlatformDataAccess.DataAccessMgr
                             objStockInDetailsTD.POQty = Convert.ToInt32(reader["POQty"]);
                             objStockInDetailsTD.PendingQty = Convert.ToInt32(reader["PendingQty"]);
                             objStockInDetailsTD.AuthorizedQty = Convert.ToInt32(reader["AuthorizedQty"]);
+                            objStockInDetailsTD.AuthorizedAmount = Convert.ToDecimal(reader["AuthorizedAmount"]);
                             objStockInDetailsTD.PackSizeId = Convert.ToInt32(reader["PackSizeId"]);
                             objStockInDetailsTD.LotNo = Convert.ToInt32(reader["LotNo"]);
                             objStockInDetailsTD.BatchNo = Convert.ToString(reader["BatchNo"]);
@@ -596,7 +597,10 @@ namespace PlatformDataAccess.DataAccessMgr
                     if (reader["AuthorizedQty"] != DBNull.Value)
                         objStockInDetailsTD.AuthorizedQty = Convert.ToInt32(reader["AuthorizedQty"]);
 
-                    if (reader["AuthorizedAmount"] != DBNull.Value && reader["PackSizeId"] != DBNull.Value)
+                    if (reader["AuthorizedAmount"] != DBNull.Value)
+                        objStockInDetailsTD.AuthorizedAmount = Convert.ToDecimal(reader["AuthorizedAmount"]);
+
+                    if (reader["PackSizeId"] != DBNull.Value)
                         objStockInDetailsTD.PackSizeId = Convert.ToInt32(reader["PackSizeId"]);
 
                     if (reader["LotNo"] != DBNull.Value)

@@ -153,6 +153,8 @@ namespace PlatformDataAccess.DataAccessMgr
                             authorizeMASDTO.Category = Convert.ToInt32(reader["Category"]);
                             authorizeMASDTO.Condition = Convert.ToString(reader["Condition"]);
                             authorizeMASDTO.Condition1 = Convert.ToString(reader["Condition1"]);
+                            authorizeMASDTO.MinAmount = Convert.ToDecimal(reader["MinAmount"]);
+                            authorizeMASDTO.MaxAmount = Convert.ToDecimal(reader["MaxAmount"]);
                             authorizeMASDTO.RoleId = Convert.ToInt32(reader["RoleId"]);
                             authorizeMASDTO.Level = Convert.ToInt32(reader["Level"]);
                             authorizeMASDTO.SLA = Convert.ToInt32(reader["SLA"]);
@@ -300,7 +302,15 @@ namespace PlatformDataAccess.DataAccessMgr
                     {
                         authorizeMASDTO.Condition1 = Convert.ToString(reader["Condition1"]);
                     }
-                    if (reader["MinAmount"] != DBNull.Value && reader["MaxAmount"] != DBNull.Value && reader["RoleId"] != DBNull.Value)
+                    if (reader["MinAmount"] != DBNull.Value)
+                    {
+                        authorizeMASDTO.MinAmount = Convert.ToDecimal(reader["MinAmount"]);
+                    }
+                    if (reader["MaxAmount"] != DBNull.Value)
+                    {
+                        authorizeMASDTO.MaxAmount = Convert.ToDecimal(reader["MaxAmount"]);
+                    }
+                    if (reader["RoleId"] != DBNull.Value)
                     {
                         authorizeMASDTO.RoleId = Convert.ToInt32(reader["RoleId"]);
                     }

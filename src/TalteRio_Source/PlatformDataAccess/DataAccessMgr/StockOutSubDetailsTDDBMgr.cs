@@ -148,6 +148,8 @@ namespace PlatformDataAccess.DataAccessMgr
                             objStockOutSubDetailsTD.MasterId = Convert.ToInt32(objReader["MasterId"]);
                             objStockOutSubDetailsTD.DetailId = Convert.ToInt32(objReader["DetailId"]);
                             objStockOutSubDetailsTD.SubMasterId = Convert.ToInt32(objReader["SubMasterId"]);
+                            objStockOutSubDetailsTD.Percentage = Convert.ToDecimal(objReader["Percentage"]);
+                            objStockOutSubDetailsTD.Amount = Convert.ToDecimal(objReader["Amount"]);
                             objStockOutSubDetailsTD.Type = Convert.ToString(objReader["Type"]);
                             objStockOutSubDetailsTD.CreatedBy =Convert.ToInt32(objReader["CreatedBy"]);
                             objStockOutSubDetailsTD.CreatedAt = Convert.ToDateTime(objReader["CreatedAt"]);
@@ -432,7 +434,17 @@ namespace PlatformDataAccess.DataAccessMgr
 							objStockOutSubDetailsTD.SubMasterId = Convert.ToInt32(reader["SubMasterId"]);
 						}
 					
-						if (reader["Percentage"] != DBNull.Value && reader["Amount"] != DBNull.Value && reader["Type"] != DBNull.Value)
+						if (reader["Percentage"] != DBNull.Value)
+						{
+							objStockOutSubDetailsTD.Percentage = Convert.ToDecimal(reader["Percentage"]);
+						}
+
+						if (reader["Amount"] != DBNull.Value)
+						{
+							objStockOutSubDetailsTD.Amount = Convert.ToDecimal(reader["Amount"]);
+						}
+
+						if (reader["Type"] != DBNull.Value)
 						{
 							objStockOutSubDetailsTD.Type = Convert.ToString(reader["Type"]);
 						}
