@@ -714,19 +714,22 @@ END //
 
 -- SubMenu: the items of a menu
 CREATE PROCEDURE CREATESubMenu(IN ID INT, IN Name VARCHAR(200), IN PageId INT, IN MenuId INT, IN Blank VARCHAR(50), IN FixedHref VARCHAR(500),
-  IN StateRef VARCHAR(500), IN CreatedBy INT, IN CreatedAt DATETIME, IN IsActive BIT(1), IN Priority INT, IN OrganizationId INT)
+  IN StateRef VARCHAR(500), IN CreatedBy INT, IN CreatedAt DATETIME, IN IsActive BIT(1), IN Priority INT, IN OrganizationId INT,
+  IN EntityId INT, IN Image VARCHAR(500), IN Content VARCHAR(500), IN StoreRights VARCHAR(500))
 BEGIN
-  INSERT INTO SubMenu (Name, PageId, MenuId, Blank, FixedHref, StateRef, CreatedBy, CreatedAt, IsActive, Priority, OrganizationId)
-  VALUES (Name, PageId, MenuId, Blank, FixedHref, StateRef, CreatedBy, CreatedAt, IFNULL(IsActive, 1), Priority, OrganizationId);
+  INSERT INTO SubMenu (Name, PageId, MenuId, Blank, FixedHref, StateRef, CreatedBy, CreatedAt, IsActive, Priority, OrganizationId, EntityId, Image, Content, StoreRights)
+  VALUES (Name, PageId, MenuId, Blank, FixedHref, StateRef, CreatedBy, CreatedAt, IFNULL(IsActive, 1), Priority, OrganizationId, EntityId, Image, Content, StoreRights);
   SELECT LAST_INSERT_ID();
 END //
 
 CREATE PROCEDURE UPDATESubMenu(IN ID INT, IN Name VARCHAR(200), IN PageId INT, IN MenuId INT, IN Blank VARCHAR(50), IN FixedHref VARCHAR(500),
-  IN StateRef VARCHAR(500), IN CreatedBy INT, IN CreatedAt DATETIME, IN IsActive BIT(1), IN Priority INT, IN OrganizationId INT)
+  IN StateRef VARCHAR(500), IN CreatedBy INT, IN CreatedAt DATETIME, IN IsActive BIT(1), IN Priority INT, IN OrganizationId INT,
+  IN EntityId INT, IN Image VARCHAR(500), IN Content VARCHAR(500), IN StoreRights VARCHAR(500))
 BEGIN
   UPDATE SubMenu s
      SET s.Name = Name, s.PageId = PageId, s.MenuId = MenuId, s.Blank = Blank, s.FixedHref = FixedHref, s.StateRef = StateRef,
-         s.IsActive = IFNULL(IsActive, s.IsActive), s.Priority = Priority, s.OrganizationId = OrganizationId
+         s.IsActive = IFNULL(IsActive, s.IsActive), s.Priority = Priority, s.OrganizationId = OrganizationId,
+         s.EntityId = EntityId, s.Image = Image, s.Content = Content, s.StoreRights = StoreRights
    WHERE s.ID = ID;
   SELECT ROW_COUNT();
 END //

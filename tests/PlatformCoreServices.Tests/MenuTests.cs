@@ -56,6 +56,23 @@ namespace PlatformCoreServices.Tests
             Assert.Empty(await api.Get($"Menu/GetMenuSubMenuList?Type={type}&RoleId=3&OrganizationId=1"));
         }
 
+        [Fact]
+        public async Task SubMenuKeepsItsEntityImageContentAndStoreRights()
+        {
+            await api.Get("Common/OrganizationConfigList");
+            int type = Random.Shared.Next(1000, int.MaxValue);
+            int menu = (int)await api.Post("Menu/Create", new { Name = Api.Unique("Menu"), EntityId = 2, PageId = 1, IsActive = true, OrganizationId = 1, Type = type });
+            int id = (int)await api.Post("SubMenu/Create", new { Name = "Stock out", MenuId = menu, EntityId = 1, Image = "a.png", Content = "a", StoreRights = "1", IsActive = true, OrganizationId = 1 });
+            JToken listed = Assert.Single(await api.Get("SubMenu/List"), r => (int)r["ID"] == id);
+            Assert.Equal((1, "a.png", "a", "1"), ((int)listed["EntityId"], (string)listed["Image"], (string)listed["Content"], (string)listed["StoreRights"]));
+
+            Assert.True((bool)await api.Post("SubMenu/Update", new { ID = id, Name = "Stock out", MenuId = menu, EntityId = 2, Image = "out.png", Content = "issues", StoreRights = "3,4", IsActive = true, OrganizationId = 1 }));
+            await api.Put($"Menu/Avtive?Id={menu}&Status=true");
+            await api.Put($"SubMenu/Active?Id={id}&Status=true");
+            JToken item = Assert.Single(await api.Get($"Menu/GetMenuSubMenuList?Type={type}&RoleId=2&OrganizationId=1"));
+            Assert.Equal((id, 2, "out.png", "issues", "3,4"), ((int)item["smlid"], (int)item["entityId"], (string)item["img"], (string)item["content"], (string)item["storeRights"]));
+        }
+
         [Theory]
         [InlineData("Menu")]
         [InlineData("SubMenu")]

@@ -38,6 +38,10 @@ namespace PlatformDataAccess.DataAccessMgr
                         command.Parameters.Add(DataFactory.CreateParameter("IsActive", objSubMenu.IsActive));
                         command.Parameters.Add(DataFactory.CreateParameter("Priority", objSubMenu.Priority));
                         command.Parameters.Add(DataFactory.CreateParameter("OrganizationId", objSubMenu.OrganizationId));
+                        command.Parameters.Add(DataFactory.CreateParameter("EntityId", objSubMenu.EntityId));
+                        command.Parameters.Add(DataFactory.CreateParameter("Image", objSubMenu.Image));
+                        command.Parameters.Add(DataFactory.CreateParameter("Content", objSubMenu.Content));
+                        command.Parameters.Add(DataFactory.CreateParameter("StoreRights", objSubMenu.StoreRights));
                         objSubMenu.ID = Convert.ToInt32(command.ExecuteScalar());
                     }
                 }
@@ -89,6 +93,10 @@ namespace PlatformDataAccess.DataAccessMgr
                         command.Parameters.Add(DataFactory.CreateParameter("IsActive", objSubMenu.IsActive));
                         command.Parameters.Add(DataFactory.CreateParameter("Priority", objSubMenu.Priority));
                         command.Parameters.Add(DataFactory.CreateParameter("OrganizationId", objSubMenu.OrganizationId));
+                        command.Parameters.Add(DataFactory.CreateParameter("EntityId", objSubMenu.EntityId));
+                        command.Parameters.Add(DataFactory.CreateParameter("Image", objSubMenu.Image));
+                        command.Parameters.Add(DataFactory.CreateParameter("Content", objSubMenu.Content));
+                        command.Parameters.Add(DataFactory.CreateParameter("StoreRights", objSubMenu.StoreRights));
                         result = Convert.ToInt32(command.ExecuteScalar());
                     }
                 }
