@@ -468,10 +468,13 @@ BEGIN
     FROM StockWOTermsTransTM m WHERE m.Id = Id;
 END //
 
-CREATE PROCEDURE ListStockWOTermsTransTM()
+CREATE PROCEDURE ListStockWOTermsTransTM(IN StartDate DATETIME, IN EndDate DATETIME, IN PageNum INT, IN PageSize INT)
 BEGIN
-  SELECT m.Id, m.RefId, m.TermsId, m.TermsType, m.CreatedBy, m.CreatedAt, m.ModifiedBy, m.ModifiedAt, m.Status, m.IsActive
-    FROM StockWOTermsTransTM m WHERE m.IsActive = 1 ORDER BY m.Id;
+  SELECT m.Id, m.RefId, m.TermsId, m.TermsType, m.CreatedBy, m.CreatedAt, m.ModifiedBy, m.ModifiedAt, m.Status, m.IsActive FROM (SELECT x.*, ROW_NUMBER() OVER (ORDER BY x.CreatedAt, x.Id) AS rn FROM StockWOTermsTransTM x
+   WHERE x.IsActive = 1 AND (StartDate IS NULL OR YEAR(StartDate) < 1000 OR x.CreatedAt >= DATE(StartDate))
+     AND (EndDate IS NULL OR YEAR(EndDate) < 1000 OR x.CreatedAt < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))) m
+   WHERE IFNULL(PageSize, 0) <= 0 OR m.rn BETWEEN (GREATEST(IFNULL(PageNum, 1), 1) - 1) * PageSize + 1 AND GREATEST(IFNULL(PageNum, 1), 1) * PageSize
+   ORDER BY m.rn;
 END //
 
 CREATE PROCEDURE ListStockWOTermsTransTMByStockWOTransTM(IN ID INT, IN StartDate DATETIME, IN EndDate DATETIME, IN PageNum INT, IN PageSize INT)

@@ -157,6 +157,18 @@ namespace PlatformCoreServices.Tests
         }
 
         [Fact]
+        public void TermsListKeepsToItsDateWindowAndPage()
+        {
+            var bl = new StockWOTermsTransTMBL();
+            int first = bl.Create(new StockWOTermsTransTMDTO { RefId = NewNumber(), TermsId = NewNumber(), TermsType = "Delivery", Status = "0", IsActive = true });
+            int second = bl.Create(new StockWOTermsTransTMDTO { RefId = NewNumber(), TermsId = NewNumber(), TermsType = "Delivery", Status = "0", IsActive = true });
+            Assert.DoesNotContain(bl.List(DateTime.Today.AddDays(-10), DateTime.Today.AddDays(-1)), r => r.Id == first || r.Id == second);
+            int count = bl.List(DateTime.Today, DateTime.Today).Count;
+            Assert.Equal(first, Assert.Single(bl.List(DateTime.Today, DateTime.Today, count - 1, 1)).Id);
+            Assert.Equal(second, Assert.Single(bl.List(DateTime.Today, DateTime.Today, count, 1)).Id);
+        }
+
+        [Fact]
         public async Task StockReasonCreateUpdateGetListActiveDeleteAndDuplicate()
         {
             new AppCache(PlatformBaseLibrary.DataFactory.GetCacheConnectionstring());

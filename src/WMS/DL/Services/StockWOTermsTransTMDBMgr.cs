@@ -147,7 +147,7 @@ namespace PlatformDataAccess.DataAccessMgr
             return objStockWOTermsTransTM;
         }
 
-        internal List<StockWOTermsTransTMDTO> List(DateTime startDate, DateTime endDate, int pageSize = 0, int pageNum = 0)
+        internal List<StockWOTermsTransTMDTO> List(DateTime startDate, DateTime endDate, int pageNum = 0, int pageSize = 0)
         {
             List<StockWOTermsTransTMDTO> lstStockWOTermsTransTM = null;
             IDbConnection Connection = null;
@@ -160,6 +160,10 @@ namespace PlatformDataAccess.DataAccessMgr
                     using (command = DataFactory.CreateCommand("ListStockWOTermsTransTM", Connection))
                     {
                         command.CommandType = CommandType.StoredProcedure;
+                        command.Parameters.Add(DataFactory.CreateParameter("StartDate", startDate));
+                        command.Parameters.Add(DataFactory.CreateParameter("EndDate", endDate));
+                        command.Parameters.Add(DataFactory.CreateParameter("PageNum", pageNum));
+                        command.Parameters.Add(DataFactory.CreateParameter("PageSize", pageSize));
                         IDataReader reader = command.ExecuteReader();
                         lstStockWOTermsTransTM = List(reader);
                     }
