@@ -306,7 +306,7 @@ BEGIN
     LEFT JOIN SupplierMAS sup ON sup.Id = s.SupplierId
     LEFT JOIN UnitMAS su ON su.Id = i.UnitId
     LEFT JOIN UnitMAS pu ON pu.Id = i.OrderUnitId
-   WHERE s.Id = Id
+   WHERE s.Id = Id AND s.IsActive = 1
    ORDER BY d.Id;
 END //
 

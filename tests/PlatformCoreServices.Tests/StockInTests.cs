@@ -52,6 +52,15 @@ namespace PlatformCoreServices.Tests
         }
 
         [Fact]
+        public async Task DeletedStockInAnswersNoLines()
+        {
+            int id = await StockIn(api, "GRN", Api.Unique("GRN"), "2024-05-20", Random.Shared.Next(1000, int.MaxValue), 0, (Random.Shared.Next(1000, int.MaxValue), 3));
+            Assert.Single(await api.Get("StockInMasterTM/GetByStockInId?id=" + id));
+            Assert.True((bool)await api.Delete("StockInMasterTM/Delete?Id=" + id));
+            Assert.Empty(await api.Get("StockInMasterTM/GetByStockInId?id=" + id));
+        }
+
+        [Fact]
         public async Task CreateWithoutDocTypeIsRefused()
         {
             var (result, error) = await api.Send(HttpMethod.Post, "StockInMasterTM/Create", new { DocType = "", StoreId = 5, IsActive = true });
