@@ -88,7 +88,7 @@ BEGIN
          (SELECT SUM(t.TaxPercentage) FROM HSNTaxLinkMAS l JOIN TaxMAS t ON t.Id = l.TaxId WHERE l.HSNId = i.HSNId AND l.IsActive = 1 AND t.TaxType = 0)
            AS SalesPercentage,
          ps.Name AS PackSizename1, x.StockOut, x.StockIn - x.StockOut AS StockInHand, x.ReOrderLevel - (x.StockIn - x.StockOut) AS ItemQuantity,
-         (SELECT COUNT(*) FROM RateContractMappingMAP r WHERE r.ItemId = i.Id AND r.IsActive = 1) AS RateContractCount, i.ProductId AS ItemProductId
+         (SELECT COUNT(*) FROM RateContractMappingMAP r WHERE r.ItemId = i.Id AND r.IsDeleted = 1) AS RateContractCount, i.ProductId AS ItemProductId
     FROM (SELECT s.ItemId, s.ItemCategoryId, s.ReOrderLevel, ItemStockIn(s.ItemId, s.StoreId, 0) AS StockIn, ItemStockOut(s.ItemId, s.StoreId, 0) AS StockOut
             FROM ItemStoreMappingMAP s WHERE s.StoreId = StoreId AND s.IsActive = 1 AND s.IsDeleted = 1) x
     JOIN ItemMAS i ON i.Id = x.ItemId AND i.IsDeleted = 1

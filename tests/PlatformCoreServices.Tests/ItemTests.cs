@@ -163,5 +163,16 @@ namespace PlatformCoreServices.Tests
             Assert.Equal(3, (int)row["StockInHand"]);
             Assert.Equal(7, (int)row["ItemQuantity"]);
         }
+
+        [Fact]
+        public async Task ReOrderLevelCountsOnlyLiveRateContractRows()
+        {
+            int store = NewStoreId(), item = await NewItem(Api.Unique("Low"));
+            await Map(store, item, 10);
+            object Rate(decimal rate) => new { RefId = store, ItemId = item, Qty = 10, UnitRate = rate, IsActive = true, IsValid = true };
+            Assert.Equal(1, (int)await api.Post("RateContractMappingMAP/Create", new[] { Rate(2), Rate(3) }));
+            Assert.True((bool)await api.Delete("RateContractMappingMAP/Delete?Id=" + (int)(await api.Get("RateContractMappingMAP/GetByItemId?Id=" + item)).First()["Id"]));
+            Assert.Equal(1, (int)Assert.Single(await api.Get("ItemStoreMappingMAP/GetReOrderLevelItem?StoreId=" + store))["RateContractCount"]);
+        }
     }
 }
