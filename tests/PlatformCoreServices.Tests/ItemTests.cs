@@ -174,5 +174,28 @@ namespace PlatformCoreServices.Tests
             Assert.True((bool)await api.Delete("RateContractMappingMAP/Delete?Id=" + (int)(await api.Get("RateContractMappingMAP/GetByItemId?Id=" + item)).First()["Id"]));
             Assert.Equal(1, (int)Assert.Single(await api.Get("ItemStoreMappingMAP/GetReOrderLevelItem?StoreId=" + store))["RateContractCount"]);
         }
+
+        [Fact]
+        public async Task StockLookUpsAnswerTheItemsColumns()
+        {
+            int store = NewStoreId(), unit = NewStoreId(), orderUnit = NewStoreId(), hsn = NewStoreId(); // ids no unit or HSN row has
+            string name = Api.Unique("Item"), today = DateTime.Today.ToString("yyyy-MM-dd");
+            int id = int.Parse((string)await api.Post("ItemMAS/Create", new { Code = name, Name = name, StandardRate = 4.5, UnitId = unit, OrderUnitId = orderUnit, HSNId = hsn, HospitalId = 5, BranchId = 6, IsActive = true }));
+            await Map(store, id, 0);
+            StockIn(store, id, 4);
+
+            var answers = new Dictionary<string, JToken> { ["GetBarCodeNoByItemId"] = await api.Post("ItemMAS/GetBarCodeNoByItemId", new[] { new { Id = id, Name = name, Quantity = 1, StoreId = store } }) };
+            foreach (string call in new[] { $"GetItemInStoreById?ItemId={id}&StoreId={store}", $"ListItemByStoreId?StoreId={store}", $"ListCustomByStoreId?StoreId={store}",
+                $"GetItemByStoreId?FromStoreId={store}&ToStoreId=0&ItemName={name}&Type=0&SupplierId=0", $"GetByItemId?ItemId={id}&StoreId={store}&BarCodeNo=0&BrandId=0&ModelNumberId=0&SizeId=0",
+                $"GetItemStockDetails?ItemId={id}&BarCodeNo=&StoreId={store}", $"GetByItemIdHMS?ItemId={id}&BrandId=0&ModelNumberId=0&SizeId=0&HospitalId=HOSP1&BranchId=1",
+                $"CheckItemAvailability?ItemId={id}&FromDate={today}&ToDate={today}" })
+                answers[call] = await api.Get("ItemMAS/" + call);
+            foreach (var (call, answer) in answers)
+            {
+                JToken row = Assert.Single(answer);
+                var read = ((int)row["HSNId"], (int)row["OrderUnitId"], (double)row["StandardRate"], (int)row["UnitId"], (int)row["HospitalId"], (int)row["BranchId"], (bool)row["IsActive"]);
+                Assert.True(read == (hsn, orderUnit, 4.5, unit, 5, 6, true), call + ": " + read);
+            }
+        }
     }
 }
