@@ -64,7 +64,6 @@ namespace PlatformCoreServices.Tests
             string name = Api.Unique("Menu");
             int menu = (int)await api.Post("Menu/Create", new { Name = name, EntityId = 2, PageId = 1, IsActive = true, OrganizationId = 1, Type = type });
             int sub = (int)await api.Post("SubMenu/Create", new { Name = "Stock in", MenuId = menu, EntityId = 2, FixedHref = "/stockin", IsActive = true, OrganizationId = 1 });
-            AdminTests.Sql($"UPDATE SubMenu SET EntityId = 2 WHERE ID = {sub};");
             Assert.True((bool)await api.Post("Menu/Update", new { ID = menu, Name = name + "-b", EntityId = 2, PageId = 1, IsActive = true, OrganizationId = 1, Type = type }));
             Assert.True((bool)await api.Post("SubMenu/Update", new { ID = sub, Name = "Stock out", MenuId = menu, EntityId = 2, FixedHref = "/stockout", IsActive = true, OrganizationId = 1 }));
 
@@ -76,6 +75,21 @@ namespace PlatformCoreServices.Tests
             Assert.True((bool)await api.Put($"SubMenu/Active?Id={sub}&Status=true"));
             Assert.True((bool)await api.Delete("Menu/Delete?Id=" + menu));
             Assert.Empty(await api.Get($"Menu/GetMenuSubMenuList?Type={type}&RoleId=2&OrganizationId=1"));
+        }
+
+        [Fact]
+        public async Task SubMenuKeepsItsEntityImageContentAndStoreRights()
+        {
+            await api.Get("Common/OrganizationConfigList");
+            int type = Random.Shared.Next(1000, int.MaxValue);
+            int menu = (int)await api.Post("Menu/Create", new { Name = Api.Unique("Menu"), EntityId = 2, PageId = 1, IsActive = true, OrganizationId = 1, Type = type });
+            int id = (int)await api.Post("SubMenu/Create", new { Name = "Stock out", MenuId = menu, EntityId = 1, Image = "a.png", Content = "a", StoreRights = "1", IsActive = true, OrganizationId = 1 });
+            JToken listed = Assert.Single(await api.Get("SubMenu/List"), r => (int)r["ID"] == id);
+            Assert.Equal((1, "a.png", "a", "1"), ((int)listed["EntityId"], (string)listed["Image"], (string)listed["Content"], (string)listed["StoreRights"]));
+
+            Assert.True((bool)await api.Post("SubMenu/Update", new { ID = id, Name = "Stock out", MenuId = menu, EntityId = 2, Image = "out.png", Content = "issues", StoreRights = "3,4", IsActive = true, OrganizationId = 1 }));
+            JToken item = Assert.Single(await api.Get($"Menu/GetMenuSubMenuList?Type={type}&RoleId=2&OrganizationId=1"));
+            Assert.Equal((id, 2, "out.png", "issues", "3,4"), ((int)item["smlid"], (int)item["entityId"], (string)item["img"], (string)item["content"], (string)item["storeRights"]));
         }
 
         [Theory]
