@@ -209,6 +209,16 @@ namespace PlatformDataAccess.DataAccessMgr
                             objStockInDetailsTD.LotNo = Convert.ToInt32(reader["LotNo"]);
                             objStockInDetailsTD.BatchNo = Convert.ToString(reader["BatchNo"]);
                             objStockInDetailsTD.ExpiryDate = Convert.ToDateTime(reader["ExpiryDate"]);
+                            objStockInDetailsTD.Rate = Convert.ToDecimal(reader["Rate"]);
+                            objStockInDetailsTD.DiscountPer = Convert.ToDecimal(reader["DiscountPer"]);
+                            objStockInDetailsTD.DiscountAmount = Convert.ToDecimal(reader["DiscountAmount"]);
+                            objStockInDetailsTD.PurchaseTax = Convert.ToDecimal(reader["PurchaseTax"]);
+                            objStockInDetailsTD.PurchaseTaxAmount = Convert.ToDecimal(reader["PurchaseTaxAmount"]);
+                            objStockInDetailsTD.SaleTax = Convert.ToDecimal(reader["SaleTax"]);
+                            objStockInDetailsTD.SaleTaxAmount = Convert.ToDecimal(reader["SaleTaxAmount"]);
+                            objStockInDetailsTD.LendingRate = Convert.ToDecimal(reader["LendingRate"]);
+                            objStockInDetailsTD.UnitRate = Convert.ToDecimal(reader["UnitRate"]);
+                            objStockInDetailsTD.UnitMRP = Convert.ToDecimal(reader["UnitMRP"]);
                             objStockInDetailsTD.CreatedBy = Convert.ToInt32(reader["CreatedBy"]);
                             objStockInDetailsTD.CreatedAt = Convert.ToDateTime(reader["CreatedAt"]);
                             objStockInDetailsTD.ModifiedBy = Convert.ToInt32(reader["ModifiedBy"]);
