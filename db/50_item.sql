@@ -269,18 +269,9 @@ RETURN (SELECT IFNULL(SUM(d.Qty), 0) FROM StockOutDetailsTD d JOIN StockOutMaste
 CREATE PROCEDURE ItemBarCodeStock(IN pItemIds VARCHAR(1000), IN pStoreId INT, IN pBarCodeNo INT, IN pBrand INT, IN pModelNumber INT, IN pSize INT,
   IN pHospitalId INT, IN pBranchId INT, IN pOnlyInStock INT, IN pQuantity INT)
 BEGIN
-  SELECT b.Id, b.Code, b.Name, b.ItemTypeId, b.MRP, b.SalesPrice, b.PurchasePrice, b.StoreId, b.BarCodeNo, b.Brand, b.ModelNumber, b.Size, b.Quantity,
-         b.StandardRate, b.UnitId, b.ItemGroupId, b.SubGroupId, b.BatchRequired, b.ExpiryDtRequired, b.PackSizeId, b.GenericId, b.ManufatureId,
-         b.VatOn, b.HospitalId, b.BranchId, b.IsConsignee, b.IsNonChargable, b.MarkupPercentage, b.NoMrp, b.AutoConsumed, b.Asset, b.HighValueFlag,
-         b.ScheduledItem, b.NarcoticItem, b.CriticalMedicine, b.DrugFormulary, b.OrderUnitId, b.IsxrayFilm, b.DispenseInNumber, b.IsNoBarcode,
-         b.ScheduledInvItemId, b.HSNId, b.IsGSTExempt, b.IsCAPEX, b.Alike, b.ProductId, b.AvgLandingCost, b.IsActive, b.IsDeleted
+  SELECT b.*
     FROM (SELECT s.*, SUM(s.Quantity) OVER (PARTITION BY s.Id ORDER BY s.StoreId, s.BarCodeNo) - s.Quantity AS QtyBefore
-            FROM (SELECT i.Id, i.Code, i.Name, i.ItemTypeId, i.MRP, i.SalesPrice, i.PurchasePrice, m.StoreId,
-                         i.StandardRate, i.UnitId, i.ItemGroupId, i.SubGroupId, i.BatchRequired, i.ExpiryDtRequired, i.PackSizeId, i.GenericId,
-                         i.ManufatureId, i.VatOn, i.HospitalId, i.BranchId, i.IsConsignee, i.IsNonChargable, i.MarkupPercentage, i.NoMrp,
-                         i.AutoConsumed, i.Asset, i.HighValueFlag, i.ScheduledItem, i.NarcoticItem, i.CriticalMedicine, i.DrugFormulary,
-                         i.OrderUnitId, i.IsxrayFilm, i.DispenseInNumber, i.IsNoBarcode, i.ScheduledInvItemId, i.HSNId, i.IsGSTExempt, i.IsCAPEX,
-                         i.Alike, i.ProductId, i.AvgLandingCost, i.IsActive, i.IsDeleted,
+            FROM (SELECT i.*, m.StoreId,
                          IF(d.RefBarCodeNo > 0, d.RefBarCodeNo, d.Id) AS BarCodeNo, d.Brand, d.ModelNumber, d.Size,
                          SUM(d.Qty + IFNULL(d.FreeQty, 0)) - ItemStockOut(i.Id, m.StoreId, IF(d.RefBarCodeNo > 0, d.RefBarCodeNo, d.Id)) AS Quantity
                     FROM StockInDetailsTD d JOIN StockInMasterTM m ON m.Id = d.RefId JOIN ItemMAS i ON i.Id = d.ItemId
@@ -299,11 +290,7 @@ END //
 -- The item as kept in a store (mapped to it), with its stock there.
 CREATE PROCEDURE GetItemInStoreById(IN ItemId INT, IN StoreId INT)
 BEGIN
-  SELECT i.Id, i.Code, i.Name, i.ItemTypeId, i.UnitId, i.MRP, i.SalesPrice, i.PurchasePrice, i.HospitalId, i.BranchId, i.IsActive, i.IsDeleted, s.StoreId, ItemStockIn(i.Id, s.StoreId, 0) - ItemStockOut(i.Id, s.StoreId, 0) AS Quantity,
-         i.StandardRate, i.ItemGroupId, i.SubGroupId, i.BatchRequired, i.ExpiryDtRequired, i.PackSizeId, i.GenericId, i.ManufatureId, i.VatOn,
-         i.IsConsignee, i.IsNonChargable, i.MarkupPercentage, i.NoMrp, i.AutoConsumed, i.Asset, i.HighValueFlag, i.ScheduledItem, i.NarcoticItem,
-         i.CriticalMedicine, i.DrugFormulary, i.OrderUnitId, i.IsxrayFilm, i.DispenseInNumber, i.IsNoBarcode, i.ScheduledInvItemId, i.HSNId,
-         i.IsGSTExempt, i.IsCAPEX, i.Alike, i.ProductId, i.AvgLandingCost
+  SELECT i.*, s.StoreId, ItemStockIn(i.Id, s.StoreId, 0) - ItemStockOut(i.Id, s.StoreId, 0) AS Quantity
     FROM ItemMAS i JOIN ItemStoreMappingMAP s ON s.ItemId = i.Id AND s.IsActive = 1 AND s.IsDeleted = 1
    WHERE i.Id = ItemId AND s.StoreId = StoreId AND i.IsDeleted = 1;
 END //
@@ -311,11 +298,7 @@ END //
 -- The items a store keeps, with their stock there.
 CREATE PROCEDURE ListItemByStoreId(IN StoreId INT)
 BEGIN
-  SELECT i.Id, i.Code, i.Name, i.ItemTypeId, i.UnitId, i.MRP, i.SalesPrice, i.PurchasePrice, i.HospitalId, i.BranchId, i.IsActive, i.IsDeleted, s.StoreId, ItemStockIn(i.Id, s.StoreId, 0) - ItemStockOut(i.Id, s.StoreId, 0) AS Quantity,
-         i.StandardRate, i.ItemGroupId, i.SubGroupId, i.BatchRequired, i.ExpiryDtRequired, i.PackSizeId, i.GenericId, i.ManufatureId, i.VatOn,
-         i.IsConsignee, i.IsNonChargable, i.MarkupPercentage, i.NoMrp, i.AutoConsumed, i.Asset, i.HighValueFlag, i.ScheduledItem, i.NarcoticItem,
-         i.CriticalMedicine, i.DrugFormulary, i.OrderUnitId, i.IsxrayFilm, i.DispenseInNumber, i.IsNoBarcode, i.ScheduledInvItemId, i.HSNId,
-         i.IsGSTExempt, i.IsCAPEX, i.Alike, i.ProductId, i.AvgLandingCost
+  SELECT i.*, s.StoreId, ItemStockIn(i.Id, s.StoreId, 0) - ItemStockOut(i.Id, s.StoreId, 0) AS Quantity
     FROM ItemMAS i JOIN ItemStoreMappingMAP s ON s.ItemId = i.Id AND s.IsActive = 1 AND s.IsDeleted = 1
    WHERE s.StoreId = StoreId AND i.IsDeleted = 1 ORDER BY i.Name;
 END //
@@ -323,11 +306,7 @@ END //
 -- The same for one or more stores (a comma list).
 CREATE PROCEDURE ListCustomItemMASByStoreId(IN StoreId VARCHAR(1000))
 BEGIN
-  SELECT i.Id, i.Code, i.Name, i.ItemTypeId, i.UnitId, i.MRP, i.SalesPrice, i.PurchasePrice, i.HospitalId, i.BranchId, i.IsActive, i.IsDeleted, s.StoreId, ItemStockIn(i.Id, s.StoreId, 0) - ItemStockOut(i.Id, s.StoreId, 0) AS Quantity,
-         i.StandardRate, i.ItemGroupId, i.SubGroupId, i.BatchRequired, i.ExpiryDtRequired, i.PackSizeId, i.GenericId, i.ManufatureId, i.VatOn,
-         i.IsConsignee, i.IsNonChargable, i.MarkupPercentage, i.NoMrp, i.AutoConsumed, i.Asset, i.HighValueFlag, i.ScheduledItem, i.NarcoticItem,
-         i.CriticalMedicine, i.DrugFormulary, i.OrderUnitId, i.IsxrayFilm, i.DispenseInNumber, i.IsNoBarcode, i.ScheduledInvItemId, i.HSNId,
-         i.IsGSTExempt, i.IsCAPEX, i.Alike, i.ProductId, i.AvgLandingCost
+  SELECT i.*, s.StoreId, ItemStockIn(i.Id, s.StoreId, 0) - ItemStockOut(i.Id, s.StoreId, 0) AS Quantity
     FROM ItemMAS i JOIN ItemStoreMappingMAP s ON s.ItemId = i.Id AND s.IsActive = 1 AND s.IsDeleted = 1
    WHERE FIND_IN_SET(s.StoreId, StoreId) AND i.IsDeleted = 1 ORDER BY s.StoreId, i.Name;
 END //
@@ -336,11 +315,7 @@ END //
 -- and of a category the supplier serves when one is given.
 CREATE PROCEDURE GetItemByStoreId(IN FromStoreId INT, IN ToStoreId INT, IN ItemName VARCHAR(300), IN Type INT, IN SupplierId INT)
 BEGIN
-  SELECT i.Id, i.Code, i.Name, i.ItemTypeId, i.UnitId, i.MRP, i.SalesPrice, i.PurchasePrice, i.HospitalId, i.BranchId, i.IsActive, i.IsDeleted, s.StoreId, ItemStockIn(i.Id, s.StoreId, 0) - ItemStockOut(i.Id, s.StoreId, 0) AS Quantity,
-         i.StandardRate, i.ItemGroupId, i.SubGroupId, i.BatchRequired, i.ExpiryDtRequired, i.PackSizeId, i.GenericId, i.ManufatureId, i.VatOn,
-         i.IsConsignee, i.IsNonChargable, i.MarkupPercentage, i.NoMrp, i.AutoConsumed, i.Asset, i.HighValueFlag, i.ScheduledItem, i.NarcoticItem,
-         i.CriticalMedicine, i.DrugFormulary, i.OrderUnitId, i.IsxrayFilm, i.DispenseInNumber, i.IsNoBarcode, i.ScheduledInvItemId, i.HSNId,
-         i.IsGSTExempt, i.IsCAPEX, i.Alike, i.ProductId, i.AvgLandingCost
+  SELECT i.*, s.StoreId, ItemStockIn(i.Id, s.StoreId, 0) - ItemStockOut(i.Id, s.StoreId, 0) AS Quantity
     FROM ItemMAS i JOIN ItemStoreMappingMAP s ON s.ItemId = i.Id AND s.IsActive = 1 AND s.IsDeleted = 1
    WHERE s.StoreId = FromStoreId AND i.IsDeleted = 1 AND i.IsActive = 1 AND i.Name LIKE CONCAT('%', IFNULL(ItemName, ''), '%')
      AND (IFNULL(ToStoreId, 0) = 0 OR EXISTS (SELECT 1 FROM ItemStoreMappingMAP t
@@ -377,12 +352,7 @@ END //
 -- Per store, what came in less what went out of an item between two dates (documents dated in them).
 CREATE PROCEDURE CheckItemAvailability(IN ItemId INT, IN FromDate VARCHAR(50), IN ToDate VARCHAR(50))
 BEGIN
-  SELECT i.Id, i.Code, i.Name, x.StoreId, SUM(x.Qty) AS Quantity,
-         i.StandardRate, i.ItemTypeId, i.UnitId, i.ItemGroupId, i.SubGroupId, i.BatchRequired, i.ExpiryDtRequired, i.SalesPrice, i.PackSizeId,
-         i.GenericId, i.ManufatureId, i.VatOn, i.HospitalId, i.BranchId, i.IsConsignee, i.IsNonChargable, i.MarkupPercentage, i.NoMrp, i.AutoConsumed,
-         i.Asset, i.HighValueFlag, i.ScheduledItem, i.NarcoticItem, i.CriticalMedicine, i.DrugFormulary, i.OrderUnitId, i.IsxrayFilm,
-         i.DispenseInNumber, i.IsNoBarcode, i.ScheduledInvItemId, i.HSNId, i.IsGSTExempt, i.IsCAPEX, i.PurchasePrice, i.MRP, i.Alike, i.ProductId,
-         i.AvgLandingCost, i.IsActive, i.IsDeleted
+  SELECT i.*, x.StoreId, SUM(x.Qty) AS Quantity
     FROM (SELECT m.StoreId, d.Qty + IFNULL(d.FreeQty, 0) AS Qty FROM StockInDetailsTD d JOIN StockInMasterTM m ON m.Id = d.RefId
            WHERE d.ItemId = ItemId AND d.IsActive = 1 AND m.IsActive = 1 AND DATE(m.DocDate) BETWEEN DATE(FromDate) AND DATE(ToDate)
           UNION ALL
