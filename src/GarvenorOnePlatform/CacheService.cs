@@ -34,7 +34,8 @@ namespace GarvenorOnePlatform
         {
             // An expiry that lies ahead is applied; one that lies behind (AppCache passes a date in year 1) keeps the value without one.
             string json = JsonConvert.SerializeObject(value);
-            return expirationTime > DateTimeOffset.Now ? _db.StringSet(key, json, expirationTime - DateTimeOffset.Now) : _db.StringSet(key, json);
+            TimeSpan expiry = expirationTime - DateTimeOffset.Now;
+            return expiry > TimeSpan.Zero ? _db.StringSet(key, json, expiry) : _db.StringSet(key, json);
         }
 
         public string Clear(string key)
