@@ -42,7 +42,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return objStockTransactionHIS.Id;
         }
@@ -74,7 +74,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return blnFound;
         }
