@@ -41,7 +41,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return objStockWithoutAuthTM.Id;
         }
@@ -73,7 +73,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return blnFound;
         }
