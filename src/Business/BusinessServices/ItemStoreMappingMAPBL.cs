@@ -62,7 +62,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return result;
@@ -237,7 +237,7 @@ namespace PlatformBusiness.Business
                                 item => item.ItemId,
                                 pdt => pdt.Id,
                                 (item, pdt) => new { item, pdt })
-                                .Where(c => c.item.StoreId == StoreId && c.item.ItemCategoryId == Category).Select(c => new
+                                .Where(c => c.item.StoreId == StoreId && c.item.ItemCategoryId == Category && c.item.IsActive).Select(c => new
                                 {
                                     c.item.ItemId,
                                     c.pdt.Name,
