@@ -42,7 +42,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             return objDocTypeMaster.Id;
         }
@@ -76,7 +76,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
 
             return isSuccess;
