@@ -461,12 +461,12 @@ END //
 
 CREATE PROCEDURE GETPagesByID(IN Id INT)
 BEGIN
-  SELECT p.ID, p.Name, p.ModuleId, p.Priority, p.Icon, p.CreatedBy, p.CreatedAt, p.IsActive, p.CompanyID FROM Pages p WHERE p.ID = Id;
+  SELECT p.ID, p.Name, p.ModuleId, p.Priority, p.Icon, p.Image, p.CreatedBy, p.CreatedAt, p.IsActive, p.CompanyID FROM Pages p WHERE p.ID = Id;
 END //
 
 CREATE PROCEDURE ListPages()
 BEGIN
-  SELECT p.ID, p.Name, p.ModuleId, p.Priority, p.Icon, p.CreatedBy, p.CreatedAt, p.IsActive, p.CompanyID FROM Pages p ORDER BY p.Priority, p.ID;
+  SELECT p.ID, p.Name, p.ModuleId, p.Priority, p.Icon, p.Image, p.CreatedBy, p.CreatedAt, p.IsActive, p.CompanyID FROM Pages p ORDER BY p.Priority, p.ID;
 END //
 
 CREATE PROCEDURE DELETEPagesByID(IN Id INT)

@@ -141,6 +141,7 @@ namespace PlatformDataAccess.DataAccessMgr
                             objPages.ModuleId = System.Convert.ToInt32(reader["ModuleId"]);
                             objPages.Priority = System.Convert.ToInt32(reader["Priority"]);
                             objPages.Icon = System.Convert.ToString(reader["Icon"]);
+                            objPages.Image = reader["Image"] as byte[];
                             objPages.CreatedBy = System.Convert.ToInt32(reader["CreatedBy"]);
                             objPages.CreatedAt = System.Convert.ToDateTime(reader["CreatedAt"]);
                             objPages.IsActive = System.Convert.ToBoolean(reader["IsActive"]);
@@ -281,6 +282,10 @@ namespace PlatformDataAccess.DataAccessMgr
                     if (reader["Icon"] != System.DBNull.Value)
                     {
                         objPages.Icon = System.Convert.ToString(reader["Icon"]);
+                    }
+                    if (reader["Image"] != System.DBNull.Value)
+                    {
+                        objPages.Image = reader["Image"] as byte[];
                     }
                     if (reader["CreatedBy"] != System.DBNull.Value)
                     {
