@@ -999,11 +999,23 @@ namespace PlatformDataAccess.DataAccessMgr
                     {
                         objStockOutMasterTM.Remarks = Convert.ToString(reader["Remarks"]);
                     }
-                    if (reader["SubDetailsAmount"] != DBNull.Value &&
-                        reader["TaxAmount"] != DBNull.Value &&
-                        reader["DiscountAmount"] != DBNull.Value &&
-                        reader["Amount"] != DBNull.Value &&
-                        reader["ClosedReason"] != DBNull.Value)
+                    if (reader["SubDetailsAmount"] != DBNull.Value)
+                    {
+                        objStockOutMasterTM.SubDetailsAmount = Convert.ToDecimal(reader["SubDetailsAmount"]);
+                    }
+                    if (reader["TaxAmount"] != DBNull.Value)
+                    {
+                        objStockOutMasterTM.TaxAmount = Convert.ToDecimal(reader["TaxAmount"]);
+                    }
+                    if (reader["DiscountAmount"] != DBNull.Value)
+                    {
+                        objStockOutMasterTM.DiscountAmount = Convert.ToDecimal(reader["DiscountAmount"]);
+                    }
+                    if (reader["Amount"] != DBNull.Value)
+                    {
+                        objStockOutMasterTM.Amount = Convert.ToDecimal(reader["Amount"]);
+                    }
+                    if (reader["ClosedReason"] != DBNull.Value)
                     {
                         objStockOutMasterTM.ClosedReason = Convert.ToString(reader["ClosedReason"]);
                     }
@@ -1027,9 +1039,15 @@ namespace PlatformDataAccess.DataAccessMgr
                     {
                         objStockOutMasterTM.GrnPaymentType = Convert.ToString(reader["GrnPaymentType"]);
                     }
-                    if (reader["CrNoteAmt"] != DBNull.Value &&
-                        reader["DueAmount"] != DBNull.Value &&
-                        reader["PatientId"] != DBNull.Value)
+                    if (reader["CrNoteAmt"] != DBNull.Value)
+                    {
+                        objStockOutMasterTM.CrNoteAmt = Convert.ToDecimal(reader["CrNoteAmt"]);
+                    }
+                    if (reader["DueAmount"] != DBNull.Value)
+                    {
+                        objStockOutMasterTM.DueAmount = Convert.ToDecimal(reader["DueAmount"]);
+                    }
+                    if (reader["PatientId"] != DBNull.Value)
                     {
                         objStockOutMasterTM.PatientId = Convert.ToInt32(reader["PatientId"]);
                     }
@@ -1179,11 +1197,23 @@ namespace PlatformDataAccess.DataAccessMgr
                     {
                         objStockOutMasterTM.Remarks = Convert.ToString(reader["Remarks"]);
                     }
-                    if (reader["SubDetailsAmount"] != DBNull.Value &&
-                        reader["TaxAmount"] != DBNull.Value &&
-                        reader["DiscountAmount"] != DBNull.Value &&
-                        reader["Amount"] != DBNull.Value &&
-                        reader["ClosedReason"] != DBNull.Value)
+                    if (reader["SubDetailsAmount"] != DBNull.Value)
+                    {
+                        objStockOutMasterTM.SubDetailsAmount = Convert.ToDecimal(reader["SubDetailsAmount"]);
+                    }
+                    if (reader["TaxAmount"] != DBNull.Value)
+                    {
+                        objStockOutMasterTM.TaxAmount = Convert.ToDecimal(reader["TaxAmount"]);
+                    }
+                    if (reader["DiscountAmount"] != DBNull.Value)
+                    {
+                        objStockOutMasterTM.DiscountAmount = Convert.ToDecimal(reader["DiscountAmount"]);
+                    }
+                    if (reader["Amount"] != DBNull.Value)
+                    {
+                        objStockOutMasterTM.Amount = Convert.ToDecimal(reader["Amount"]);
+                    }
+                    if (reader["ClosedReason"] != DBNull.Value)
                     {
                         objStockOutMasterTM.ClosedReason = Convert.ToString(reader["ClosedReason"]);
                     }
@@ -1207,9 +1237,15 @@ namespace PlatformDataAccess.DataAccessMgr
                     {
                         objStockOutMasterTM.GrnPaymentType = Convert.ToString(reader["GrnPaymentType"]);
                     }
-                    if (reader["CrNoteAmt"] != DBNull.Value &&
-                        reader["DueAmount"] != DBNull.Value &&
-                        reader["PatientId"] != DBNull.Value)
+                    if (reader["CrNoteAmt"] != DBNull.Value)
+                    {
+                        objStockOutMasterTM.CrNoteAmt = Convert.ToDecimal(reader["CrNoteAmt"]);
+                    }
+                    if (reader["DueAmount"] != DBNull.Value)
+                    {
+                        objStockOutMasterTM.DueAmount = Convert.ToDecimal(reader["DueAmount"]);
+                    }
+                    if (reader["PatientId"] != DBNull.Value)
                     {
                         objStockOutMasterTM.PatientId = Convert.ToInt32(reader["PatientId"]);
                     }
