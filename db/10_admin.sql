@@ -736,7 +736,7 @@ END //
 
 CREATE PROCEDURE GETSubMenuByID(IN Id INT)
 BEGIN
-  SELECT s.ID, s.Name, s.PageId, s.MenuId, s.Blank, s.FixedHref, s.StateRef, s.CreatedBy, s.CreatedAt, s.IsActive, s.Priority, s.OrganizationId
+  SELECT s.ID, s.Name, s.PageId, s.MenuId, s.Blank, s.FixedHref, s.StateRef, s.CreatedBy, s.CreatedAt, s.IsActive, s.Priority, s.OrganizationId, s.EntityId, s.Image, s.Content, s.StoreRights
     FROM SubMenu s WHERE s.ID = Id;
 END //
 

@@ -160,6 +160,22 @@ namespace PlatformDataAccess.DataAccessMgr
                             objSubMenu.IsActive = Convert.ToBoolean(reader["IsActive"]);
                             objSubMenu.Priority = Convert.ToInt32(reader["Priority"]);
                             objSubMenu.OrganizationId = Convert.ToInt32(reader["OrganizationId"]);
+                            if (reader["EntityId"] != DBNull.Value)
+                            {
+                                objSubMenu.EntityId = Convert.ToInt32(reader["EntityId"]);
+                            }
+                            if (reader["Image"] != DBNull.Value)
+                            {
+                                objSubMenu.Image = reader["Image"].ToString();
+                            }
+                            if (reader["Content"] != DBNull.Value)
+                            {
+                                objSubMenu.Content = reader["Content"].ToString();
+                            }
+                            if (reader["StoreRights"] != DBNull.Value)
+                            {
+                                objSubMenu.StoreRights = reader["StoreRights"].ToString();
+                            }
                         }
                     }
                 }
