@@ -48,6 +48,8 @@ namespace PlatformBusiness.Business
                     if (StoreMASRules.IsValid(objStoreMAS, out message))
                     {
                         StoreList = cache.GetData<List<StoreMASDTO>>("Store");
+                        obj = new AppCache(redisCacheURL);
+                        StoreList = (StoreList == null) ? AppCache.StoreList : StoreList;
                         if (StoreList.Where(rl => rl.Name.ToLower() == objStoreMAS.Name.ToLower() && rl.IsDeleted == true && rl.HospitalId == objStoreMAS.HospitalId && rl.BranchId == objStoreMAS.BranchId).Select(rl => rl.Name).Count() > 0)
                         {
                             result = "Already";
@@ -89,6 +91,8 @@ namespace PlatformBusiness.Business
                     if (StoreMASRules.IsValid(objStoreMAS, out message))
                     {
                         StoreList = cache.GetData<List<StoreMASDTO>>("Store");
+                        obj = new AppCache(redisCacheURL);
+                        StoreList = (StoreList == null) ? AppCache.StoreList : StoreList;
                         if (StoreList.Where(rl => rl.Name.ToLower() == objStoreMAS.Name.ToLower() && rl.Id != objStoreMAS.Id && rl.IsDeleted == true && rl.HospitalId == objStoreMAS.HospitalId && rl.BranchId == objStoreMAS.BranchId).Select(rl => rl.Name).Count() > 0)
                         {
                             result = "Already";
