@@ -49,6 +49,8 @@ public class StockReasonMASBL : IStockReasonMASBL
                     if (CoreRules.StockReasonMASRules.IsValid(objStockReasonMAS, out reason))
                     {
                         templist = cache.GetData<List<CoreDomain.StockReasonMASDTO>>("StockReasonMAS");
+                        obj = new AppCache(redisCacheURL);
+                        templist = templist == null ? AppCache.StockReasonList : templist;
                         var check = templist.Where(srl => (srl.ReasonName == objStockReasonMAS.ReasonName && srl.IsDeleted == true && srl.HospitalId == objStockReasonMAS.HospitalId && srl.BranchId == objStockReasonMAS.BranchId))
                                         .Select(srl => srl.ReasonName).Count();
 
@@ -103,6 +105,8 @@ public class StockReasonMASBL : IStockReasonMASBL
                     if (CoreRules.StockReasonMASRules.IsValid(objStockReasonMAS, out reason))
                     {
                         templist = cache.GetData<List<CoreDomain.StockReasonMASDTO>>("StockReasonMAS");
+                        obj = new AppCache(redisCacheURL);
+                        templist = templist == null ? AppCache.StockReasonList : templist;
                         var check = templist.Where(srl => (srl.ReasonName == objStockReasonMAS.ReasonName && srl.Id!= objStockReasonMAS.Id && srl.IsDeleted == true && srl.HospitalId == objStockReasonMAS.HospitalId && srl.BranchId == objStockReasonMAS.BranchId))
                                         .Select(srl => srl.ReasonName).Count();
 
