@@ -96,7 +96,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return objStockOutAuthorizationTM;
         }
@@ -121,7 +121,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return StockOutAuthorizationTMList;
         }
@@ -144,7 +144,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return StockOutAuthorizationTMList;
         }
@@ -167,7 +167,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return StockOutAuthorizationTMList;
         }
@@ -193,7 +193,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return blnFound;
         }

@@ -97,7 +97,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return objStockOutSubDetailsTD;
         }
@@ -122,7 +122,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return StockOutSubDetailsTDList;
         }
@@ -144,7 +144,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return StockOutSubDetailsTDList;
         }
@@ -167,7 +167,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return StockOutSubDetailsTDList;
         }
@@ -190,7 +190,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return StockOutSubDetailsTDList;
         }
@@ -216,7 +216,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return blnFound;
         }

@@ -97,7 +97,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return objStockTransactionHIS;
         }
@@ -122,7 +122,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return StockTransactionHISList;
         }
@@ -144,7 +144,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return StockTransactionHISList;
         }
@@ -167,7 +167,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return StockTransactionHISList;
         }
@@ -193,7 +193,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace.ToString());
+                throw new Exception(ex.Message, ex);
             }
             return blnFound;
         }

@@ -47,7 +47,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -94,7 +94,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -157,7 +157,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -199,7 +199,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (System.Exception ex)
             {
-                throw new System.Exception(ex.StackTrace);
+                throw new System.Exception(ex.Message, ex);
             }
             finally
             {
@@ -236,7 +236,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (System.Exception ex)
             {
-                throw new System.Exception(ex.StackTrace);
+                throw new System.Exception(ex.Message, ex);
             }
             finally
             {
@@ -278,7 +278,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -322,7 +322,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -432,7 +432,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return ListProductTypeMAS;
         }

@@ -50,7 +50,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Ex)
             {
-                throw new Exception(Ex.StackTrace);
+                throw new Exception(Ex.Message, Ex);
             }
             finally
             {
@@ -102,7 +102,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Ex)
             {
-                throw new Exception(Ex.StackTrace);
+                throw new Exception(Ex.Message, Ex);
             }
             finally
             {
@@ -164,7 +164,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Ex)
             {
-                throw new Exception(Ex.StackTrace);
+                throw new Exception(Ex.Message, Ex);
             }
             finally
             {
@@ -203,7 +203,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Ex)
             {
-                throw new Exception(Ex.StackTrace);
+                throw new Exception(Ex.Message, Ex);
             }
             finally
             {
@@ -245,7 +245,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Ex)
             {
-                throw new Exception(Ex.StackTrace);
+                throw new Exception(Ex.Message, Ex);
             }
             finally
             {
@@ -286,7 +286,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Ex)
             {
-                throw new Exception(Ex.StackTrace);
+                throw new Exception(Ex.Message, Ex);
             }
             finally
             {
@@ -328,7 +328,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Ex)
             {
-                throw new Exception(Ex.StackTrace);
+                throw new Exception(Ex.Message, Ex);
             }
             finally
             {
@@ -370,7 +370,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Ex)
             {
-                throw new Exception(Ex.StackTrace);
+                throw new Exception(Ex.Message, Ex);
             }
             finally
             {
@@ -408,7 +408,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Ex)
             {
-                throw new Exception(Ex.StackTrace);
+                throw new Exception(Ex.Message, Ex);
             }
             finally
             {
@@ -449,7 +449,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Ex)
             {
-                throw new Exception(Ex.StackTrace);
+                throw new Exception(Ex.Message, Ex);
             }
             finally
             {
@@ -535,7 +535,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Ex)
             {
-                throw new Exception(Ex.StackTrace);
+                throw new Exception(Ex.Message, Ex);
             }
             return objBoxMASList;
         }

@@ -34,7 +34,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return RackMASList;
         }
@@ -68,7 +68,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return RackMASList;
         }
@@ -139,7 +139,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return returnValue;
         }
@@ -201,7 +201,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return returnValue;
         }
@@ -258,7 +258,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return RackMASListView;
 
@@ -342,7 +342,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return returnValue;
@@ -428,7 +428,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return returnValue;
@@ -471,7 +471,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return objRackMAS.Id;
         }
@@ -501,7 +501,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return blnRet;
         }
@@ -522,7 +522,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return objRackMASDTO;
         }
@@ -545,7 +545,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return RackMASList;
         }
@@ -564,7 +564,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return blnRetValue;

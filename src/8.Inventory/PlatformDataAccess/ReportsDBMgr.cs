@@ -36,7 +36,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -76,7 +76,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -153,7 +153,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return objlist;
         }
@@ -207,7 +207,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return objReportField;
         }

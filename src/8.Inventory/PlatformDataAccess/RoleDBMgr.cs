@@ -46,7 +46,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -93,7 +93,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -151,7 +151,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -185,7 +185,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -227,7 +227,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -290,7 +290,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return objlist;
         }

@@ -41,7 +41,7 @@ namespace PlatformBusiness.Business
 
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return 1;
         }
@@ -73,7 +73,7 @@ namespace PlatformBusiness.Business
 
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return 1;
         }
@@ -105,7 +105,7 @@ namespace PlatformBusiness.Business
 
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return 1;
         }
@@ -124,7 +124,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return value;
         }
@@ -157,7 +157,7 @@ namespace PlatformBusiness.Business
 
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return objStockOutDetailsTD.Id;
         }
@@ -190,7 +190,7 @@ namespace PlatformBusiness.Business
 
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return value;
         }
@@ -212,7 +212,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return StockOutDetailsTDTest;
         }
@@ -237,7 +237,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return StockOutDetailsTDList;
         }
@@ -259,7 +259,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return StockOutDetailsTDList;
         }
@@ -281,7 +281,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return StockOutDetailsTDList;
         }
@@ -303,7 +303,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return StockOutDetailsTDList;
         }
@@ -325,7 +325,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return StockOutDetailsTDList;
         }
@@ -347,7 +347,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return StockOutDetailsTDList;
         }
@@ -371,7 +371,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return value;
         }

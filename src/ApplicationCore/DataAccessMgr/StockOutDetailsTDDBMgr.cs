@@ -125,7 +125,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace); ;
+                throw new Exception(ex.Message, ex); ;
             }
             finally
             {
@@ -235,7 +235,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace); ;
+                throw new Exception(ex.Message, ex); ;
             }
             finally
             {
@@ -354,7 +354,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace); ;
+                throw new Exception(ex.Message, ex); ;
             }
             finally
             {
@@ -473,7 +473,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace); ;
+                throw new Exception(ex.Message, ex); ;
             }
             finally
             {
@@ -555,7 +555,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace); ;
+                throw new Exception(ex.Message, ex); ;
             }
             finally
             {
@@ -595,7 +595,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace); ;
+                throw new Exception(ex.Message, ex); ;
             }
             finally
             {
@@ -635,7 +635,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace); ;
+                throw new Exception(ex.Message, ex); ;
             }
             finally
             {
@@ -682,7 +682,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace); ;
+                throw new Exception(ex.Message, ex); ;
             }
             finally
             {
@@ -728,7 +728,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace); ;
+                throw new Exception(ex.Message, ex); ;
             }
             finally
             {
@@ -774,7 +774,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace); ;
+                throw new Exception(ex.Message, ex); ;
             }
             finally
             {
@@ -820,7 +820,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace); ;
+                throw new Exception(ex.Message, ex); ;
             }
             finally
             {
@@ -866,7 +866,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace); ;
+                throw new Exception(ex.Message, ex); ;
             }
             finally
             {
@@ -909,7 +909,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace); ;
+                throw new Exception(ex.Message, ex); ;
             }
             finally
             {
@@ -950,7 +950,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace); ;
+                throw new Exception(ex.Message, ex); ;
             }
             finally
             {
@@ -1121,7 +1121,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace); ;
+                throw new Exception(ex.Message, ex); ;
             }
             return lstStockOutDetailsTD;
         }

@@ -48,7 +48,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -99,7 +99,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -164,7 +164,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -210,7 +210,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -253,7 +253,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -298,7 +298,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -344,7 +344,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -403,7 +403,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             return objPackageMASs;
         }
@@ -456,7 +456,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             return objPackageMASs;
         }

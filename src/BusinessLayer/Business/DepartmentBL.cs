@@ -101,7 +101,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
 
             return objDepartment;
@@ -130,7 +130,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             return DepartmentList;
         }
@@ -155,7 +155,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
 
             return returnValue;

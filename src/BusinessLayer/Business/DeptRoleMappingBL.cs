@@ -101,7 +101,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
 
             return objDeptRoleMapping;
@@ -130,7 +130,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             return DeptRoleMappingList;
         }
@@ -158,7 +158,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             return DeptRoleMappingList;
         }
@@ -181,7 +181,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             return DeptRoleMappingList;
         }
@@ -205,7 +205,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
 
             return returnValue;

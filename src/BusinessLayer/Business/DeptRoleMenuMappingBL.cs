@@ -101,7 +101,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
 
             return objDeptRoleMenuMapping;
@@ -130,7 +130,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             return DeptRoleMenuMappingList;
         }
@@ -154,7 +154,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
 
             return returnValue;

@@ -118,7 +118,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
 
             return objEntityMaster;
@@ -147,7 +147,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             return EntityMasterList;
         }
@@ -171,7 +171,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
 
             return returnValue;
@@ -204,7 +204,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
         }
     }

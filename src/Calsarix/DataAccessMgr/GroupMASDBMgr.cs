@@ -41,7 +41,7 @@ namespace PlatformDataAccess.DataAccessMgr
            }
            catch (Exception ex)
            {
-               throw new Exception(ex.StackTrace);
+               throw new Exception(ex.Message, ex);
            }
            finally
            {
@@ -90,7 +90,7 @@ namespace PlatformDataAccess.DataAccessMgr
            }
            catch (Exception ex)
            {
-               throw new Exception(ex.StackTrace);
+               throw new Exception(ex.Message, ex);
            }
            finally
            {
@@ -146,7 +146,7 @@ namespace PlatformDataAccess.DataAccessMgr
            }
            catch (Exception ex)
            {
-               throw new Exception(ex.StackTrace);
+               throw new Exception(ex.Message, ex);
            }
            finally
            {
@@ -185,7 +185,7 @@ namespace PlatformDataAccess.DataAccessMgr
            }
            catch (Exception ex)
            {
-               throw new Exception(ex.StackTrace);
+               throw new Exception(ex.Message, ex);
            }
            finally
            {
@@ -227,7 +227,7 @@ namespace PlatformDataAccess.DataAccessMgr
            }
            catch (Exception ex)
            {
-               throw new Exception(ex.StackTrace);
+               throw new Exception(ex.Message, ex);
            }
            finally
            {
@@ -269,7 +269,7 @@ namespace PlatformDataAccess.DataAccessMgr
            }
            catch (Exception ex)
            {
-               throw new Exception(ex.StackTrace);
+               throw new Exception(ex.Message, ex);
            }
            finally
            {
@@ -313,7 +313,7 @@ namespace PlatformDataAccess.DataAccessMgr
            }
            catch (Exception ex)
            {
-               throw new Exception(ex.StackTrace);
+               throw new Exception(ex.Message, ex);
            }
            finally
            {
@@ -395,7 +395,7 @@ namespace PlatformDataAccess.DataAccessMgr
            }
            catch (Exception ex)
            {
-               throw new Exception(ex.StackTrace);
+               throw new Exception(ex.Message, ex);
            }
            return listGroupMAS;
        }

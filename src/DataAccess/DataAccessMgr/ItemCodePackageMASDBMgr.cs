@@ -46,7 +46,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -95,7 +95,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -161,7 +161,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -202,7 +202,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -244,7 +244,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -288,7 +288,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -373,7 +373,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             return objPackSizeMASList;
         }

@@ -44,7 +44,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -92,7 +92,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -157,7 +157,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -198,7 +198,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -240,7 +240,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -313,7 +313,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             return objPagesList;
         }

@@ -96,7 +96,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -196,7 +196,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -248,7 +248,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -339,7 +339,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -425,7 +425,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -531,7 +531,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -578,7 +578,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -637,7 +637,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -682,7 +682,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -726,7 +726,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -774,7 +774,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -822,7 +822,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -871,7 +871,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -1077,7 +1077,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return lstStockOutMasterTM;
@@ -1408,7 +1408,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return lstStockOutMasterTM;
@@ -1858,7 +1858,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return lstStockOutMasterTM;

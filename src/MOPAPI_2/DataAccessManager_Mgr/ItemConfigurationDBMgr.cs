@@ -29,7 +29,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (System.Data.SqlClient.SqlException ex) { throw new Exception(PlatformBaseLibrary.ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally { if (objCon.State != System.Data.ConnectionState.Closed) objCon.Close(); }
             return objItemConfiguration.Id;
         }
@@ -60,7 +60,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (System.Data.SqlClient.SqlException ex) { throw new Exception(PlatformBaseLibrary.ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally { if (objCon.State != System.Data.ConnectionState.Closed) objCon.Close(); }
             if (rowAffected > 0)
             { return true; }
@@ -100,7 +100,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (System.Data.SqlClient.SqlException ex) { throw new Exception(PlatformBaseLibrary.ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally { if (objCon.State != System.Data.ConnectionState.Closed) objCon.Close(); }
             return objItemConfiguration;
         }
@@ -124,7 +124,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (System.Data.SqlClient.SqlException ex) { throw new Exception(PlatformBaseLibrary.ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally { if (objCon.State != System.Data.ConnectionState.Closed) objCon.Close(); }
             return objItemConfigurationLst;
         }
@@ -152,7 +152,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (System.Data.SqlClient.SqlException ex) { throw new Exception(PlatformBaseLibrary.ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally { if (objCon.State != System.Data.ConnectionState.Closed) objCon.Close(); }
             return i;
         }
@@ -181,7 +181,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (System.Data.SqlClient.SqlException ex) { throw new Exception(PlatformBaseLibrary.ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally { if (objCon.State != System.Data.ConnectionState.Closed) objCon.Close(); }
             return i;
         }
@@ -213,7 +213,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (System.Data.SqlClient.SqlException ex) { throw new Exception(PlatformBaseLibrary.ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             return objItemConfigurationLstDTO;
         }
     }

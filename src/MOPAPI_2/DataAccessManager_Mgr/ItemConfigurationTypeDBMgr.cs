@@ -23,7 +23,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (System.Data.SqlClient.SqlException ex) { throw new Exception(PlatformBaseLibrary.ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally { if (objCon.State != System.Data.ConnectionState.Closed) objCon.Close(); }
             return objItemConfigurationTypeLst;
         }
@@ -47,7 +47,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (System.Data.SqlClient.SqlException ex) { throw new Exception(PlatformBaseLibrary.ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             return objItemConfigurationTypeLstDTO;
         }
 

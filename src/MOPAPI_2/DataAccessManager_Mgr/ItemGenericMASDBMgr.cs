@@ -34,7 +34,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (System.Data.SqlClient.SqlException ex) { throw new Exception(PlatformBaseLibrary.ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally { if (objCon.State != System.Data.ConnectionState.Closed) objCon.Close(); }
             return objItemGenericMAS.Id;
         }
@@ -70,7 +70,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (System.Data.SqlClient.SqlException ex) { throw new Exception(PlatformBaseLibrary.ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally { if (objCon.State != System.Data.ConnectionState.Closed) objCon.Close(); }
             if (rowAffected > 0)
             { return true; }
@@ -114,7 +114,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (System.Data.SqlClient.SqlException ex) { throw new Exception(PlatformBaseLibrary.ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally { if (objCon.State != System.Data.ConnectionState.Closed) objCon.Close(); }
             return objItemGenericMAS;
         }
@@ -138,7 +138,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (System.Data.SqlClient.SqlException ex) { throw new Exception(PlatformBaseLibrary.ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally { if (objCon.State != System.Data.ConnectionState.Closed) objCon.Close(); }
             return objItemGenericMASLst;
         }
@@ -166,7 +166,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (System.Data.SqlClient.SqlException ex) { throw new Exception(PlatformBaseLibrary.ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally { if (objCon.State != System.Data.ConnectionState.Closed) objCon.Close(); }
             return i;
         }
@@ -195,7 +195,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (System.Data.SqlClient.SqlException ex) { throw new Exception(PlatformBaseLibrary.ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally { if (objCon.State != System.Data.ConnectionState.Closed) objCon.Close(); }
             return i;
         }
@@ -237,7 +237,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (System.Data.SqlClient.SqlException ex) { throw new Exception(PlatformBaseLibrary.ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             return objItemGenericMASLstDTO;
         }
     }

@@ -44,7 +44,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -93,7 +93,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -155,7 +155,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -194,7 +194,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -241,7 +241,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -288,7 +288,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -333,7 +333,7 @@ namespace PlatformDataAccess.DataAccessMgr
             catch (Exception ex)
             {
                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -378,7 +378,7 @@ namespace PlatformDataAccess.DataAccessMgr
             catch (Exception ex)
             {
               
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -464,7 +464,7 @@ namespace PlatformDataAccess.DataAccessMgr
             catch (Exception ex)
             {
                
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return List;
 

@@ -29,7 +29,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
         }
 
@@ -54,7 +54,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
         }
 
@@ -88,7 +88,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
         }
 
@@ -110,7 +110,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
         }
 

@@ -45,7 +45,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return objMenu.ID;
         }
@@ -78,7 +78,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return result;
         }
@@ -96,7 +96,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return objMenu;
         }
@@ -118,7 +118,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return MenuList;
         }
@@ -157,7 +157,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return result;
         }
@@ -178,7 +178,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return result;
         }
@@ -199,7 +199,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return result;
         }

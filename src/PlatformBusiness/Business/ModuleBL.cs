@@ -33,7 +33,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return objModule.Id;
         }
@@ -64,7 +64,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return result;
         }
@@ -82,7 +82,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return objModule;
         }
@@ -104,7 +104,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return ModuleList;
         }
@@ -123,7 +123,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return result;
         }

@@ -33,7 +33,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return objPages.ID;
         }
@@ -64,7 +64,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return result;
         }
@@ -82,7 +82,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return objPages;
         }
@@ -104,7 +104,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return PagesList;
         }
@@ -123,7 +123,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
             return result;
         }

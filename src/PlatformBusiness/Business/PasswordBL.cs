@@ -34,7 +34,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
         }
 
@@ -61,7 +61,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
         }
         public object GetUserById(int id)
@@ -88,7 +88,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
         }
 
@@ -114,7 +114,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception bl)
             {
-                throw new Exception(bl.StackTrace);
+                throw new Exception(bl.Message, bl);
             }
         }
 

@@ -51,7 +51,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw (new Exception(ex.StackTrace));
+                throw (new Exception(ex.Message, ex));
             }
             finally
             {
@@ -104,7 +104,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw (new Exception(ex.StackTrace));
+                throw (new Exception(ex.Message, ex));
             }
             finally
             {
@@ -170,7 +170,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw (new Exception(ex.StackTrace));
+                throw (new Exception(ex.Message, ex));
             }
             finally
             {
@@ -213,7 +213,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw (new Exception(ex.StackTrace));
+                throw (new Exception(ex.Message, ex));
             }
             finally
             {
@@ -256,7 +256,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw (new Exception(ex.StackTrace));
+                throw (new Exception(ex.Message, ex));
             }
             finally
             {
@@ -335,7 +335,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw (new Exception(ex.StackTrace));
+                throw (new Exception(ex.Message, ex));
             }
             return list;
         }

@@ -43,7 +43,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -89,7 +89,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -149,7 +149,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -186,7 +186,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -227,7 +227,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -270,7 +270,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -349,7 +349,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
 
             return list;

@@ -277,7 +277,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception expErr)
             {
-                throw new Exception(expErr.StackTrace);
+                throw new Exception(expErr.Message, expErr);
             }
             finally
             {

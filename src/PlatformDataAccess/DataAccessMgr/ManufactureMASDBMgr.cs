@@ -70,7 +70,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -142,7 +142,7 @@ internal bool Update(ManufactureMASDTO objManufactureMAS)
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -223,7 +223,7 @@ internal bool Update(ManufactureMASDTO objManufactureMAS)
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -260,7 +260,7 @@ internal bool Update(ManufactureMASDTO objManufactureMAS)
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -303,7 +303,7 @@ internal bool Update(ManufactureMASDTO objManufactureMAS)
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -348,7 +348,7 @@ dbCmd.Parameters.Add(DataFactory.CreateParameter("Status", Status));
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -521,7 +521,7 @@ dbCmd.Parameters.Add(DataFactory.CreateParameter("Status", Status));
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             return retValue;
         }

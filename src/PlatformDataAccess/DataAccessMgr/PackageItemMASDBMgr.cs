@@ -91,7 +91,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -187,7 +187,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -288,7 +288,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -328,7 +328,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -370,7 +370,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -414,7 +414,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             finally
             {
@@ -688,7 +688,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
 
             return PackageMASList;

@@ -54,7 +54,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -110,7 +110,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -178,7 +178,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -216,7 +216,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -259,7 +259,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -304,7 +304,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -423,7 +423,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             return list;
         }

@@ -47,7 +47,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception expErr)
             {
-                throw new Exception(expErr.StackTrace);
+                throw new Exception(expErr.Message, expErr);
             }
             finally
             {
@@ -93,7 +93,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception expErr)
             {
-                throw new Exception(expErr.StackTrace);
+                throw new Exception(expErr.Message, expErr);
             }
             finally
             {
@@ -147,7 +147,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception expErr)
             {
-                throw new Exception(expErr.StackTrace);
+                throw new Exception(expErr.Message, expErr);
             }
             finally
             {
@@ -188,7 +188,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception expErr)
             {
-                throw new Exception(expErr.StackTrace);
+                throw new Exception(expErr.Message, expErr);
             }
             finally
             {
@@ -230,7 +230,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception expErr)
             {
-                throw new Exception(expErr.StackTrace);
+                throw new Exception(expErr.Message, expErr);
             }
             finally
             {
@@ -297,7 +297,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception expErr)
             {
-                throw new Exception(expErr.StackTrace);
+                throw new Exception(expErr.Message, expErr);
             }
             return objDocTypeMasterDTOList;
         }

@@ -49,7 +49,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception expErr)
             {
-                throw new Exception(expErr.StackTrace);
+                throw new Exception(expErr.Message, expErr);
             }
             finally
             {
@@ -97,7 +97,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception expErr)
             {
-                throw new Exception(expErr.StackTrace);
+                throw new Exception(expErr.Message, expErr);
             }
             finally
             {
@@ -153,7 +153,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception expErr)
             {
-                throw new Exception(expErr.StackTrace);
+                throw new Exception(expErr.Message, expErr);
             }
             finally
             {
@@ -194,7 +194,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception expErr)
             {
-                throw new Exception(expErr.StackTrace);
+                throw new Exception(expErr.Message, expErr);
             }
             finally
             {
@@ -236,7 +236,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception expErr)
             {
-                throw new Exception(expErr.StackTrace);
+                throw new Exception(expErr.Message, expErr);
             }
             finally
             {
@@ -313,7 +313,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception expErr)
             {
-                throw new Exception(expErr.StackTrace);
+                throw new Exception(expErr.Message, expErr);
             }
             return objEntityMasterDTOList;
         }

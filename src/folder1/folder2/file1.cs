@@ -59,7 +59,7 @@ public class FormsDescriptionDBMgr
             }
             catch (Exception objExp)
             {                
-                throw new Exception(objExp.StackTrace);
+                throw new Exception(objExp.Message, objExp);
             }
             finally
             {
@@ -123,7 +123,7 @@ public class FormsDescriptionDBMgr
             }
             catch (Exception objExp)
             {               
-                throw new Exception(objExp.StackTrace);
+                throw new Exception(objExp.Message, objExp);
             }
             finally
             {
@@ -196,7 +196,7 @@ public class FormsDescriptionDBMgr
             }
             catch (Exception objExp)
             {                
-                throw new Exception(objExp.StackTrace);
+                throw new Exception(objExp.Message, objExp);
             }
             finally
             {
@@ -235,7 +235,7 @@ public class FormsDescriptionDBMgr
             }
             catch (Exception objExp)
             {               
-                throw new Exception(objExp.StackTrace);
+                throw new Exception(objExp.Message, objExp);
             }
             finally
             {
@@ -280,7 +280,7 @@ public class FormsDescriptionDBMgr
             }
             catch (Exception objExp)
             {                
-                throw new Exception(objExp.StackTrace);
+                throw new Exception(objExp.Message, objExp);
             }
             finally
             {
@@ -323,7 +323,7 @@ public class FormsDescriptionDBMgr
             }
             catch (Exception objExp)
             {               
-                throw new Exception(objExp.StackTrace);
+                throw new Exception(objExp.Message, objExp);
             }
             finally
             {
@@ -448,7 +448,7 @@ public class FormsDescriptionDBMgr
             }
             catch (Exception objExp)
             {                
-                throw new Exception(objExp.StackTrace);
+                throw new Exception(objExp.Message, objExp);
             }
             return objFormsDescriptionList;
         }

@@ -48,7 +48,7 @@ namespace PlatformDataAccess.DataAccessMgr
             //catch Exception to check exception is db related or application related
             catch (System.Exception e)
             {
-                throw new System.Exception(e.StackTrace);
+                throw new System.Exception(e.Message, e);
             }
             finally
             {
@@ -93,7 +93,7 @@ namespace PlatformDataAccess.DataAccessMgr
             //catch Exception to check exception is db related or application related
             catch (System.Exception e)
             {
-                throw new System.Exception(e.StackTrace);
+                throw new System.Exception(e.Message, e);
             }
             finally
             {
@@ -132,7 +132,7 @@ namespace PlatformDataAccess.DataAccessMgr
             //catch Exception to check exception is db related or application related
             catch (System.Exception e)
             {
-                throw new System.Exception(e.StackTrace);
+                throw new System.Exception(e.Message, e);
             }
             finally
             {
@@ -220,7 +220,7 @@ namespace PlatformDataAccess.DataAccessMgr
             // Catch Exception to check exception is db related or application related
             catch (System.Exception ex)
             {
-                throw new System.Exception(ex.StackTrace);
+                throw new System.Exception(ex.Message, ex);
             }
             return list;
         }

@@ -61,7 +61,7 @@ namespace PlatformDataAccess.DataAccessMgr
             // Catch Exception to check exception is db related or application related
             catch (System.Exception ex)
             {
-                throw new System.Exception(ex.StackTrace);
+                throw new System.Exception(ex.Message, ex);
             }
             finally
             {
@@ -131,7 +131,7 @@ namespace PlatformDataAccess.DataAccessMgr
             // Catch Exception to check exception is db related or application related
             catch (System.Exception ex)
             {
-                throw new System.Exception(ex.StackTrace);
+                throw new System.Exception(ex.Message, ex);
             }
             finally
             {
@@ -200,7 +200,7 @@ namespace PlatformDataAccess.DataAccessMgr
             // Catch Exception to check exception is db related or application related
             catch (System.Exception ex)
             {
-                throw new System.Exception(ex.StackTrace);
+                throw new System.Exception(ex.Message, ex);
             }
             finally
             {
@@ -240,7 +240,7 @@ namespace PlatformDataAccess.DataAccessMgr
             //catch Exception to check exception is db related or application related
             catch (System.Exception e)
             {
-                throw new System.Exception(e.StackTrace);
+                throw new System.Exception(e.Message, e);
             }
             finally
             {
@@ -286,7 +286,7 @@ namespace PlatformDataAccess.DataAccessMgr
             // Catch Exception to check exception is db related or application related
             catch (System.Exception ex)
             {
-                throw new System.Exception(ex.StackTrace);
+                throw new System.Exception(ex.Message, ex);
             }
             finally
             {
@@ -335,7 +335,7 @@ namespace PlatformDataAccess.DataAccessMgr
             // Catch Exception to check exception is db related or application related
             catch (System.Exception ex)
             {
-                throw new System.Exception(ex.StackTrace);
+                throw new System.Exception(ex.Message, ex);
             }
             finally
             {
@@ -435,7 +435,7 @@ namespace PlatformDataAccess.DataAccessMgr
             // Catch Exception to check exception is db related or application related
             catch (System.Exception ex)
             {
-                throw new System.Exception(ex.StackTrace);
+                throw new System.Exception(ex.Message, ex);
             }
             return list;
         }

@@ -49,7 +49,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -103,7 +103,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -168,7 +168,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -206,7 +206,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -251,7 +251,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -361,7 +361,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return objList;
         }

@@ -90,7 +90,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             finally
@@ -178,7 +178,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             finally
@@ -281,7 +281,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             finally
@@ -324,7 +324,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             finally
@@ -374,7 +374,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             finally
@@ -424,7 +424,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             finally
@@ -474,7 +474,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             finally
@@ -609,7 +609,7 @@ namespace PlatformDataAccess.DataAccessMgr
 
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
 

@@ -46,7 +46,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -97,7 +97,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -161,7 +161,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -201,7 +201,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -246,7 +246,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -292,7 +292,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             finally
             {
@@ -368,7 +368,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.StackTrace);
+                throw new Exception(exception.Message, exception);
             }
             return objList;
         }

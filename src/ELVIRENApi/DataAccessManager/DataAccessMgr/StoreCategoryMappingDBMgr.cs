@@ -45,7 +45,7 @@ cmd.Parameters.Add(DataFactory.CreateParameter("EntityId", objStoreCategoryMappi
 			}
 			catch (Exception exception)
 			{
-				throw new Exception(exception.StackTrace);
+				throw new Exception(exception.Message, exception);
 			}
 			finally
 			{
@@ -94,7 +94,7 @@ cmd.Parameters.Add(DataFactory.CreateParameter("CreatedAt", objStoreCategoryMapp
 			}
 			catch (Exception exception)
 			{
-				throw new Exception(exception.StackTrace);
+				throw new Exception(exception.Message, exception);
 			}
 			finally
 			{
@@ -156,7 +156,7 @@ objStoreCategoryMapping.IsActive = Convert.ToBoolean(reader["IsActive"]);
 			}
 			catch (Exception exception)
 			{
-				throw new Exception(exception.StackTrace);
+				throw new Exception(exception.Message, exception);
 			}
 			finally
 			{
@@ -196,7 +196,7 @@ objStoreCategoryMapping.IsActive = Convert.ToBoolean(reader["IsActive"]);
 			}
 			catch (Exception exception)
 			{
-				throw new Exception(exception.StackTrace);
+				throw new Exception(exception.Message, exception);
 			}
 			finally
 			{
@@ -242,7 +242,7 @@ objStoreCategoryMapping.IsActive = Convert.ToBoolean(reader["IsActive"]);
 			}
 			catch (Exception exception)
 			{
-				throw new Exception(exception.StackTrace);
+				throw new Exception(exception.Message, exception);
 			}
 			finally
 			{
@@ -310,7 +310,7 @@ objStoreCategoryMapping.IsActive = Convert.ToBoolean(reader["IsActive"]);
 			}
 			catch (Exception exception)
 			{
-				throw new Exception(exception.StackTrace);
+				throw new Exception(exception.Message, exception);
 			}
 			return objList;
 		}

@@ -56,7 +56,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -111,7 +111,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -176,7 +176,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -213,7 +213,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -259,7 +259,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -363,7 +363,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             return listAuthorizeMAS;
         }

@@ -44,7 +44,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (SqlException) { throw new Exception(ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally
             {
                 if (mOPmsConn.State != ConnectionState.Closed) { mOPmsConn.Close(); }
@@ -89,7 +89,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (SqlException) { throw new Exception(ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally
             {
                 if (mOPmsConn.State != ConnectionState.Closed) { mOPmsConn.Close(); }
@@ -138,7 +138,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (SqlException) { throw new Exception(ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally
             {
                 if (mOPmsConn.State != ConnectionState.Closed) { mOPmsConn.Close(); }
@@ -169,7 +169,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (SqlException) { throw new Exception(ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally
             {
                 if (mOPmsConn.State != ConnectionState.Closed) { mOPmsConn.Close(); }
@@ -205,7 +205,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (SqlException) { throw new Exception(ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally
             {
                 if (mOPmsConn.State != ConnectionState.Closed) { mOPmsConn.Close(); }
@@ -237,7 +237,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (SqlException) { throw new Exception(ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally
             {
                 if (mOPmsConn.State != ConnectionState.Closed) { mOPmsConn.Close(); }
@@ -273,7 +273,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (SqlException) { throw new Exception(ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally
             {
                 if (mOPmsConn.State != ConnectionState.Closed) { mOPmsConn.Close(); }
@@ -324,7 +324,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (SqlException) { throw new Exception(ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             return ObjectList;
         }
     }

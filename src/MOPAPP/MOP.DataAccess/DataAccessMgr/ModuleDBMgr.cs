@@ -42,7 +42,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (SqlException) { throw new Exception(ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally
             {
                 if (mOPmsConn.State != ConnectionState.Closed) { mOPmsConn.Close(); }
@@ -85,7 +85,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (SqlException) { throw new Exception(ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally
             {
                 if (mOPmsConn.State != ConnectionState.Closed) { mOPmsConn.Close(); }
@@ -132,7 +132,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (SqlException) { throw new Exception(ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally
             {
                 if (mOPmsConn.State != ConnectionState.Closed) { mOPmsConn.Close(); }
@@ -163,7 +163,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (SqlException) { throw new Exception(ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally
             {
                 if (mOPmsConn.State != ConnectionState.Closed) { mOPmsConn.Close(); }
@@ -197,7 +197,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (SqlException) { throw new Exception(ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             finally
             {
                 if (mOPmsConn.State != ConnectionState.Closed) { mOPmsConn.Close(); }
@@ -242,7 +242,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
             }
             catch (SqlException) { throw new Exception(ERPExceptionlog.DbException); }
-            catch (Exception ex) { throw new Exception(ex.StackTrace); }
+            catch (Exception ex) { throw new Exception(ex.Message, ex); }
             return ObjectList;
         }
     }

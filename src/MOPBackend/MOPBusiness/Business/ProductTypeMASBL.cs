@@ -59,7 +59,7 @@ public class ProductTypeMASBL : IProductTypeMASBL
         }
         catch (Exception ex)
         {
-            throw new Exception(ex.StackTrace);
+            throw new Exception(ex.Message, ex);
         }
         return Result;
     }
@@ -103,7 +103,7 @@ public class ProductTypeMASBL : IProductTypeMASBL
         }
         catch (Exception ex)
         {
-            throw new Exception(ex.StackTrace);
+            throw new Exception(ex.Message, ex);
         }
         return Result;
     }
@@ -123,7 +123,7 @@ public class ProductTypeMASBL : IProductTypeMASBL
         }
         catch (Exception ex)
         {
-            throw new Exception(ex.StackTrace);
+            throw new Exception(ex.Message, ex);
         }
         return ProductTypeMASDTO;
     }
@@ -142,7 +142,7 @@ public class ProductTypeMASBL : IProductTypeMASBL
         }
         catch (Exception ex)
         {
-            throw new Exception(ex.StackTrace);
+            throw new Exception(ex.Message, ex);
         }
         return ProductTypeMASDTO;
     }
@@ -177,7 +177,7 @@ public class ProductTypeMASBL : IProductTypeMASBL
         }
         catch (Exception ex)
         {
-            throw new Exception(ex.StackTrace);
+            throw new Exception(ex.Message, ex);
         }
         return ReturnValue;
     }
@@ -223,7 +223,7 @@ public class ProductTypeMASBL : IProductTypeMASBL
         }
         catch (Exception ex)
         {
-            throw new Exception(ex.StackTrace);
+            throw new Exception(ex.Message, ex);
         }
         return Result;
     }
@@ -268,7 +268,7 @@ public class ProductTypeMASBL : IProductTypeMASBL
         }
         catch (Exception ex)
         {
-            throw new Exception(ex.StackTrace);
+            throw new Exception(ex.Message, ex);
         }
         return Result;
     }
@@ -288,7 +288,7 @@ public class ProductTypeMASBL : IProductTypeMASBL
         }
         catch (Exception ex)
         {
-            throw new Exception(ex.StackTrace);
+            throw new Exception(ex.Message, ex);
         }
         return objIenmu;
     }
@@ -318,7 +318,7 @@ public class ProductTypeMASBL : IProductTypeMASBL
         }
         catch (Exception ex)
         {
-            throw new Exception(ex.StackTrace);
+            throw new Exception(ex.Message, ex);
         }
         return objProductTypeMAS.Id;
     }
@@ -348,7 +348,7 @@ public class ProductTypeMASBL : IProductTypeMASBL
         }
         catch (Exception ex)
         {
-            throw new Exception(ex.StackTrace);
+            throw new Exception(ex.Message, ex);
         }
         return IsResult;
     }
@@ -368,7 +368,7 @@ public class ProductTypeMASBL : IProductTypeMASBL
         }
         catch (Exception ex)
         {
-            throw new Exception(ex.StackTrace);
+            throw new Exception(ex.Message, ex);
         }
         return ProductTypeMASDTO;
     }
@@ -395,7 +395,7 @@ public class ProductTypeMASBL : IProductTypeMASBL
         }
         catch (Exception ex)
         {
-            throw new Exception(ex.StackTrace);
+            throw new Exception(ex.Message, ex);
         }
         return ProductTypeMASList;
     }
@@ -415,7 +415,7 @@ public class ProductTypeMASBL : IProductTypeMASBL
         }
         catch (Exception ex)
         {
-            throw new Exception(ex.StackTrace);
+            throw new Exception(ex.Message, ex);
         }
         return IsResult;
     }

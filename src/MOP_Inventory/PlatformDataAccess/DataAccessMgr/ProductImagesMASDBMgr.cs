@@ -40,7 +40,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Er)
             {
-                throw new Exception(Er.StackTrace);
+                throw new Exception(Er.Message, Er);
             }
             finally
             {
@@ -82,7 +82,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Er)
             {
-                throw new Exception(Er.StackTrace);
+                throw new Exception(Er.Message, Er);
             }
             finally
             {
@@ -139,7 +139,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Er)
             {
-                throw new Exception(Er.StackTrace);
+                throw new Exception(Er.Message, Er);
             }
             finally
             {
@@ -175,7 +175,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Er)
             {
-                throw new Exception(Er.StackTrace);
+                throw new Exception(Er.Message, Er);
             }
             finally
             {
@@ -215,7 +215,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Er)
             {
-                throw new Exception(Er.StackTrace);
+                throw new Exception(Er.Message, Er);
             }
             finally
             {
@@ -257,7 +257,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Er)
             {
-                throw new Exception(Er.StackTrace);
+                throw new Exception(Er.Message, Er);
             }
             finally
             {
@@ -319,7 +319,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception Er)
             {
-                throw new Exception(Er.StackTrace);
+                throw new Exception(Er.Message, Er);
             }
             return listProductImagesMAS;
         }

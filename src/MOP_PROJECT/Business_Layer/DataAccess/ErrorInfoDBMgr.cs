@@ -65,7 +65,7 @@ namespace PlatformDataAccess.DataAccessMgr
             //Hanlding all other type of Exceptions
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -140,7 +140,7 @@ namespace PlatformDataAccess.DataAccessMgr
             //Hanlding all other type of Exceptions
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -223,7 +223,7 @@ namespace PlatformDataAccess.DataAccessMgr
             //Hanlding all other type of Exceptions
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -278,7 +278,7 @@ namespace PlatformDataAccess.DataAccessMgr
             //Hanlding all other type of Exceptions
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -332,7 +332,7 @@ namespace PlatformDataAccess.DataAccessMgr
             //Hanlding all other type of Exceptions
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -404,7 +404,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return ErrorInfos;
         } 

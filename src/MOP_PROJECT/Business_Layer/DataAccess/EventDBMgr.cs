@@ -55,7 +55,7 @@ namespace PlatformDataAccess.DataAccessMgr
             //Hanlding all other type of Exceptions
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -119,7 +119,7 @@ namespace PlatformDataAccess.DataAccessMgr
             //Hanlding all other type of Exceptions
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -191,7 +191,7 @@ namespace PlatformDataAccess.DataAccessMgr
             //Hanlding all other type of Exceptions
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -246,7 +246,7 @@ namespace PlatformDataAccess.DataAccessMgr
             //Hanlding all other type of Exceptions
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -300,7 +300,7 @@ namespace PlatformDataAccess.DataAccessMgr
             //Hanlding all other type of Exceptions
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
@@ -350,7 +350,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return Events;
         } 

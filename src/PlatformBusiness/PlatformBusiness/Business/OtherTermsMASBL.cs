@@ -62,7 +62,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return retCode;
         }
@@ -109,7 +109,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return retCode;
         }
@@ -135,7 +135,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
 
@@ -177,7 +177,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
 
@@ -218,7 +218,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
 
@@ -255,7 +255,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return objOtherTermsMAS.Id;
         }
@@ -285,7 +285,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return retVal;
         }
@@ -306,7 +306,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
 
@@ -338,7 +338,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
 
@@ -364,7 +364,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
 

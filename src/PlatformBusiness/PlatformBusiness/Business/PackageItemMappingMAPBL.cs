@@ -55,7 +55,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return "1";
         }
@@ -94,7 +94,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return "1";
         }
@@ -124,7 +124,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
 
@@ -151,7 +151,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
 
@@ -179,7 +179,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
 
@@ -212,7 +212,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
 
@@ -245,7 +245,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
 

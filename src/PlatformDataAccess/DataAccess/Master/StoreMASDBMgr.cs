@@ -47,7 +47,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception up)
             {
-                throw new Exception(up.StackTrace);
+                throw new Exception(up.Message, up);
             }
             finally
             {
@@ -96,7 +96,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception up)
             {
-                throw new Exception(up.StackTrace);
+                throw new Exception(up.Message, up);
             }
             finally
             {
@@ -159,7 +159,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception up)
             {
-                throw new Exception(up.StackTrace);
+                throw new Exception(up.Message, up);
             }
             finally
             {
@@ -227,7 +227,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception up)
             {
-                throw new Exception(up.StackTrace);
+                throw new Exception(up.Message, up);
             }
             finally
             {
@@ -264,7 +264,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception up)
             {
-                throw new Exception(up.StackTrace);
+                throw new Exception(up.Message, up);
             }
             finally
             {
@@ -305,7 +305,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception up)
             {
-                throw new Exception(up.StackTrace);
+                throw new Exception(up.Message, up);
             }
             finally
             {
@@ -347,7 +347,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception up)
             {
-                throw new Exception(up.StackTrace);
+                throw new Exception(up.Message, up);
             }
             finally
             {
@@ -389,7 +389,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception up)
             {
-                throw new Exception(up.StackTrace);
+                throw new Exception(up.Message, up);
             }
             finally
             {
@@ -453,7 +453,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception up)
             {
-                throw new Exception(up.StackTrace);
+                throw new Exception(up.Message, up);
             }
             return lstStoreMAS;
         }

@@ -69,7 +69,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
 
             return returnResult;
@@ -125,7 +125,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             return returnResult;
         }
@@ -220,7 +220,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             return getList;
         }
@@ -267,7 +267,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             return getList;
         }
@@ -294,7 +294,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             return returnResult;
         }
@@ -317,7 +317,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             return returnResult;
         }
@@ -337,7 +337,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             return SupplierMASList;
         }
@@ -365,7 +365,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
 
             return objSupplierMAS.Id;
@@ -395,7 +395,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             return returnResult1;
         }
@@ -413,7 +413,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             return SupplierMASList;
         }
@@ -435,7 +435,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             return SupplierMASList;
         }
@@ -453,7 +453,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception e)
             {
-                throw new Exception(e.StackTrace);
+                throw new Exception(e.Message, e);
             }
             return returnResult;
         }

@@ -42,7 +42,7 @@ namespace PlatformBusiness.Business
             }
             catch (System.Exception FactoryBLBLL)
             {
-                throw new System.Exception(FactoryBLBLL.StackTrace);
+                throw new System.Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return objHSNTaxLinkMAS.Id;
         }
@@ -75,7 +75,7 @@ namespace PlatformBusiness.Business
             }
             catch (System.Exception FactoryBLBLL)
             {
-                throw new System.Exception(FactoryBLBLL.StackTrace);
+                throw new System.Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return result;
         }
@@ -94,7 +94,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception FactoryBLBLL)
             {
-                throw new Exception(FactoryBLBLL.StackTrace);
+                throw new Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return objHSNTaxLinkMAS;
         }
@@ -117,7 +117,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception FactoryBLBLL)
             {
-                throw new Exception(FactoryBLBLL.StackTrace);
+                throw new Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return HSNTaxLinkMASList;
 
@@ -139,7 +139,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception FactoryBLBLL)
             {
-                throw new Exception(FactoryBLBLL.StackTrace);
+                throw new Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return result;
         }
@@ -169,7 +169,7 @@ namespace PlatformBusiness.Business
             }
             catch (System.Exception FactoryBLBLL)
             {
-                throw new System.Exception(FactoryBLBLL.StackTrace);
+                throw new System.Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return objHSNTaxLinkMAS.Id;
         }
@@ -199,7 +199,7 @@ namespace PlatformBusiness.Business
             }
             catch (System.Exception FactoryBLBLL)
             {
-                throw new System.Exception(FactoryBLBLL.StackTrace);
+                throw new System.Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return result;
         }
@@ -218,7 +218,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception FactoryBLBLL)
             {
-                throw new Exception(FactoryBLBLL.StackTrace);
+                throw new Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return objHSNTaxLinkMAS;
         }
@@ -241,7 +241,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception FactoryBLBLL)
             {
-                throw new Exception(FactoryBLBLL.StackTrace);
+                throw new Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return HSNTaxLinkMASList;
         }
@@ -259,7 +259,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception FactoryBLBLL)
             {
-                throw new Exception(FactoryBLBLL.StackTrace);
+                throw new Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return result;
         }

@@ -58,7 +58,7 @@ namespace PlatformBusiness.Business
             }
             catch (System.Exception FactoryBLBLL)
             {
-                throw new System.Exception(FactoryBLBLL.StackTrace);
+                throw new System.Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return IDStatus;
         }
@@ -106,7 +106,7 @@ namespace PlatformBusiness.Business
             }
             catch (System.Exception FactoryBLBLL)
             {
-                throw new System.Exception(FactoryBLBLL.StackTrace);
+                throw new System.Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return IDStatus;
         }
@@ -152,7 +152,7 @@ namespace PlatformBusiness.Business
             }
             catch (System.Exception FactoryBLBLL)
             {
-                throw new System.Exception(FactoryBLBLL.StackTrace);
+                throw new System.Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return data;
 
@@ -188,7 +188,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception FactoryBLBLL)
             {
-                throw new Exception(FactoryBLBLL.StackTrace);
+                throw new Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return IDStatus;
         }
@@ -224,7 +224,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception FactoryBLBLL)
             {
-                throw new Exception(FactoryBLBLL.StackTrace);
+                throw new Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return IDStatus;
         }
@@ -254,7 +254,7 @@ namespace PlatformBusiness.Business
             }
             catch (System.Exception FactoryBLBLL)
             {
-                throw new System.Exception(FactoryBLBLL.StackTrace);
+                throw new System.Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return objUnitConversion.Id;
         }
@@ -284,7 +284,7 @@ namespace PlatformBusiness.Business
             }
             catch (System.Exception FactoryBLBLL)
             {
-                throw new System.Exception(FactoryBLBLL.StackTrace);
+                throw new System.Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return result;
         }
@@ -303,7 +303,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception FactoryBLBLL)
             {
-                throw new Exception(FactoryBLBLL.StackTrace);
+                throw new Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return ItemConfiguration;
         }
@@ -326,7 +326,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception FactoryBLBLL)
             {
-                throw new Exception(FactoryBLBLL.StackTrace);
+                throw new Exception(FactoryBLBLL.Message, FactoryBLBLL);
             }
             return UnitConversionList;
         }

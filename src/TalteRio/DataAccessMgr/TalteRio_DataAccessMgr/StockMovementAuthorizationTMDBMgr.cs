@@ -56,7 +56,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exc)
             {
-                throw new Exception(exc.StackTrace);
+                throw new Exception(exc.Message, exc);
             }
 
             finally
@@ -116,7 +116,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exc)
             {
-                throw new Exception(exc.StackTrace);
+                throw new Exception(exc.Message, exc);
             }
 
             finally
@@ -187,7 +187,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exc)
             {
-                throw new Exception(exc.StackTrace);
+                throw new Exception(exc.Message, exc);
             }
             finally
             {
@@ -234,7 +234,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
                 catch (Exception exc)
                 {
-                    throw new Exception(exc.StackTrace);
+                    throw new Exception(exc.Message, exc);
                 }
                 finally
                 {
@@ -283,7 +283,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
                 catch (Exception exc)
                 {
-                    throw new Exception(exc.StackTrace);
+                    throw new Exception(exc.Message, exc);
                 }
                 finally
                 {
@@ -332,7 +332,7 @@ namespace PlatformDataAccess.DataAccessMgr
                 }
                 catch (Exception exc)
                 {
-                    throw new Exception(exc.StackTrace);
+                    throw new Exception(exc.Message, exc);
                 }
                 finally
                 {
@@ -391,7 +391,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exc)
             {
-                throw new Exception(exc.StackTrace);
+                throw new Exception(exc.Message, exc);
             }
 
             finally
@@ -480,7 +480,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exc)
             {
-                throw new Exception(exc.StackTrace);
+                throw new Exception(exc.Message, exc);
             }
             return ObjList;
         }

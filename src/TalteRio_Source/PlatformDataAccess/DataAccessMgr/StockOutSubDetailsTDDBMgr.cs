@@ -47,7 +47,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception excp)
             {
-                throw new Exception(excp.StackTrace);
+                throw new Exception(excp.Message, excp);
             }
             finally
             {
@@ -101,7 +101,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception excp)
             {
-                throw new Exception(excp.StackTrace);
+                throw new Exception(excp.Message, excp);
             }
             finally
             {
@@ -169,7 +169,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception excp)
             {
-                throw new Exception(excp.StackTrace);
+                throw new Exception(excp.Message, excp);
             }
             finally
             {
@@ -209,7 +209,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception excp)
             {
-                throw new Exception(excp.StackTrace);
+                throw new Exception(excp.Message, excp);
             }
             finally
             {
@@ -254,7 +254,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception excp)
             {
-                throw new Exception(excp.StackTrace);
+                throw new Exception(excp.Message, excp);
             }
             finally
             {
@@ -299,7 +299,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception excp)
             {
-                throw new Exception(excp.StackTrace);
+                throw new Exception(excp.Message, excp);
             }
             finally
             {
@@ -344,7 +344,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception excp)
             {
-                throw new Exception(excp.StackTrace);
+                throw new Exception(excp.Message, excp);
             }
             finally
             {
@@ -391,7 +391,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception excp)
             {
-                throw new Exception(excp.StackTrace);
+                throw new Exception(excp.Message, excp);
             }
             finally
             {
@@ -486,7 +486,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception excp)
             {
-                throw new Exception(excp.StackTrace);
+                throw new Exception(excp.Message, excp);
             }
 
             return objStockOutSubDetailsTDList;

@@ -56,7 +56,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception error)
             {
-                throw new System.Exception(error.StackTrace);
+                throw new System.Exception(error.Message, error);
                 
             }
             finally
@@ -113,7 +113,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception error)
             {
-                throw new System.Exception(error.StackTrace);
+                throw new System.Exception(error.Message, error);
                 
             }
             finally
@@ -206,7 +206,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception error)
             {
-                throw new System.Exception(error.StackTrace);
+                throw new System.Exception(error.Message, error);
                 
             }
             finally
@@ -249,7 +249,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception error)
             {
-                throw new System.Exception(error.StackTrace);
+                throw new System.Exception(error.Message, error);
                 
             }
             finally
@@ -294,7 +294,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception error)
             {
-                throw new System.Exception(error.StackTrace);
+                throw new System.Exception(error.Message, error);
                 
             }
             finally
@@ -342,7 +342,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception error)
             {
-                throw new System.Exception(error.StackTrace);
+                throw new System.Exception(error.Message, error);
                 
             }
             finally
@@ -431,7 +431,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception error)
             {
-                throw new System.Exception(error.StackTrace);
+                throw new System.Exception(error.Message, error);
                 
             }
             return objRackMASList;

@@ -52,7 +52,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exc)
             {
-                throw new Exception(exc.StackTrace);
+                throw new Exception(exc.Message, exc);
             }
             finally
             {
@@ -107,7 +107,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exc)
             {
-                throw new Exception(exc.StackTrace);
+                throw new Exception(exc.Message, exc);
             }
             finally
             {
@@ -186,7 +186,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exc)
             {
-                throw new Exception(exc.StackTrace);
+                throw new Exception(exc.Message, exc);
             }
             finally
             {
@@ -222,7 +222,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exc)
             {
-                throw new Exception(exc.StackTrace);
+                throw new Exception(exc.Message, exc);
             }
             finally
             {
@@ -266,7 +266,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exc)
             {
-                throw new Exception(exc.StackTrace);
+                throw new Exception(exc.Message, exc);
             }
             finally
             {
@@ -308,7 +308,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exc)
             {
-                throw new Exception(exc.StackTrace);
+                throw new Exception(exc.Message, exc);
             }
             finally
             {
@@ -404,7 +404,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exc)
             {
-                throw new Exception(exc.StackTrace);
+                throw new Exception(exc.Message, exc);
             }
             return result;
         }

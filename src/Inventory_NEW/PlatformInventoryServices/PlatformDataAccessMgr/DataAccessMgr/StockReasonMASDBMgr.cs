@@ -49,7 +49,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception excp)
             {
-                throw new Exception(excp.StackTrace);
+                throw new Exception(excp.Message, excp);
             }
             finally { if (DbConnection.State != ConnectionState.Closed) { DbConnection.Close(); } }
             return objStockReasonMAS.Id;
@@ -93,7 +93,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception excp)
             {
-                throw new Exception(excp.StackTrace);
+                throw new Exception(excp.Message, excp);
             }
             finally { if (DbConnection.State != ConnectionState.Closed) { DbConnection.Close(); } }
             if (NoOfRowUpdated > 0)
@@ -146,7 +146,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception excp)
             {
-                throw new Exception(excp.StackTrace);
+                throw new Exception(excp.Message, excp);
             }
             finally { if (DbConnection.State != ConnectionState.Closed) { DbConnection.Close(); } }
             return objStockReasonMAS;
@@ -181,7 +181,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception excp)
             {
-                throw new Exception(excp.StackTrace);
+                throw new Exception(excp.Message, excp);
             }
             finally { if (DbConnection.State != ConnectionState.Closed) { DbConnection.Close(); } }
         }
@@ -217,7 +217,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception excp)
             {
-                throw new Exception(excp.StackTrace);
+                throw new Exception(excp.Message, excp);
             }
             finally { if (DbConnection.State != ConnectionState.Closed) { DbConnection.Close(); } }
             return blnDeleted;
@@ -255,7 +255,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception excp)
             {
-                throw new Exception(excp.StackTrace);
+                throw new Exception(excp.Message, excp);
             }
             finally { if (DbConnection.State != ConnectionState.Closed) { DbConnection.Close(); } }
             return blnActive;
@@ -306,7 +306,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception excp)
             {
-                throw new Exception(excp.StackTrace);
+                throw new Exception(excp.Message, excp);
             }
             return objStockReasonMAS;
         }

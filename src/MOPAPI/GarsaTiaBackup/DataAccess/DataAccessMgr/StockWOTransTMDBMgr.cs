@@ -73,7 +73,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -144,7 +144,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -222,7 +222,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -274,7 +274,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -314,7 +314,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -356,7 +356,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -393,7 +393,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -431,7 +431,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -471,7 +471,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -515,7 +515,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -559,7 +559,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -601,7 +601,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -649,7 +649,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -698,7 +698,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -741,7 +741,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -782,7 +782,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -824,7 +824,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -866,7 +866,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -908,7 +908,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -954,7 +954,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -995,7 +995,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             finally
             {
@@ -1093,7 +1093,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             return StockWOTransTMDTOLst;
         }
@@ -1362,7 +1362,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             return StockWOTransTMDTOLst;
         }
@@ -1489,7 +1489,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             return StockWOTransTMDTOLst;
         }
@@ -1630,7 +1630,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             return StockRequestedItemsDTOLst;
         }
@@ -1749,7 +1749,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception exp)
             {
-                throw new Exception(exp.StackTrace);
+                throw new Exception(exp.Message, exp);
             }
             return StockWOTransTMDTOLst;
         }

@@ -63,7 +63,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return result;
         }
@@ -107,7 +107,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return result;
         }
@@ -155,7 +155,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return result;
         }
@@ -191,7 +191,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return ddd;
         }
@@ -227,7 +227,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return ddd;
         }
@@ -253,7 +253,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return (objUnitConversion.Id);
         }
@@ -281,7 +281,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return (success);
         }
@@ -298,7 +298,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return result;
         }
@@ -319,7 +319,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return UnitConversionList;
         }

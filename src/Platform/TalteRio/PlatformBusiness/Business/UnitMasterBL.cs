@@ -62,7 +62,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return result;
         }
@@ -105,7 +105,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return result;
         }
@@ -126,7 +126,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return UnitMASList;
         }
@@ -161,7 +161,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return ddd;
         }
@@ -196,7 +196,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return ddd;
         }
@@ -222,7 +222,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return (objUnitMAS.Id);
         }
@@ -250,7 +250,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return (success);
         }
@@ -267,7 +267,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return result;
         }
@@ -288,7 +288,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return UnitMASList;
         }
@@ -309,7 +309,7 @@ namespace PlatformBusiness.Business
             catch (Exception ex)
             {
 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return result;
         }

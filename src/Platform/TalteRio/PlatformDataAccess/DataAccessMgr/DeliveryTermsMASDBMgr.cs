@@ -50,7 +50,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception errorobj)
             {
-                throw new Exception(errorobj.StackTrace);
+                throw new Exception(errorobj.Message, errorobj);
             }
             finally
             {
@@ -101,7 +101,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception errorobj)
             {
-                throw new Exception(errorobj.StackTrace);
+                throw new Exception(errorobj.Message, errorobj);
             }
             finally
             {
@@ -164,7 +164,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception errorobj)
             {
-                throw new Exception(errorobj.StackTrace);
+                throw new Exception(errorobj.Message, errorobj);
             }
             finally
             {
@@ -203,7 +203,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception errorobj)
             {
-                throw new Exception(errorobj.StackTrace);
+                throw new Exception(errorobj.Message, errorobj);
             }
             finally
             {
@@ -246,7 +246,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception errorobj)
             {
-                throw new Exception(errorobj.StackTrace);
+                throw new Exception(errorobj.Message, errorobj);
             }
             finally
             {
@@ -291,7 +291,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception errorobj)
             {
-                throw new Exception(errorobj.StackTrace);
+                throw new Exception(errorobj.Message, errorobj);
             }
             finally
             {
@@ -345,7 +345,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception errorobj)
             {
-                throw new Exception(errorobj.StackTrace);
+                throw new Exception(errorobj.Message, errorobj);
             }
             return listDeliveryTermsMAS;
         }

@@ -49,7 +49,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception errorobj)
             {
-                throw new Exception(errorobj.StackTrace);
+                throw new Exception(errorobj.Message, errorobj);
             }
             finally
             {
@@ -101,7 +101,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception errorobj)
             {
-                throw new Exception(errorobj.StackTrace);
+                throw new Exception(errorobj.Message, errorobj);
             }
             finally
             {
@@ -165,7 +165,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception errorobj)
             {
-                throw new Exception(errorobj.StackTrace);
+                throw new Exception(errorobj.Message, errorobj);
             }
             finally
             {
@@ -204,7 +204,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception errorobj)
             {
-                throw new Exception(errorobj.StackTrace);
+                throw new Exception(errorobj.Message, errorobj);
             }
             finally
             {
@@ -247,7 +247,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception errorobj)
             {
-                throw new Exception(errorobj.StackTrace);
+                throw new Exception(errorobj.Message, errorobj);
             }
             finally
             {
@@ -299,7 +299,7 @@ namespace PlatformDataAccess.DataAccessMgr
             }
             catch (Exception errorobj)
             {
-                throw new Exception(errorobj.StackTrace);
+                throw new Exception(errorobj.Message, errorobj);
             }
             return listDepartment;
         }

@@ -73,7 +73,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return result;
         }
@@ -116,7 +116,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return result;
         }
@@ -207,7 +207,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return chk1;
         }
@@ -268,7 +268,7 @@ namespace PlatformBusiness.Business
 
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
         }
@@ -326,7 +326,7 @@ namespace PlatformBusiness.Business
 
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return chk;
         }
@@ -402,7 +402,7 @@ namespace PlatformBusiness.Business
 
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return chk;
         }
@@ -560,7 +560,7 @@ namespace PlatformBusiness.Business
 
             catch (Exception ex)
             { 
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return result;
         }
@@ -713,7 +713,7 @@ namespace PlatformBusiness.Business
 
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return result;
         }
@@ -742,7 +742,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
         }
 
@@ -815,7 +815,7 @@ namespace PlatformBusiness.Business
 
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return chk;
         }
@@ -836,7 +836,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return chk;
         }
@@ -863,7 +863,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return objStoreMAS.Id;
         }
@@ -891,7 +891,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return isSuccess;
         }
@@ -908,7 +908,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return objSLDTO;
         }
@@ -931,7 +931,7 @@ namespace PlatformBusiness.Business
 
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return StoreMASList;
         }
@@ -952,7 +952,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return StoreMASList;
         }
@@ -969,7 +969,7 @@ namespace PlatformBusiness.Business
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
             return isSuccess;
         }

@@ -76,7 +76,7 @@ public class StockReasonMASBL : IStockReasonMASBL
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return Result1;
@@ -132,7 +132,7 @@ public class StockReasonMASBL : IStockReasonMASBL
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return Result2;
@@ -157,7 +157,7 @@ public class StockReasonMASBL : IStockReasonMASBL
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return StockReasonMASObj;
@@ -188,7 +188,7 @@ public class StockReasonMASBL : IStockReasonMASBL
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return StockReasonMASList;
@@ -217,7 +217,7 @@ public class StockReasonMASBL : IStockReasonMASBL
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return Result;
@@ -246,7 +246,7 @@ public class StockReasonMASBL : IStockReasonMASBL
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return Result;
@@ -283,7 +283,7 @@ public class StockReasonMASBL : IStockReasonMASBL
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return objStockReasonMAS.Id;
@@ -319,7 +319,7 @@ public class StockReasonMASBL : IStockReasonMASBL
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return Result1;
@@ -344,7 +344,7 @@ public class StockReasonMASBL : IStockReasonMASBL
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return StockReasonMASObj;
@@ -375,7 +375,7 @@ public class StockReasonMASBL : IStockReasonMASBL
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return StockReasonMASList;
@@ -400,7 +400,7 @@ public class StockReasonMASBL : IStockReasonMASBL
             }
             catch (Exception ex)
             {
-                throw new Exception(ex.StackTrace);
+                throw new Exception(ex.Message, ex);
             }
 
             return Result;
