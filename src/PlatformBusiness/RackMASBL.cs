@@ -107,6 +107,8 @@ namespace PlatformBusiness.Business
                     {
 
                         RackList = cache.GetData<List<RackMASDTO>>("Rack");
+                        obj = new AppCache(redisCacheURL);
+                        RackList = RackList == null ? AppCache.RackList : RackList;
 
 
                         var count = RackList.Where(rl => rl.Name.ToLower() == objRackMAS.Name.ToLower() && rl.IsDeleted == true && rl.StoreId == objRackMAS.StoreId && rl.HospitalId == objRackMAS.HospitalId && rl.BranchId == objRackMAS.BranchId).Select(rl => rl.Name).Count();
@@ -173,6 +175,8 @@ namespace PlatformBusiness.Business
                     {
 
                         RackList = cache.GetData<List<RackMASDTO>>("Rack");
+                        obj = new AppCache(redisCacheURL);
+                        RackList = RackList == null ? AppCache.RackList : RackList;
 
                         var count = RackList.Where(rl => rl.Name.ToLower() == objRackMAS.Name.ToLower() && rl.StoreId == objRackMAS.StoreId && rl.Id != objRackMAS.Id && rl.IsDeleted == true && rl.HospitalId == objRackMAS.HospitalId && rl.BranchId == objRackMAS.BranchId).Select(rl => rl.Name).Count();
                         if (count > 0)

@@ -34,6 +34,8 @@ namespace PlatformBusiness.Business
                     if (SubTaxMasterMASRules.IsValid(objSubTaxMasterMAS, out ValidTest))
                     {
                         lstSubTaxMasterMAS = cache.GetData<List<SubTaxMasterMASDTO>>("SubTaxMasterMAS");
+                        obj = new AppCache(redisCacheURL);
+                        lstSubTaxMasterMAS = lstSubTaxMasterMAS == null ? AppCache.SubTaxMasterList : lstSubTaxMasterMAS;
                         var data = lstSubTaxMasterMAS.Where(rl => rl.Name.ToLower() == objSubTaxMasterMAS.Name.ToLower() && rl.IsDeleted==true && rl.HospitalId==objSubTaxMasterMAS.HospitalId && rl.BranchId==objSubTaxMasterMAS.BranchId ).Select(rl => rl.Name).Count();
                         if (data > 0) { SubTaxMasterdata = "Already"; }
                         else
@@ -74,6 +76,8 @@ namespace PlatformBusiness.Business
                     if (SubTaxMasterMASRules.IsValid(objSubTaxMasterMAS, out ValidTest))
                     {
                         lstSubTaxMasterMAS = cache.GetData<List<SubTaxMasterMASDTO>>("SubTaxMasterMAS");
+                        obj = new AppCache(redisCacheURL);
+                        lstSubTaxMasterMAS = lstSubTaxMasterMAS == null ? AppCache.SubTaxMasterList : lstSubTaxMasterMAS;
                         var data = lstSubTaxMasterMAS.Where(rl => rl.Name.ToLower() == objSubTaxMasterMAS.Name.ToLower() && rl.Id != objSubTaxMasterMAS.Id && rl.IsDeleted==true && rl.HospitalId == objSubTaxMasterMAS.HospitalId && rl.BranchId == objSubTaxMasterMAS.BranchId).Select(rl => rl.Name).Count();
                         if (data > 0) { SubTaxMasterdata = "Already"; }
                         else

@@ -42,6 +42,8 @@ namespace PlatformBusiness.Business
                     if (CoreRules.DeliveryModeMASRules.IsValid(objDeliveryModeMAS, out errors))
                     {
                         DeliveryModeMASList = cache.GetData<List<DeliveryModeMASDTO>>("DeliveryModeMAS");
+                        obj = new AppCache(redisCacheURL);
+                        DeliveryModeMASList = DeliveryModeMASList == null ? AppCache.DeliveryModeMASList : DeliveryModeMASList;
                         /*Duplicate Check*/
                         var duplicateCheck = DeliveryModeMASList.Where(dm => dm.DeliveryModeDesc.ToLower() == objDeliveryModeMAS.DeliveryModeDesc.ToLower() && dm.IsDeleted == true && dm.HospitalId == objDeliveryModeMAS.HospitalId && dm.BranchId == objDeliveryModeMAS.BranchId).Select(dm => dm.DeliveryModeDesc).Count();
 
@@ -96,6 +98,8 @@ namespace PlatformBusiness.Business
                     if (CoreRules.DeliveryModeMASRules.IsValid(objDeliveryModeMAS, out errors))
                     {
                         DeliveryModeMASList = cache.GetData<List<DeliveryModeMASDTO>>("DeliveryModeMAS");
+                        obj = new AppCache(redisCacheURL);
+                        DeliveryModeMASList = DeliveryModeMASList == null ? AppCache.DeliveryModeMASList : DeliveryModeMASList;
                         /*Duplicate Check*/
                         var duplicateCheck = DeliveryModeMASList.Where(dm => dm.DeliveryModeDesc.ToLower() == objDeliveryModeMAS.DeliveryModeDesc.ToLower() && dm.Id != objDeliveryModeMAS.Id && dm.IsDeleted == true && dm.HospitalId == objDeliveryModeMAS.HospitalId && dm.BranchId == objDeliveryModeMAS.BranchId).Select(dm => dm.DeliveryModeDesc).Count();
 

@@ -45,6 +45,8 @@ namespace PlatformBusiness.Business
                     if (CoreRules.DeliveryTermsMASRules.IsValid(objDeliveryTermsMAS, out errors))
                     {
                         DeliveryTermsMASList = cache.GetData<List<DeliveryTermsMASDTO>>("DeliveryTermsMAS");
+                        obj = new AppCache(redisCacheURL);
+                        DeliveryTermsMASList = DeliveryTermsMASList == null ? AppCache.DeliveryTermsMASList : DeliveryTermsMASList;
                         /*Duplicate Check*/
                         var duplicateCheck = DeliveryTermsMASList.Where(dt => dt.DeliTermsDesc.ToLower() == objDeliveryTermsMAS.DeliTermsDesc.ToLower() && dt.IsDeleted == true && dt.HospitalId == objDeliveryTermsMAS.HospitalId && dt.BranchId == objDeliveryTermsMAS.BranchId).Select(dt => dt.Id).Count();
 
@@ -99,6 +101,8 @@ namespace PlatformBusiness.Business
                     if (CoreRules.DeliveryTermsMASRules.IsValid(objDeliveryTermsMAS, out errors))
                     {
                         DeliveryTermsMASList = cache.GetData<List<DeliveryTermsMASDTO>>("DeliveryTermsMAS");
+                        obj = new AppCache(redisCacheURL);
+                        DeliveryTermsMASList = DeliveryTermsMASList == null ? AppCache.DeliveryTermsMASList : DeliveryTermsMASList;
                         /*Duplicate Check*/
                         var duplicateCheck = DeliveryTermsMASList.Where(dt => dt.DeliTermsDesc.ToLower() == objDeliveryTermsMAS.DeliTermsDesc.ToLower() && dt.Id != objDeliveryTermsMAS.Id && dt.IsDeleted == true && dt.HospitalId == objDeliveryTermsMAS.HospitalId && dt.BranchId == objDeliveryTermsMAS.BranchId).Select(dt => dt.Id).Count();
 

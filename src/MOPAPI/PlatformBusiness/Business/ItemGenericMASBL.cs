@@ -46,6 +46,8 @@ namespace PlatformBusiness.Business
                     if (ItemGenericMASRules.IsValid(objItemGenericMAS, out strValue))
                     {
                         ItemGenericMASList = cache.GetData<List<ItemGenericMASDTO>>("ItemGenericMAS");
+                        obj = new AppCache(redisCacheURL);
+                        ItemGenericMASList = ItemGenericMASList == null ? AppCache.ItemGenericList : ItemGenericMASList;
                         int count = ItemGenericMASList.Where(rl =>
                                     (rl.GenericName.ToLower() == objItemGenericMAS.GenericName.ToLower()) &&
                                     (rl.IsDeleted == true) && (rl.HospitalId == objItemGenericMAS.HospitalId) && (rl.BranchId == objItemGenericMAS.BranchId))
@@ -102,6 +104,8 @@ namespace PlatformBusiness.Business
                     if (ItemGenericMASRules.IsValid(objItemGenericMAS, out strValue))
                     {
                         ItemGenericMASList = cache.GetData<List<ItemGenericMASDTO>>("ItemGenericMAS");
+                        obj = new AppCache(redisCacheURL);
+                        ItemGenericMASList = ItemGenericMASList == null ? AppCache.ItemGenericList : ItemGenericMASList;
                         int count = ItemGenericMASList.Where(rl =>
                                     (rl.GenericName.ToLower() == objItemGenericMAS.GenericName.ToLower()) && (rl.Id != objItemGenericMAS.Id) &&
                                     (rl.IsDeleted == true) && (rl.HospitalId == objItemGenericMAS.HospitalId) && (rl.BranchId == objItemGenericMAS.BranchId))
@@ -222,6 +226,8 @@ namespace PlatformBusiness.Business
                 using (AuditScope audit = AuditScope.Create("ItemGenericMAS: Delete", () => id))
                 {
                     ItemMASList = cache.GetData<List<ItemMASDTO>>("ItemMAS");
+                    obj = new AppCache(redisCacheURL);
+                    ItemMASList = ItemMASList == null ? AppCache.ItemMASList : ItemMASList;
 
                     int count = ItemMASList.Where(IM =>
                                 (IM.GenericId  == id) &&
@@ -263,6 +269,8 @@ namespace PlatformBusiness.Business
                 using (AuditScope audit = AuditScope.Create("ItemGenericMAS: Delete", () => id))
                 {
                     ItemMASList = cache.GetData<List<ItemMASDTO>>("ItemMAS");
+                    obj = new AppCache(redisCacheURL);
+                    ItemMASList = ItemMASList == null ? AppCache.ItemMASList : ItemMASList;
 
                     int count = ItemMASList.Where(IM =>
                                 (IM.GenericId == id) &&

@@ -40,6 +40,8 @@ namespace PlatformBusiness.Business
                     if (RoomMASRules.IsValid(objRoomMAS, out errors))
                     {
                         RoomList = cache.GetData<List<RoomMASDTO>>("Room");
+                        obj = new AppCache(redisCacheURL);
+                        RoomList = RoomList == null ? AppCache.RoomList : RoomList;
                         var ExistanceValue = RoomList.Where(rl => (rl.Name.ToLower() == objRoomMAS.Name.ToLower()) && rl.IsDeleted && rl.StoreId == objRoomMAS.StoreId && rl.HospitalId == objRoomMAS.HospitalId && rl.BranchId == objRoomMAS.BranchId).Select(rl => rl.Name).Count();
                         if (ExistanceValue > 0)
                         {
@@ -84,6 +86,8 @@ namespace PlatformBusiness.Business
                     if (RoomMASRules.IsValid(objRoomMAS, out errors))
                     {
                         RoomList = cache.GetData<List<RoomMASDTO>>("Room");
+                        obj = new AppCache(redisCacheURL);
+                        RoomList = RoomList == null ? AppCache.RoomList : RoomList;
                         var ExistanceValue = RoomList.Where(rl => (rl.Name.ToLower() == objRoomMAS.Name.ToLower()) && rl.StoreId == objRoomMAS.StoreId && rl.HospitalId == objRoomMAS.HospitalId && rl.BranchId == objRoomMAS.BranchId && rl.Id != objRoomMAS.Id && rl.IsDeleted).Select(rl => rl.Name).Count();
                         if (ExistanceValue > 0)
                         {

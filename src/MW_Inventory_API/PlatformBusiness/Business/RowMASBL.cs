@@ -35,6 +35,8 @@ namespace PlatformBusiness.Business
                     if (RowMASRules.IsValid(objRowMAS, out ErrorMsg))
                     {
                         RowList = cache.GetData<List<RowMASDTO>>("Row") as List<RowMASDTO>;
+                        obj = new AppCache(redisCacheURL);
+                        RowList = RowList == null ? AppCache.RowList : RowList;
                         var RowMas = RowList.Where(rl => rl.Name.ToLower() == objRowMAS.Name.ToLower() && rl.IsDeleted == true && rl.StoreId == objRowMAS.StoreId && rl.HospitalId == objRowMAS.HospitalId && rl.BranchId == objRowMAS.BranchId).Select(rl => rl.Name).ToList().Count();
                         if (RowMas > 0)
                         {
@@ -75,6 +77,8 @@ namespace PlatformBusiness.Business
                     if (RowMASRules.IsValid(objRowMAS, out ErrorMsg))
                     {
                         RowList = cache.GetData<List<RowMASDTO>>("Row") as List<RowMASDTO>;
+                        obj = new AppCache(redisCacheURL);
+                        RowList = RowList == null ? AppCache.RowList : RowList;
                         var Row = RowList.Where(rl => rl.Name.ToLower() == objRowMAS.Name.ToLower() && rl.StoreId == objRowMAS.StoreId && rl.HospitalId == objRowMAS.HospitalId && rl.BranchId == objRowMAS.BranchId && rl.IsDeleted == true && rl.Id != objRowMAS.Id).Select(rl => rl.Name).ToList().Count();
                         if (Row > 0)
                         {

@@ -37,6 +37,8 @@ namespace PlatformBusiness.Business
                     if (OtherTermsMASRules.IsValid(objOtherTermsMAS, out valMsg))
                     {
                         objOtherTermsMASDTO = cache.GetData<List<OtherTermsMASDTO>>("OtherTermsMAS");
+                        obj = new AppCache(redisCacheURL);
+                        objOtherTermsMASDTO = objOtherTermsMASDTO == null ? AppCache.OtherTermsMASList : objOtherTermsMASDTO;
                         int count = objOtherTermsMASDTO.Where(ot => (ot.OtherTermDesc.ToLower() == objOtherTermsMAS.OtherTermDesc.ToLower() && ot.IsDeleted && ot.HospitalId == objOtherTermsMAS.HospitalId && ot.BranchId== objOtherTermsMAS.BranchId)).Select(ot => ot.Id).Count();
                         if (count >0)
                         {
@@ -83,6 +85,8 @@ namespace PlatformBusiness.Business
                     if (OtherTermsMASRules.IsValid(objOtherTermsMAS, out valMsg))
                     {
                         objOtherTermsMASDTO = cache.GetData<List<OtherTermsMASDTO>>("OtherTermsMAS");
+                        obj = new AppCache(redisCacheURL);
+                        objOtherTermsMASDTO = objOtherTermsMASDTO == null ? AppCache.OtherTermsMASList : objOtherTermsMASDTO;
                         int count = objOtherTermsMASDTO.Where(ot => (ot.OtherTermDesc.ToLower() == objOtherTermsMAS.OtherTermDesc.ToLower() && ot.Id != objOtherTermsMAS.Id && ot.IsDeleted && ot.HospitalId == objOtherTermsMAS.HospitalId && ot.BranchId == objOtherTermsMAS.BranchId)).Select(ot => ot.Id).Count();
                         if (count >0)
                         {
