@@ -87,7 +87,7 @@ namespace PlatformCoreServices.Tests
         {
             string name = Api.Unique("Page");
             int id = await CreateUpdateGetList(api, "Pages", "ID", new { Name = name, ModuleId = 1, Priority = 1, Icon = "a.png", Image = new byte[] { 1, 2 }, IsActive = true },
-                id => new { ID = id, Name = name + "-b", ModuleId = 2, Priority = 3, Icon = "b.png", IsActive = true, CompanyID = 4 });
+                id => new { ID = id, Name = name + "-b", ModuleId = 2, Priority = 3, Icon = "b.png", Image = "Aw==", IsActive = true, CompanyID = 4 });
             await DeletedIsInactive(api, "Pages", id);
         }
 

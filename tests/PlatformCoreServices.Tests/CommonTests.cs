@@ -32,6 +32,9 @@ namespace PlatformCoreServices.Tests
             Assert.Equal(("s-1", "t-1", 2), (session.SessionID, session.AuthToken, session.UserId));
             Assert.Equal("true", await Raw(HttpMethod.Post, "Common/LogoutSession", "key"));
             Assert.Equal("bye", await Raw(HttpMethod.Post, "Common/Logout", "bye"));
+            // Logout emptied Redis: a store's duplicate check reads AppCache's list instead
+            string store = Api.Unique("Store");
+            Assert.NotEqual("Already", (string)await api.Post("StoreMAS/Create", new { Name = store, StoreTypeId = 1, Code = store, IsActive = true, HospitalId = 1, BranchId = 1 }));
             using var fresh = new Api(); // Logout emptied Redis: a fresh start fills the cached lists again
             fresh.NewClient().Dispose();
         }

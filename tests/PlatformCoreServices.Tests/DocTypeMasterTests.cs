@@ -32,7 +32,7 @@ namespace PlatformCoreServices.Tests
         public async Task CreateWithoutDocNameIsRefused()
         {
             var (result, error) = await api.Send(HttpMethod.Post, "DocTypeMaster/Create", new { DocType = 4, DocName = "", FormId = 9 });
-            Assert.NotNull(error);
+            Assert.Equal("DocName is required", (string)error["ErrorMessage"]); // the rule's message, not a stack trace
             Assert.False(result.HasValues);
         }
     }

@@ -138,6 +138,9 @@ namespace PlatformCoreServices.Tests
             Assert.Equal(item, (int)Assert.Single(await api.Get($"ItemStoreMappingMAP/GetItem?StoreId={store}&CategoryId={categoryId}"))["ItemId"]);
             var located = Assert.Single(await api.Get("ItemStoreMappingMAP/StoreCategoryMappingListByStoreId?id=" + store));
             Assert.Equal((storeName, category, 7), ((string)located["Name"], (string)located["CategoryName"], (int)located["ReOrderLevel"]));
+            Assert.True((bool)await api.Post("ItemStoreMappingMAP/Update",
+                new { Id = id, StoreId = store, ItemId = item, ItemCategoryId = categoryId, ReOrderLevel = 7, RackId = 3, HospitalId = 1, BranchId = 1, IsActive = false }));
+            Assert.Empty(await api.Get($"ItemStoreMappingMAP/GetItem?StoreId={store}&CategoryId={categoryId}")); // an inactive mapping offers no item
 
             Assert.True((bool)await api.Delete("ItemStoreMappingMAP/Delete?id=" + id));
             Assert.DoesNotContain(await api.Get("ItemStoreMappingMAP/List"), r => (int)r["Id"] == id);

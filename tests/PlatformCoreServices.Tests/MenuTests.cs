@@ -88,6 +88,8 @@ namespace PlatformCoreServices.Tests
             Assert.Equal((1, "a.png", "a", "1"), ((int)listed["EntityId"], (string)listed["Image"], (string)listed["Content"], (string)listed["StoreRights"]));
 
             Assert.True((bool)await api.Post("SubMenu/Update", new { ID = id, Name = "Stock out", MenuId = menu, EntityId = 2, Image = "out.png", Content = "issues", StoreRights = "3,4", IsActive = true, OrganizationId = 1 }));
+            JToken got = await api.Get("SubMenu/Get?id=" + id);
+            Assert.Equal((2, "out.png", "issues", "3,4"), ((int)got["EntityId"], (string)got["Image"], (string)got["Content"], (string)got["StoreRights"]));
             JToken item = Assert.Single(await api.Get($"Menu/GetMenuSubMenuList?Type={type}&RoleId=2&OrganizationId=1"));
             Assert.Equal((id, 2, "out.png", "issues", "3,4"), ((int)item["smlid"], (int)item["entityId"], (string)item["img"], (string)item["content"], (string)item["storeRights"]));
         }

@@ -25,6 +25,7 @@ namespace PlatformCoreServices.Tests
             var issue = Issue(store, doc, "2022-03-04");
             issue.RefId = pi;
             issue.BillingNo = pi;
+            (issue.Amount, issue.TaxAmount, issue.CrNoteAmt, issue.DueAmount) = (12.5m, 1.5m, 3m, 9.5m);
             issue.Id = bl.Create(issue);
             Assert.True(issue.Id > 0);
 
@@ -37,7 +38,8 @@ namespace PlatformCoreServices.Tests
             Assert.Equal(1, bl.UpdateCustom(issue));
             Assert.Equal(doc + "-c", bl.GetByStockOutId(issue.Id).Last().DocNo);
 
-            Assert.Equal(new[] { issue.Id }, bl.List("2022-03-01", "2022-03-31", "Issue", 1, 10, "DocNo", doc, null, null, null, null, null, null, 0, null).Select(r => r.Id));
+            var listed = Assert.Single(bl.List("2022-03-01", "2022-03-31", "Issue", 1, 10, "DocNo", doc, null, null, null, null, null, null, 0, null));
+            Assert.Equal((issue.Id, 12.5m, 1.5m, 3m, 9.5m), (listed.Id, listed.Amount, listed.TaxAmount, listed.CrNoteAmt, listed.DueAmount));
             Assert.Empty(bl.List("2022-04-01", "2022-04-30", "Issue", 1, 10, "DocNo", doc, null, null, null, null, null, null, 0, null));
             Assert.Equal(new[] { issue.Id }, bl.GetListByPIId(pi).Select(r => r.Id));
 
