@@ -285,7 +285,7 @@ namespace PlatformDataAccess.DataAccessMgr
                     }
                     if (reader["Image"] != System.DBNull.Value)
                     {
-                        objPages.Image = reader["Image"] as byte[];
+                        objPages.Image = (byte[])reader["Image"];
                     }
                     if (reader["CreatedBy"] != System.DBNull.Value)
                     {
