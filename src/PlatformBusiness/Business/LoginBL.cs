@@ -21,7 +21,7 @@ namespace PlatformBusiness.Business
             string responsestring = "";
             try
             {
-                string relativeUrl = "Login/GetRoles?EmailId="+ EmailId+ "&Password=" + Password;
+                string relativeUrl = "Login/GetRoles?EmailId="+ Uri.EscapeDataString(EmailId ?? "")+ "&Password=" + Uri.EscapeDataString(Password ?? "");
                 objweb.List(AuthorizeBaseURL, relativeUrl, out result1, out CurrentStatus, out ErrorMessage);
                 responsestring = JsonConvert.DeserializeObject<dynamic>((string)result1);
                 var jObject = Newtonsoft.Json.Linq.JObject.Parse(responsestring);
