@@ -37,6 +37,8 @@ namespace PlatformBusiness.Business
                     if (HSNMASRules.IsValid(objHSNMAS, out valid))
                     {
                         liHSNMast = cache.GetData<List<HSNMASDTO>>("HSNMAS");
+                        obj = new AppCache(redisCacheURL);
+                        liHSNMast = liHSNMast == null ? AppCache.HSNMASList : liHSNMast;
                         var checkDup = (from rl in liHSNMast where rl.HSNName.ToLower() == objHSNMAS.HSNName.ToLower() && rl.IsDeleted == true && rl.HospitalId == objHSNMAS.HospitalId && rl.BranchId == objHSNMAS.BranchId select rl.HSNName).Count();
 
                         if (checkDup > 0)
@@ -85,6 +87,8 @@ namespace PlatformBusiness.Business
                     if (HSNMASRules.IsValid(objHSNMAS, out valid))
                     {
                         liHSNMast = cache.GetData<List<HSNMASDTO>>("HSNMAS");
+                        obj = new AppCache(redisCacheURL);
+                        liHSNMast = liHSNMast == null ? AppCache.HSNMASList : liHSNMast;
                         var checkDup = (from rl in liHSNMast where rl.HSNName.ToLower() == objHSNMAS.HSNName.ToLower() && rl.Id != objHSNMAS.Id && rl.IsDeleted == true && rl.HospitalId == objHSNMAS.HospitalId && rl.BranchId == objHSNMAS.BranchId select rl.HSNName).Count();
 
                         if (checkDup > 0)
