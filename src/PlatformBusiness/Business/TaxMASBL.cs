@@ -36,6 +36,8 @@ namespace PlatformBusiness.Business
                     if (TaxMASRules.IsValid(objTaxMAS, out ErrorMessage))
                     {
                         taxList = cache.GetData<List<TaxMASDTO>>("TaxMAS");
+                        obj = new AppCache(redisCacheURL);
+                        taxList = taxList == null ? AppCache.TaxMASList : taxList;
                         int cnt = (from rl in taxList where rl.TaxName == objTaxMAS.TaxName && rl.TaxType == objTaxMAS.TaxType &&  rl.IsDeleted && rl.HospitalId== objTaxMAS.HospitalId && rl.BranchId == objTaxMAS.BranchId select rl.TaxName).Count();
 
                         if (cnt > 0)
@@ -81,6 +83,8 @@ namespace PlatformBusiness.Business
                     {
                        
                         taxList = cache.GetData<List<TaxMASDTO>>("TaxMAS");
+                        obj = new AppCache(redisCacheURL);
+                        taxList = taxList == null ? AppCache.TaxMASList : taxList;
                         int cnt = (from rl in taxList where rl.TaxName == objTaxMAS.TaxName && rl.TaxType == objTaxMAS.TaxType && rl.Id!=objTaxMAS.Id && rl.IsDeleted && rl.HospitalId == objTaxMAS.HospitalId && rl.BranchId == objTaxMAS.BranchId select rl.TaxName).Count();
                         if (cnt > 0)
                         {
