@@ -33,6 +33,8 @@ namespace PlatformBusiness.Business
                     if (ManufactureMASRules.IsValid(objManufactureMAS, out strErr))
                     {
                         ObjManufacture = cache.GetData<List<ManufactureMASDTO>>("Manufactures");
+                        obj = new AppCache(redisCacheURL);
+                        ObjManufacture = ObjManufacture == null ? AppCache.ManufactureList : ObjManufacture;
                         int Count = (from ml in ObjManufacture
                                      where ml.Name.ToLower() == objManufactureMAS.Name.ToLower() && ml.IsDeleted
                                      && ml.HospitalId == objManufactureMAS.HospitalId && ml.BranchId == objManufactureMAS.BranchId
@@ -84,6 +86,8 @@ namespace PlatformBusiness.Business
                     {
 
                         ObjManufacture = cache.GetData<List<ManufactureMASDTO>>("Manufactures");
+                        obj = new AppCache(redisCacheURL);
+                        ObjManufacture = ObjManufacture == null ? AppCache.ManufactureList : ObjManufacture;
                         int Count = (from ml in ObjManufacture
                                      where ml.Name.ToLower() == objManufactureMAS.Name.ToLower() && ml.Id != objManufactureMAS.Id && ml.IsDeleted
                                      && ml.HospitalId == objManufactureMAS.HospitalId && ml.BranchId == objManufactureMAS.BranchId
@@ -171,6 +175,8 @@ namespace PlatformBusiness.Business
                 {
 
                     ObjItemMAS = cache.GetData<List<ItemMASDTO>>("ItemMAS");
+                    obj = new AppCache(redisCacheURL);
+                    ObjItemMAS = ObjItemMAS == null ? AppCache.ItemMASList : ObjItemMAS;
                     int count = (from IM in ObjItemMAS
                                  where IM.ManufatureId == id && IM.IsDeleted && IM.IsActive == true
                                  select IM.Id).Count();
@@ -210,6 +216,8 @@ namespace PlatformBusiness.Business
                 {
 
                     ObjItemMAS = cache.GetData<List<ItemMASDTO>>("ItemMAS");
+                    obj = new AppCache(redisCacheURL);
+                    ObjItemMAS = ObjItemMAS == null ? AppCache.ItemMASList : ObjItemMAS;
                     int count = (from IM in ObjItemMAS
                                  where IM.ManufatureId == id && IM.IsDeleted && IM.IsActive == true
                                  select IM.Id).Count();

@@ -35,6 +35,8 @@ public class ProductTypeMASBL : IProductTypeMASBL
                 if (ProductTypeMASRules.IsValid(objProductTypeMAS, out messages))
                 {
                     List<ProductTypeMASDTO> ProductTypeMASList = cache.GetData<List<ProductTypeMASDTO>>("ProductTypeMAS");
+                    obj = new AppCache(redisCacheURL);
+                    ProductTypeMASList = ProductTypeMASList == null ? AppCache.ProductTypeMASList : ProductTypeMASList;
 
                     int Exists = ProductTypeMASList.Where(ptm => ptm.Name.ToLower() == objProductTypeMAS.Name.ToLower() && ptm.IsDeleted == true && ptm.HospitalId == objProductTypeMAS.HospitalId && ptm.BranchId == objProductTypeMAS.BranchId).Select(ptm => ptm.Name).Count();
 
@@ -79,6 +81,8 @@ public class ProductTypeMASBL : IProductTypeMASBL
                 if (ProductTypeMASRules.IsValid(objProductTypeMAS, out messages))
                 {
                     List<ProductTypeMASDTO> ProductTypeMASList = cache.GetData<List<ProductTypeMASDTO>>("ProductTypeMAS");
+                    obj = new AppCache(redisCacheURL);
+                    ProductTypeMASList = ProductTypeMASList == null ? AppCache.ProductTypeMASList : ProductTypeMASList;
 
                     int Exists = ProductTypeMASList.Where(ptm => ptm.Name.ToLower() == objProductTypeMAS.Name.ToLower() && ptm.Id != objProductTypeMAS.Id && ptm.IsDeleted == true && ptm.HospitalId == objProductTypeMAS.HospitalId && ptm.BranchId == objProductTypeMAS.BranchId).Select(ptm => ptm.Name).Count();
 

@@ -35,6 +35,8 @@ namespace PlatformBusiness.Business
                     if (GroupMASRules.IsValid(objGroupMAS, out ValidationMsg))
                     {
                         getData = cache.GetData<List<GroupMASDTO>>("GroupMAS");
+                        obj = new AppCache(redisCacheURL);
+                        getData = getData == null ? AppCache.GroupMASList : getData;
 
                         int Dupliacate = (from rl in getData
                                           where rl.Name.ToLower() == objGroupMAS.Name.ToLower() && rl.IsDeleted == true && rl.HospitalId == objGroupMAS.HospitalId && rl.BranchId == objGroupMAS.BranchId
@@ -78,6 +80,8 @@ namespace PlatformBusiness.Business
                     if (GroupMASRules.IsValid(objGroupMAS, out ValidationMsg))
                     {
                         getData = cache.GetData<List<GroupMASDTO>>("GroupMAS");
+                        obj = new AppCache(redisCacheURL);
+                        getData = getData == null ? AppCache.GroupMASList : getData;
 
                         int Dupliacate = (from rl in getData
                                           where rl.Name.ToLower() == objGroupMAS.Name.ToLower() &&

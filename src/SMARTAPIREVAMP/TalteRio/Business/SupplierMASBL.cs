@@ -40,6 +40,8 @@ namespace PlatformBusiness.Business
                     if (CoreRules.SupplierMASRules.IsValid(objSupplierMAS, out messages))
                     {
                         supplierList = cache.GetData<List<SupplierMASDTO>>("SupplierMAS");
+                        obj = new AppCache(redisCacheURL);
+                        supplierList = supplierList == null ? AppCache.SupplierMASList : supplierList;
                         var supplierNames = (from sm in supplierList
                                              where sm.Name.ToLower() == objSupplierMAS.Name.ToLower()
                                              && sm.IsDeleted
@@ -95,6 +97,8 @@ namespace PlatformBusiness.Business
                     if (CoreRules.SupplierMASRules.IsValid(objSupplierMAS, out messages))
                     {
                         supplierList = cache.GetData<List<SupplierMASDTO>>("SupplierMAS");
+                        obj = new AppCache(redisCacheURL);
+                        supplierList = supplierList == null ? AppCache.SupplierMASList : supplierList;
                         var supplierNames = (from sm in supplierList
                                              where sm.Name.ToLower() == objSupplierMAS.Name.ToLower() &&
                                                    sm.Id != objSupplierMAS.Id &&

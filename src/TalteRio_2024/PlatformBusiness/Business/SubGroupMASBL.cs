@@ -47,6 +47,8 @@ namespace PlatformBusiness.Business
                     if (SubGroupMASRules.IsValid(objSubGroupMAS, out errorMessage))
                     {
                         SubGroupMASList = cache.GetData<List<SubGroupMASDTO>>("SubGroupMAS");
+                        obj = new AppCache(redisCacheURL);
+                        SubGroupMASList = SubGroupMASList == null ? AppCache.SubGroupMASList : SubGroupMASList;
                         var LoadCount = SubGroupMASList.Where(subm => subm.Name.ToLower() == objSubGroupMAS.Name.ToLower() && subm.IsDeleted == true && subm.HospitalId == objSubGroupMAS.HospitalId && subm.BranchId == objSubGroupMAS.BranchId).Select(subm => subm.Name).Count();
                         if (LoadCount > 0)
                         {
@@ -97,6 +99,8 @@ namespace PlatformBusiness.Business
                     if (SubGroupMASRules.IsValid(objSubGroupMAS, out errorMessage))
                     {
                         SubGroupMASList = cache.GetData<List<SubGroupMASDTO>>("SubGroupMAS");
+                        obj = new AppCache(redisCacheURL);
+                        SubGroupMASList = SubGroupMASList == null ? AppCache.SubGroupMASList : SubGroupMASList;
                         var LoadCount = SubGroupMASList.Where(subm => subm.Name.ToLower() == objSubGroupMAS.Name.ToLower() && subm.Id != objSubGroupMAS.Id && subm.IsDeleted == true && subm.HospitalId == objSubGroupMAS.HospitalId && subm.BranchId == objSubGroupMAS.BranchId).Select(subm => subm.Name).Count();
 
                         if (LoadCount > 0)

@@ -288,6 +288,8 @@ namespace PlatformBusiness.Business
                     if (BoxMASRules.IsValid(objBoxMAS, out ErrorGroupList))
                     {
                         BoxMASList = cache.GetData<List<BoxMASDTO>>("Box");
+                        obj = new AppCache(redisCacheURL);
+                        BoxMASList = (BoxMASList == null) ? AppCache.BoxList : BoxMASList;
                         int Duplicate = ((from bl in BoxMASList
                                           where bl.BoxName.ToLower() == objBoxMAS.BoxName.ToLower()
                                       && bl.StoreId == objBoxMAS.StoreId && bl.HospitalId == objBoxMAS.HospitalId
@@ -343,6 +345,8 @@ namespace PlatformBusiness.Business
                     if (BoxMASRules.IsValid(objBoxMAS, out ErrorGroupList))
                     {
                         BoxMASList = cache.GetData<List<BoxMASDTO>>("Box");
+                        obj = new AppCache(redisCacheURL);
+                        BoxMASList = (BoxMASList == null) ? AppCache.BoxList : BoxMASList;
                         int Duplicate = ((from bl in BoxMASList
                                           where bl.BoxName.ToLower() == objBoxMAS.BoxName.ToLower()
                                       && bl.StoreId == objBoxMAS.StoreId && bl.Id != objBoxMAS.Id && bl.IsDeleted
