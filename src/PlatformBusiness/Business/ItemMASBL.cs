@@ -854,7 +854,7 @@ namespace PlatformBusiness.Business
 
                     BranchIdInventory = BranchList[0].ID;
 
-                    itemMASList = objItemMASDBMgr.GetByItemIdHMS(ItemId, BrandId, ModelNumberId, SizeId , HospitalId , BranchId);
+                    itemMASList = objItemMASDBMgr.GetByItemIdHMS(ItemId, BrandId, ModelNumberId, SizeId , HospitalId , BranchIdInventory.ToString());
                 }
             }
             catch (Exception ex)

@@ -288,7 +288,7 @@ public class ProductTypeMASBL : IProductTypeMASBL
             OrganizationList = (List<OrganizationMasterDTO>)(OrganizationList == null ? objCommonBL.OrganizationList() : OrganizationList);
             OrganizationList = OrganizationList.Where(item => item.HospitalCode == hospital_id).ToList();
             objIenmu = ListCustom();
-            objIenmu = objIenmu.Where(x => x.ToString().Contains($"HospitalId = {OrganizationList[0].ID}")).ToList();
+            objIenmu = objIenmu.Where(x => x.ToString().Contains($"HospitalId = {OrganizationList[0].ID},")).ToList();
         }
         catch (Exception ex)
         {
