@@ -52,7 +52,7 @@ namespace PlatformBusiness.Business
                 {
                     _message = auditScope.EventType;
 
-                    string relativeUrl = "Password/GetUserMailId?EmailId=" + EmailId;
+                    string relativeUrl = "Password/GetUserMailId?EmailId=" + Uri.EscapeDataString(EmailId ?? "");
                     objweb.List(AuthorizeBaseURL, relativeUrl, out result1, out CurrentStatus, out ErrorMessage);
                     responsestring = JsonConvert.DeserializeObject<dynamic>((string)result1);
                     var jObject = Newtonsoft.Json.Linq.JObject.Parse(responsestring);
