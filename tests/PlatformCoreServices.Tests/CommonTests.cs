@@ -35,6 +35,9 @@ namespace PlatformCoreServices.Tests
             // Logout emptied Redis: a store's duplicate check reads AppCache's list instead
             string store = Api.Unique("Store");
             Assert.NotEqual("Already", (string)await api.Post("StoreMAS/Create", new { Name = store, StoreTypeId = 1, Code = store, IsActive = true, HospitalId = 1, BranchId = 1 }));
+            Assert.True(int.Parse((string)await api.Post("HSNMAS/Create", new { HSNCode = "3004", HSNName = store, HospitalId = 1, BranchId = 1, IsActive = true })) > 0);
+            int type = (int)await api.Post("ProductTypeMAS/Create", new { Code = "PT", Name = store, Prefix = "P", StartValue = 100, IsActive = true, HospitalId = 1, BranchId = 1 });
+            Assert.True((int)await api.Post("GroupMAS/Create", new { Code = "G", Name = store, ParentId = type, IsActive = true, HospitalId = 1, BranchId = 1 }) > 0);
             using var fresh = new Api(); // Logout emptied Redis: a fresh start fills the cached lists again
             fresh.NewClient().Dispose();
         }

@@ -43,7 +43,10 @@ namespace PlatformCoreServices.Tests
             Assert.Equal(1, (int)row["GRNRequired"]);
             Assert.Equal(0, (int)row["ChildCount"]);
             Assert.True((int)(await api.Get("ProductTypeMAS/GetProductStartValue"))["StartValue"] > 100);
-            Assert.Contains(await api.Get("ProductTypeMAS/HMSProductTypeList?Hospital_id=HOSP1"), r => (int)r["Id"] == id);
+            int other = (int)await api.Post("ProductTypeMAS/Create", new { Code = "PT", Name = name, Prefix = "P", StartValue = 100, IsActive = true, HospitalId = 12, BranchId = 1 });
+            JToken hospitalOne = await api.Get("ProductTypeMAS/HMSProductTypeList?Hospital_id=HOSP1"); // HOSP1 is hospital 1, not 12
+            Assert.Contains(hospitalOne, r => (int)r["Id"] == id);
+            Assert.DoesNotContain(hospitalOne, r => (int)r["Id"] == other);
             await ActiveOffAndOn("ProductTypeMAS", id);
 
             Assert.True((bool)await api.Delete("ProductTypeMAS/Delete?Id=" + id));

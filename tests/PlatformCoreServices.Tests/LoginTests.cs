@@ -54,10 +54,14 @@ namespace PlatformCoreServices.Tests
                 Assert.Single(await api.Get("Login/GetRoles?EmailId=store@hospital.local&Password=new123"));
                 (result, error) = await api.Send(HttpMethod.Get, "Login/GetRoles?EmailId=store@hospital.local&Password=store123");
                 Assert.NotNull(error);
+                // a password with query-string delimiters reaches the Authorize service as typed
+                Assert.True((bool)await api.Post("Password/ChangePassword", new { UserId = 2, OldPassword = "new123", NewPassword = "new+&123" }));
+                Assert.Single(await api.Get("Login/GetRoles?EmailId=store@hospital.local&Password=" + Uri.EscapeDataString("new+&123")));
             }
             finally
             {
-                await api.Post("Password/ChangePassword", new { UserId = 2, OldPassword = "new123", NewPassword = "store123" });
+                foreach (string password in new[] { "new123", "new+&123" })
+                    await api.Send(HttpMethod.Post, "Password/ChangePassword", new { UserId = 2, OldPassword = password, NewPassword = "store123" });
             }
 
             var user = await api.Get("Password/GetUserMailId?EmailId=store@hospital.local");
