@@ -235,6 +235,9 @@ namespace PlatformDataAccess.DataAccessMgr
                             objStockInDetailsTD.OtherCharges =Convert.ToDecimal( reader["OtherCharges"]);
                             objStockInDetailsTD.TotalValue =Convert.ToDecimal( reader["TotalValue"]);
                             objStockInDetailsTD.IsActive = Convert.ToBoolean(reader["IsActive"]);
+                            objStockInDetailsTD.Brand = Convert.ToInt32(reader["Brand"]);
+                            objStockInDetailsTD.ModelNumber = Convert.ToInt32(reader["ModelNumber"]);
+                            objStockInDetailsTD.Size = Convert.ToInt32(reader["Size"]);
                         }
                     }
                 }
