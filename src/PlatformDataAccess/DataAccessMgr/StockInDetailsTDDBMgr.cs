@@ -700,6 +700,15 @@ namespace PlatformDataAccess.DataAccessMgr
                     if (reader["IsActive"] != DBNull.Value)
                         objStockInDetailsTD.IsActive = Convert.ToBoolean(reader["IsActive"]);
 
+                    if (reader["Brand"] != DBNull.Value)
+                        objStockInDetailsTD.Brand = Convert.ToInt32(reader["Brand"]);
+
+                    if (reader["ModelNumber"] != DBNull.Value)
+                        objStockInDetailsTD.ModelNumber = Convert.ToInt32(reader["ModelNumber"]);
+
+                    if (reader["Size"] != DBNull.Value)
+                        objStockInDetailsTD.Size = Convert.ToInt32(reader["Size"]);
+
                     objStockInDetailsTDs.Add(objStockInDetailsTD);
                 }
             }
