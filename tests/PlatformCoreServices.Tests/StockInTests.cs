@@ -177,8 +177,8 @@ namespace PlatformCoreServices.Tests
             int tax = (int)await api.Post("StockInSubDetailsTD/Create", new { MasterId = master, DetailId = 3, Percentage = 9m, Amount = 12.5m, Type = "CGST", IsActive = true });
             await Check("StockInSubDetailsTD", tax, ("Percentage", 9m), ("Amount", 12.5m));
 
-            Assert.Equal(1, (int)await api.Post("StockInDetailsTD/Create", new[] { new { RefId = master, ItemId = item, Qty = 1, AuthorizedAmount = 7.25m, PackSizeId = 2, Rate = 1.5m, UnitMRP = 2.25m, IsActive = true } }));
-            await Check("StockInDetailsTD", (int)Assert.Single(await api.Get("StockInDetailsTD/List"), r => (int)r["RefId"] == master)["Id"], ("AuthorizedAmount", 7.25m), ("PackSizeId", 2), ("Rate", 1.5m), ("UnitMRP", 2.25m));
+            Assert.Equal(1, (int)await api.Post("StockInDetailsTD/Create", new[] { new { RefId = master, ItemId = item, Qty = 1, AuthorizedAmount = 7.25m, PackSizeId = 2, Rate = 1.5m, UnitMRP = 2.25m, Brand = 3, ModelNumber = 4, Size = 5, IsActive = true } }));
+            await Check("StockInDetailsTD", (int)Assert.Single(await api.Get("StockInDetailsTD/List"), r => (int)r["RefId"] == master)["Id"], ("AuthorizedAmount", 7.25m), ("PackSizeId", 2), ("Rate", 1.5m), ("UnitMRP", 2.25m), ("Brand", 3), ("ModelNumber", 4), ("Size", 5));
             var outLine = new { RefId = master, ItemId = item, Qty = 1, AuthorizedAmount = 3.5m, PackSizeId = 2, Rate = 1.5m, DiscountPer = 2m, DiscountAmount = 0.03m, PurchaseTax = 5m,
                 PurchaseTaxAmount = 0.08m, SaleTax = 6m, SaleTaxAmount = 0.09m, LendingRate = 1.6m, UnitRate = 1.4m, UnitMRP = 2.25m, CreatedBy = 4, IsActive = true };
             Assert.Equal(1, (int)await api.Post("StockOutDetailsTD/Create", new[] { outLine }));
