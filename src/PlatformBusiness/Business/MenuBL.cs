@@ -147,8 +147,8 @@ namespace PlatformBusiness.Business
                     entityOperationsDeptRoleMaps = new EntityOperationsDeptRoleMapBL().GetRightsByRoleIdModuleId(RoleId, Convert.ToInt32(AppModuleId), OrganizationId);
 
                     result = (from m in MenuList
-                              join sm in SubMenuList on (int?)m.ID equals sm.MenuId
-                              join edm in entityOperationsDeptRoleMaps on sm.EntityId equals (int?)edm.EntityID
+                              join sm in SubMenuList on m.ID equals sm.MenuId
+                              join edm in entityOperationsDeptRoleMaps on sm.EntityId equals edm.EntityID
                               where (m.IsActive && sm.IsActive && edm.IsActive && edm.OperationName == "Read" && m.Type == Type && edm.RoleId == RoleId)
                               select new { mlType = m.Type, mlid = m.ID, mlName = m.Name, smlid = sm?.ID, smlName = sm?.Name, entityId = sm?.EntityId, fixedHref = sm?.FixedHref, img = sm?.Image, content = sm?.Content, mlAct = m.IsActive, smlAct = sm?.IsActive, operationName = edm.OperationName, operationAct = edm.IsActive, storeRights = sm?.StoreRights }
                              );

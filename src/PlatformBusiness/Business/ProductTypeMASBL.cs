@@ -285,7 +285,7 @@ public class ProductTypeMASBL : IProductTypeMASBL
         try
         {
             OrganizationList = cache.GetData<List<OrganizationMasterDTO>>("InventoryOrganizationList");
-            OrganizationList = (List<OrganizationMasterDTO>)(OrganizationList == null ? objCommonBL.OrganizationList() : OrganizationList);
+            OrganizationList = OrganizationList == null ? objCommonBL.OrganizationList() : OrganizationList;
             OrganizationList = OrganizationList.Where(item => item.HospitalCode == hospital_id).ToList();
             objIenmu = ListCustom();
             objIenmu = objIenmu.Where(x => x.ToString().Contains($"HospitalId = {OrganizationList[0].ID},")).ToList();

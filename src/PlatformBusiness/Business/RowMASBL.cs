@@ -34,7 +34,7 @@ namespace PlatformBusiness.Business
                     string ErrorMsg = string.Empty;
                     if (RowMASRules.IsValid(objRowMAS, out ErrorMsg))
                     {
-                        RowList = cache.GetData<List<RowMASDTO>>("Row") as List<RowMASDTO>;
+                        RowList = cache.GetData<List<RowMASDTO>>("Row");
                         obj = new AppCache(redisCacheURL);
                         RowList = RowList == null ? AppCache.RowList : RowList;
                         var RowMas = RowList.Where(rl => rl.Name.ToLower() == objRowMAS.Name.ToLower() && rl.IsDeleted == true && rl.StoreId == objRowMAS.StoreId && rl.HospitalId == objRowMAS.HospitalId && rl.BranchId == objRowMAS.BranchId).Select(rl => rl.Name).ToList().Count();
@@ -76,7 +76,7 @@ namespace PlatformBusiness.Business
                     string ErrorMsg = string.Empty;
                     if (RowMASRules.IsValid(objRowMAS, out ErrorMsg))
                     {
-                        RowList = cache.GetData<List<RowMASDTO>>("Row") as List<RowMASDTO>;
+                        RowList = cache.GetData<List<RowMASDTO>>("Row");
                         obj = new AppCache(redisCacheURL);
                         RowList = RowList == null ? AppCache.RowList : RowList;
                         var Row = RowList.Where(rl => rl.Name.ToLower() == objRowMAS.Name.ToLower() && rl.StoreId == objRowMAS.StoreId && rl.HospitalId == objRowMAS.HospitalId && rl.BranchId == objRowMAS.BranchId && rl.IsDeleted == true && rl.Id != objRowMAS.Id).Select(rl => rl.Name).ToList().Count();
@@ -119,10 +119,10 @@ namespace PlatformBusiness.Business
                 using (var auditScope = AuditScope.Create("RowMAS: List", () => RowMASList, ipAddress))
                 {
                     Result = auditScope.EventType;
-                    RoomMASList = cache.GetData<List<RoomMASDTO>>("Room") as List<RoomMASDTO>;
-                    StoreList = cache.GetData<List<StoreMASDTO>>("Store") as List<StoreMASDTO>;
-                    RowMASList = cache.GetData<List<RowMASDTO>>("Row") as List<RowMASDTO>;
-                    RackMASList = cache.GetData<List<RackMASDTO>>("Rack") as List<RackMASDTO>;
+                    RoomMASList = cache.GetData<List<RoomMASDTO>>("Room");
+                    StoreList = cache.GetData<List<StoreMASDTO>>("Store");
+                    RowMASList = cache.GetData<List<RowMASDTO>>("Row");
+                    RackMASList = cache.GetData<List<RackMASDTO>>("Rack");
                     obj = new AppCache(redisCacheURL);
                     RoomMASList = RoomMASList == null ? AppCache.RoomList : RoomMASList;
                     StoreList = StoreList == null ? AppCache.StoreList : StoreList;
@@ -169,8 +169,8 @@ namespace PlatformBusiness.Business
                 using (AuditScope.Create("RowMAS: Delete", () => id, ipAddress))
 
                 {
-                    boxList = cache.GetData<List<BoxMASDTO>>("Box") as List<BoxMASDTO>;
-                    ItemList = cache.GetData<List<ItemStoreMappingMAPDTO>>("ItemStoreMapping") as List<ItemStoreMappingMAPDTO>;
+                    boxList = cache.GetData<List<BoxMASDTO>>("Box");
+                    ItemList = cache.GetData<List<ItemStoreMappingMAPDTO>>("ItemStoreMapping");
                     obj = new AppCache(redisCacheURL);
                     boxList = boxList == null ? AppCache.BoxList : boxList;
                     ItemList = ItemList == null ? AppCache.ItemStoreMappingList : ItemList;
@@ -214,8 +214,8 @@ namespace PlatformBusiness.Business
                 using (AuditScope.Create("RowMAS: Delete", () => id, ipAddress))
 
                 {
-                    boxList = cache.GetData<List<BoxMASDTO>>("Box") as List<BoxMASDTO>;
-                    ItemList = cache.GetData<List<ItemStoreMappingMAPDTO>>("ItemStoreMapping") as List<ItemStoreMappingMAPDTO>;
+                    boxList = cache.GetData<List<BoxMASDTO>>("Box");
+                    ItemList = cache.GetData<List<ItemStoreMappingMAPDTO>>("ItemStoreMapping");
                     obj = new AppCache(redisCacheURL);
                     boxList = boxList == null ? AppCache.BoxList : boxList;
                     ItemList = ItemList == null ? AppCache.ItemStoreMappingList : ItemList;
@@ -306,8 +306,8 @@ namespace PlatformBusiness.Business
             {
                 using (var auditScope = AuditScope.Create("RowMAS: List", () => RowMASList, ipAddress))
                 {
-                    BoxMASList = cache.GetData<List<BoxMASDTO>>("Box") as List<BoxMASDTO>;
-                     RowMASList = cache.GetData<List<RowMASDTO>>("Row") as List<RowMASDTO>;
+                    BoxMASList = cache.GetData<List<BoxMASDTO>>("Box");
+                     RowMASList = cache.GetData<List<RowMASDTO>>("Row");
                     obj = new AppCache(redisCacheURL);
                     BoxMASList = BoxMASList == null ? AppCache.BoxList : BoxMASList;
                     RowMASList = RowMASList == null ? AppCache.RowList : RowMASList;

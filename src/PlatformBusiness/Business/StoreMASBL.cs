@@ -829,7 +829,7 @@ namespace PlatformBusiness.Business
             try
             {
                 OrganizationList = cache.GetData<List<OrganizationMasterDTO>>("InventoryOrganizationList");
-                OrganizationList = (List<OrganizationMasterDTO>)(OrganizationList == null ? commonBL.OrganizationList() : OrganizationList);
+                OrganizationList = OrganizationList == null ? commonBL.OrganizationList() : OrganizationList;
                 OrganizationList = OrganizationList.Where(item => item.HospitalCode == Hospitalid).ToList();
                 chk = ListCustom();
                 chk = chk.Where(x => x.ToString().Contains($"HospitalId = {OrganizationList[0].ID},")).ToList();

@@ -134,7 +134,7 @@ namespace PlatformBusiness.Business
                     SupplierMASObjList = (from scm in SupplierCategoryMappingList
                                           join sm in SupplierMASList
                                           on scm.SupplierId equals sm.Id
-                                          where scm.IsDeleted == true && Categorys.Contains((int)scm.ItemCategoryId)
+                                          where scm.IsDeleted == true && Categorys.Contains(scm.ItemCategoryId)
                                           select new { SupplierId = sm.Id, sm.Name, scm.ItemCategoryId }).Distinct();
 
                 }

@@ -130,7 +130,7 @@ namespace PlatformDataAccess.DataAccessMgr
                         while (reader.Read())
                         {
                             objRole = new RoleDTO();
-                            objRole.ID = (System.Int32)Convert.ToInt16(reader["ID"]);
+                            objRole.ID = Convert.ToInt16(reader["ID"]);
                             objRole.Name = Convert.ToString(reader["Name"]);
                             objRole.Description = Convert.ToString(reader["Description"]);
                             objRole.CreatedBy = Convert.ToInt32(reader["CreatedBy"]);
@@ -250,7 +250,7 @@ namespace PlatformDataAccess.DataAccessMgr
                     objrole = new RoleDTO();
 
                     if (reader["ID"] != System.DBNull.Value)
-                        objrole.ID = (System.Int32)Convert.ToInt16(reader["ID"]);
+                        objrole.ID = Convert.ToInt16(reader["ID"]);
 
                     if (reader["Name"] != System.DBNull.Value)
                         objrole.Name = Convert.ToString(reader["Name"]);

@@ -26,20 +26,20 @@ namespace PlatformDataAccess.DataAccessMgr
                     {
                         cmd.CommandType = CommandType.StoredProcedure;
 
-                        cmd.Parameters.Add(DataFactory.CreateParameter("Id", (object)objStockMovementAuthorizationTM.Id));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("RefId", (object)objStockMovementAuthorizationTM.RefId));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("ApprovedBy", (object)objStockMovementAuthorizationTM.ApprovedBy));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("ApprovedAt", (object)objStockMovementAuthorizationTM.ApprovedAt));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("ApprovedLevel", (object)objStockMovementAuthorizationTM.ApprovedLevel));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("Type", (object)objStockMovementAuthorizationTM.Type));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("CreatedBy", (object)objStockMovementAuthorizationTM.CreatedBy));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("CreatedAt", (object)objStockMovementAuthorizationTM.CreatedAt));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("ModifiedBy", (object)objStockMovementAuthorizationTM.ModifiedBy));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("ModifiedAt", (object)objStockMovementAuthorizationTM.ModifiedAt));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("Id", objStockMovementAuthorizationTM.Id));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("RefId", objStockMovementAuthorizationTM.RefId));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("ApprovedBy", objStockMovementAuthorizationTM.ApprovedBy));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("ApprovedAt", objStockMovementAuthorizationTM.ApprovedAt));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("ApprovedLevel", objStockMovementAuthorizationTM.ApprovedLevel));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("Type", objStockMovementAuthorizationTM.Type));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("CreatedBy", objStockMovementAuthorizationTM.CreatedBy));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("CreatedAt", objStockMovementAuthorizationTM.CreatedAt));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("ModifiedBy", objStockMovementAuthorizationTM.ModifiedBy));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("ModifiedAt", objStockMovementAuthorizationTM.ModifiedAt));
 
                         cmd.Parameters.Add(DataFactory.CreateParameter("AuthId", objStockMovementAuthorizationTM.AuthId));
                         cmd.Parameters.Add(DataFactory.CreateParameter("Status", objStockMovementAuthorizationTM.Status));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("IsActive", (object)objStockMovementAuthorizationTM.IsActive));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("IsActive", objStockMovementAuthorizationTM.IsActive));
 
                         objStockMovementAuthorizationTM.Id = Convert.ToInt32(cmd.ExecuteScalar());
 
@@ -88,20 +88,20 @@ namespace PlatformDataAccess.DataAccessMgr
                     {
                         cmd.CommandType = CommandType.StoredProcedure;
 
-                        cmd.Parameters.Add(DataFactory.CreateParameter("Id", (object)objStockMovementAuthorizationTM.Id));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("RefId", (object)objStockMovementAuthorizationTM.RefId));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("ApprovedBy", (object)objStockMovementAuthorizationTM.ApprovedBy));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("ApprovedAt", (object)objStockMovementAuthorizationTM.ApprovedAt));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("ApprovedLevel", (object)objStockMovementAuthorizationTM.ApprovedLevel));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("Type", (object)objStockMovementAuthorizationTM.Type));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("CreatedBy", (object)objStockMovementAuthorizationTM.CreatedBy));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("CreatedAt", (object)objStockMovementAuthorizationTM.CreatedAt));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("ModifiedBy", (object)objStockMovementAuthorizationTM.ModifiedBy));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("ModifiedAt", (object)objStockMovementAuthorizationTM.ModifiedAt));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("Id", objStockMovementAuthorizationTM.Id));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("RefId", objStockMovementAuthorizationTM.RefId));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("ApprovedBy", objStockMovementAuthorizationTM.ApprovedBy));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("ApprovedAt", objStockMovementAuthorizationTM.ApprovedAt));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("ApprovedLevel", objStockMovementAuthorizationTM.ApprovedLevel));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("Type", objStockMovementAuthorizationTM.Type));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("CreatedBy", objStockMovementAuthorizationTM.CreatedBy));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("CreatedAt", objStockMovementAuthorizationTM.CreatedAt));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("ModifiedBy", objStockMovementAuthorizationTM.ModifiedBy));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("ModifiedAt", objStockMovementAuthorizationTM.ModifiedAt));
 
                         cmd.Parameters.Add(DataFactory.CreateParameter("AuthId", objStockMovementAuthorizationTM.AuthId));
                         cmd.Parameters.Add(DataFactory.CreateParameter("Status", objStockMovementAuthorizationTM.Status));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("IsActive", (object)objStockMovementAuthorizationTM.IsActive));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("IsActive", objStockMovementAuthorizationTM.IsActive));
 
                         rs = Convert.ToInt32(cmd.ExecuteScalar());
 
@@ -156,7 +156,7 @@ namespace PlatformDataAccess.DataAccessMgr
                     {
                         cmd.CommandType = CommandType.StoredProcedure;
 
-                        cmd.Parameters.Add(DataFactory.CreateParameter("Id", (object)Id));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("Id", Id));
 
                         reader = cmd.ExecuteReader();
                         while (reader.Read())
@@ -266,11 +266,11 @@ namespace PlatformDataAccess.DataAccessMgr
                     using (var cmd = DataFactory.CreateCommand("ListStockMovementAuthorizationTMByStockInMasterTM", con))
                     {
                         cmd.CommandType = CommandType.StoredProcedure;
-                        cmd.Parameters.Add(DataFactory.CreateParameter("ID", (object)ID));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("StartDate", (object)startDate));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("EndDate", (object)endDate));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("PageNum", (object)pageNum));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("PageSize", (object)pageSize));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("ID", ID));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("StartDate", startDate));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("EndDate", endDate));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("PageNum", pageNum));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("PageSize", pageSize));
                         IDataReader reader = cmd.ExecuteReader();
 
                         records = List(reader);
@@ -315,11 +315,11 @@ namespace PlatformDataAccess.DataAccessMgr
                     using (var cmd = DataFactory.CreateCommand("ListStockMovementAuthorizationTMByAuthorizeMAS", con))
                     {
                         cmd.CommandType = CommandType.StoredProcedure;
-                        cmd.Parameters.Add(DataFactory.CreateParameter("ID", (object)ID));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("StartDate", (object)startDate));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("EndDate", (object)endDate));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("PageNum", (object)pageNum));
-                        cmd.Parameters.Add(DataFactory.CreateParameter("PageSize", (object)pageSize));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("ID", ID));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("StartDate", startDate));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("EndDate", endDate));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("PageNum", pageNum));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("PageSize", pageSize));
                         IDataReader reader = cmd.ExecuteReader();
 
                         records = List(reader);
@@ -373,7 +373,7 @@ namespace PlatformDataAccess.DataAccessMgr
                     using (cmd = DataFactory.CreateCommand("DELETEStockMovementAuthorizationTMByID", con))
                     {
                         cmd.CommandType = CommandType.StoredProcedure;
-                        cmd.Parameters.Add(DataFactory.CreateParameter("Id", (object)id));
+                        cmd.Parameters.Add(DataFactory.CreateParameter("Id", id));
 
                         if (Convert.ToInt32(cmd.ExecuteScalar()) > 0)
                         {
