@@ -5,7 +5,7 @@ using Xunit;
 
 namespace PlatformCoreServices.Tests
 {
-    /// <summary>Stock in (issue 11): a stock in with its lines and tax lines, the approvals that move its status, the paged list's filters.</summary>
+    /// <summary>Stock in: a stock in with its lines and tax lines, the approvals that move its status, the paged list's filters.</summary>
     [Collection("api")]
     public class StockInTests
     {

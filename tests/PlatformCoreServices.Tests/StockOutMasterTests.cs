@@ -5,7 +5,7 @@ using Xunit;
 
 namespace PlatformCoreServices.Tests
 {
-    /// <summary>Stock out (issue 12): the stock-out master (StockOutMasterTMBL, no controller) and its item lines (StockOutDetailsTD),
+    /// <summary>Stock out: the stock-out master (StockOutMasterTMBL, no controller) and its item lines (StockOutDetailsTD),
     /// what a store holds before and after an issue.</summary>
     [Collection("api")]
     public class StockOutMasterTests

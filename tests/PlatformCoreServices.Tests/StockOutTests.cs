@@ -5,7 +5,7 @@ using Xunit;
 
 namespace PlatformCoreServices.Tests
 {
-    /// <summary>Stock out (issue 12): the authorisations of stock documents with their paged lists by dates, and the stock-out tax lines.</summary>
+    /// <summary>Stock out: the authorisations of stock documents with their paged lists by dates, and the stock-out tax lines.</summary>
     [Collection("api")]
     public class StockOutTests
     {
