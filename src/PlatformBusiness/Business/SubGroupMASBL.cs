@@ -176,7 +176,7 @@ namespace PlatformBusiness.Business
                     SubGroupMASList = SubGroupMASList == null ? AppCache.SubGroupMASList : SubGroupMASList;
 
                     int count = 1;
-                    OutputList = SubGroupMASList.Join(GroupMASList, sgm => sgm.GroupId, gm => gm.Id, (sgm, gm) => new cu<int, int, string, string, int, string, bool, int?, int?, int>(count++, sgm.Id, sgm.Name, gm.Name, gm.Id, sgm.Code, sgm.IsActive, sgm.HospitalId, sgm.BranchId, sgm.GroupId));
+                    OutputList = SubGroupMASList.Join(GroupMASList, sgm => sgm.GroupId, gm => gm.Id, (sgm, gm) => new SubGroupListRow<int, int, string, string, int, string, bool, int?, int?, int>(count++, sgm.Id, sgm.Name, gm.Name, gm.Id, sgm.Code, sgm.IsActive, sgm.HospitalId, sgm.BranchId, sgm.GroupId));
                 }
             }
             catch (Exception exp)
