@@ -50,10 +50,11 @@ namespace PlatformCoreServices.Tests
             await api.Get("Common/OrganizationConfigList"); // the organisation configuration (HMS address and token) is read from Redis
             PackageItemMASDTO package = Package(Api.Unique("Package"));
             package.Id = 41;
+            package.BaseAmount = "1200.50";
             var sent = (JToken)new PackageMASBL().CreateHMSPackageMAS(package);
             Assert.Equal("IPM", (string)sent["sActionType"]);
             Assert.Equal(package.PackageName, (string)sent["sPackageName"]);
-            Assert.Equal(1200, (int)sent["dcBaseAmount"]);
+            Assert.Equal(1200.50m, (decimal)sent["dcBaseAmount"]);
             Assert.Equal("UPM", (string)((JToken)new PackageMASBL().UpdateHMSPackageMAS(package))["sActionType"]);
             Assert.Equal(41, (int)((JToken)new PackageMASBL().HMSDelete(41, 1))["intPackageMasterId"]);
             Assert.Equal(0, (int)((JToken)new PackageMASBL().HMSActive(41, false, 1))["IntStatus"]);
